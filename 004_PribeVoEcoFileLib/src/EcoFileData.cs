@@ -4,6 +4,7 @@ using System.IO;
 using System.Threading;
 using System.Globalization;
 using PribeVo.DravoTix;
+using MDLibrary = PribeVo.DravoTix;
 
 
 namespace PribeVo.EcoFileLib
@@ -146,12 +147,11 @@ namespace PribeVo.EcoFileLib
         /// </summary>
         public ConsumptionTypes ConsumptionType
         {
-            // ConsumptionType reads byte 30, which is also the first byte of the
-            // CurrentConsumption field at offset 30.
-            get { return (Buffer[30] != 0) ? ConsumptionTypes.LiterPerHour : ConsumptionTypes.LiterPer100km; }
+            // ConsumptionType is the byte at 29, just before the CurrentConsumption field at 30.
+            get { return (Buffer[29] != 0) ? ConsumptionTypes.LiterPerHour : ConsumptionTypes.LiterPer100km; }
             // Any value other than LiterPerHour is stored as 0. On reading, any nonzero byte
             // counts as LiterPerHour.
-            set { Buffer[30] = (byte)((value == ConsumptionTypes.LiterPerHour)?1:0); }
+            set { Buffer[29] = (byte)((value == ConsumptionTypes.LiterPerHour)?1:0); }
         }
 
         /// <summary>
@@ -515,7 +515,7 @@ namespace PribeVo.EcoFileLib
         /// <summary>
         /// Erstellt eine Kopie des Datenpunkts
         /// </summary>
-        public IEcoFileData Clone()
+        public virtual IEcoFileData Clone()
         {
             // Only the buffer bytes are copied. Index and GearTime are not carried over to the
             // copy.
@@ -694,7 +694,7 @@ namespace PribeVo.EcoFileLib
         /// <summary>
         /// Erstellt eine Kopie des Datenpunkts
         /// </summary>
-        new public IEcoFileData Clone()
+        public override IEcoFileData Clone()
         {
             // A V3 copy needs a V3 instance so that the 126-byte buffer is copied in full.
             EcoFileData_V3 _result = new EcoFileData_V3();
@@ -720,9 +720,9 @@ namespace PribeVo.EcoFileLib
         /// </summary>
         public UInt16 Torque
         {
-            // Torque occupies bytes 98 and 99, and byte 99 is also the byte FuelType reads.
-            get { return BufferConvert.GetUShort(Buffer, 98); }
-            set { BufferConvert.SetUShort(Buffer, value, 98); }
+            // Torque occupies bytes 97 and 98, between Accelerator at 96 and FuelType at 99.
+            get { return BufferConvert.GetUShort(Buffer, 97); }
+            set { BufferConvert.SetUShort(Buffer, value, 97); }
         }
 
         public enum FuelTypes

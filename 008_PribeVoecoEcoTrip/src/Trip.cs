@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using PribeVo.TaldaNo;
 using System.Security.Cryptography;
 using PribeVo.DravoTix;
+using MDSecoBase = PribeVo.eco.AlbeVioBase;
 
 namespace PribeVo.eco.EcoTrip
 {
@@ -127,6 +128,7 @@ namespace PribeVo.eco.EcoTrip
         public Trip()
         {
             m_EcoFile = new EcoFile();
+            m_EcoFile.Progress += EcoFile_Progress;
             m_IsChanged = false;
         }
         /// <summary>
@@ -141,8 +143,18 @@ namespace PribeVo.eco.EcoTrip
                 m_EcoFile = new EcoFile();
             else
                 m_EcoFile = new EcoFile_V3();
+            m_EcoFile.Progress += EcoFile_Progress;
             
             m_IsChanged = false;
+        }
+
+        /// <summary>
+        /// Hands the progress of the underlying EcoFile on to the listeners of this trip.
+        /// </summary>
+        private void EcoFile_Progress(object sender, EcoFile.ProgressEventArgs e)
+        {
+            if (Progress != null)
+                Progress(this, e);
         }
         #endregion
 
@@ -315,9 +327,8 @@ namespace PribeVo.eco.EcoTrip
             float l_Average = Data[Data.Count - 1].AverageConsumption;
             if (!inKilometer)
             {
-                // The distance factor multiplies the average directly, whatever unit the device
-                // average uses.
-                l_Average *= 0.6213717f;
+                // The average is per 100 km; 100 miles are 100 / 0.6213717 km.
+                l_Average /= 0.6213717f;
             }
             if (!inLiter)
             {
@@ -337,14 +348,14 @@ namespace PribeVo.eco.EcoTrip
         public float GetAverageConsume(bool inKilometer, bool inLiter, MDSecoBase.OutputAverageConsumeTypes averageConsume)
         {
             //use device AverageConsumption
-            if (averageConsume == MDSecoBase.OutputAverageConsumeTypes.DeviceAverageConsumption)
+            if (averageConsume == MDSecoBase.OutputAverageConsumeTypes.Standard)
             {
                 return GetAverageConsume(inKilometer, inLiter);
             }
             float l_Consume;
             float l_DistanceOrTime;
             //use CalculatedAverageConsumptionInKmPerLiter
-            if (averageConsume == MDSecoBase.OutputAverageConsumeTypes.CalculatedAverageConsumptionInKmPerLiter)
+            if (averageConsume == MDSecoBase.OutputAverageConsumeTypes.DistancePerVolume)
             {
                 l_Consume = Data[Data.Count - 1].Consumption;
                 l_DistanceOrTime = Data[Data.Count - 1].Distance;
@@ -445,7 +456,7 @@ namespace PribeVo.eco.EcoTrip
             }            
             if (!inKilometer)
             {
-                l_Average *= 0.6213717f;
+                l_Average /= 0.6213717f;
             }
 
             // The weight factor is applied after the unit conversion. Its order does not change
@@ -465,14 +476,14 @@ namespace PribeVo.eco.EcoTrip
         public float GetAverageConsumeGas(bool inKilometer, float WeightFactor, MDSecoBase.OutputAverageConsumeTypes averageConsume)
         {
             //use device AverageConsumption
-            if (averageConsume == MDSecoBase.OutputAverageConsumeTypes.DeviceAverageConsumption)
+            if (averageConsume == MDSecoBase.OutputAverageConsumeTypes.Standard)
             {
                 return GetAverageConsumeGas(inKilometer, WeightFactor);
             }
             float l_Consume;
             float l_DistanceOrTime;
             //use CalculatedAverageConsumptionInKmPerLiter
-            if (averageConsume == MDSecoBase.OutputAverageConsumeTypes.CalculatedAverageConsumptionInKmPerLiter)
+            if (averageConsume == MDSecoBase.OutputAverageConsumeTypes.DistancePerVolume)
             {
                 l_Consume = 0;
                 if (Data[0] is EcoFileData_V3)
@@ -513,7 +524,7 @@ namespace PribeVo.eco.EcoTrip
                 l_Average = ((EcoFileData_V3)Data[Data.Count - 1]).AverageElectroConsumption;
             if (!inKilometer)
             {
-                l_Average *= 0.6213717f;
+                l_Average /= 0.6213717f;
             }
 
             return l_Average;
@@ -527,14 +538,14 @@ namespace PribeVo.eco.EcoTrip
         public float GetAverageConsumeElectro(bool inKilometer, MDSecoBase.OutputAverageConsumeTypes averageConsume)
         {
             //use device AverageConsumption
-            if (averageConsume == MDSecoBase.OutputAverageConsumeTypes.DeviceAverageConsumption)
+            if (averageConsume == MDSecoBase.OutputAverageConsumeTypes.Standard)
             {
                 return GetAverageConsumeElectro(inKilometer);
             }
             float l_Consume;
             float l_DistanceOrTime;
             //use CalculatedAverageConsumptionInKmPerLiter
-            if (averageConsume == MDSecoBase.OutputAverageConsumeTypes.CalculatedAverageConsumptionInKmPerLiter)
+            if (averageConsume == MDSecoBase.OutputAverageConsumeTypes.DistancePerVolume)
             {
                 l_Consume = 0;
                 if (Data[0] is EcoFileData_V3)
@@ -577,7 +588,7 @@ namespace PribeVo.eco.EcoTrip
             {
                 return Data[Data.Count - 1].Emission;
             }
-            else if (averageConsume == MDSecoBase.OutputAverageConsumeTypes.CalculatedAverageConsumptionInLiterPerHour)
+            else if (averageConsume == MDSecoBase.OutputAverageConsumeTypes.VolumePerHour)
             {
                 // The per-hour and per-distance modes scale the stored emission by 1000, while the
                 // absolute value is returned as stored.
@@ -604,7 +615,7 @@ namespace PribeVo.eco.EcoTrip
                 // 5 L at 2370 g/L gives 11.85.
                 return (absoluteConsume * GrammPerLiter) / 1000;
             }
-            else if (averageConsume == MDSecoBase.OutputAverageConsumeTypes.CalculatedAverageConsumptionInLiterPerHour)
+            else if (averageConsume == MDSecoBase.OutputAverageConsumeTypes.VolumePerHour)
             {
                 return (absoluteConsume * GrammPerLiter) / (float)GetDuration().TotalHours;
             }
@@ -631,7 +642,7 @@ namespace PribeVo.eco.EcoTrip
                 // here once, so it is never applied twice.
                 return (absoluteConsume * EmissionFactorPerKG)/1000 * WeightFactor;
             }
-            else if (averageConsume == MDSecoBase.OutputAverageConsumeTypes.CalculatedAverageConsumptionInLiterPerHour)
+            else if (averageConsume == MDSecoBase.OutputAverageConsumeTypes.VolumePerHour)
             {
                 return (absoluteConsume * EmissionFactorPerKG) * WeightFactor / (float)GetDuration().TotalHours;
             }
@@ -1232,23 +1243,23 @@ namespace PribeVo.eco.EcoTrip
             float averageConsume = 0;
             switch (averageConsumeType)
             {
-                case MDSecoBase.OutputAverageConsumeTypes.DeviceAverageConsumption:
+                case MDSecoBase.OutputAverageConsumeTypes.Standard:
                     distanceOrTime = ConvertDistance(inKilometer, distanceOrTime);
                     if (distanceOrTime != 0)
                     {
-                        // Device mode here divides by distance times 100, so 5 L over 100 km gives
-                        // 0.0005, not a per-100-km figure.
-                        averageConsume = consume / (distanceOrTime * 100);
+                        // Device mode gives consumption per 100 distance units, so 5 L over 100 km
+                        // gives 5.
+                        averageConsume = consume / distanceOrTime * 100;
                     }
                     break;
-                case MDSecoBase.OutputAverageConsumeTypes.CalculatedAverageConsumptionInKmPerLiter:
+                case MDSecoBase.OutputAverageConsumeTypes.DistancePerVolume:
                     distanceOrTime = ConvertDistance(inKilometer, distanceOrTime);
                     if (consume != 0)
                     {
                         averageConsume = distanceOrTime / consume;
                     }
                     break;
-                case MDSecoBase.OutputAverageConsumeTypes.CalculatedAverageConsumptionInLiterPerHour:
+                case MDSecoBase.OutputAverageConsumeTypes.VolumePerHour:
                     if (distanceOrTime != 0)
                     {
                         averageConsume = consume / distanceOrTime;
@@ -1553,9 +1564,9 @@ namespace PribeVo.eco.EcoTrip
         /// <returns></returns>
         public virtual IEcoObject Clone()
         {
-            // Always creates a pre-V3 EcoFile. The header fields are copied one by one and each
-            // sample is cloned, so the copy does not share samples.
-            Trip l_Trip = new Trip();
+            // Creates the same file version as this trip. The header fields are copied one by one
+            // and each sample is cloned, so the copy does not share samples.
+            Trip l_Trip = new Trip(m_EcoFile is EcoFile_V3 ? 3 : 2);
             l_Trip.Filename = this.Filename;
             l_Trip.IsChanged = this.IsChanged;
             l_Trip.IsDeleted = this.IsDeleted;
@@ -1590,9 +1601,8 @@ namespace PribeVo.eco.EcoTrip
         public bool WriteText(Stream stream)
         {
             StreamWriter l_StreamWriter = new StreamWriter(stream);
-            // Writes object.ToString(), which gives the type name, not the trip date from this
-            // class's override.
-            l_StreamWriter.Write(base.ToString());
+            // Writes the text form of the trip: header, format line and one line per sample.
+            l_StreamWriter.Write(m_EcoFile.ToString());
             l_StreamWriter.Flush();
             return true;
         }
@@ -1675,6 +1685,19 @@ namespace PribeVo.eco.EcoTrip
 
 
         #region visilibty
+        /// <summary>
+        /// A trip has no form of its own; it is shown through GetControl.
+        /// </summary>
+        public Form GetForm()
+        {
+            return null;
+        }
+
+        public Form GetForm(Form Parent)
+        {
+            return null;
+        }
+
         /// <summary>
         /// gets the Sting representation of the object
         /// </summary>

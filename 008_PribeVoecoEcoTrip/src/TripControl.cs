@@ -14,6 +14,7 @@ using System.Threading;
 using PribeVo.EcoFileLib;
 using FuelTypes = PribeVo.TaldaNo.CarTypes.FuelTypes;
 using GasTypes = PribeVo.TaldaNo.CarTypes.GasTypes;
+using MDSecoBase = PribeVo.eco.AlbeVioBase;
 
 #endregion
 
@@ -194,7 +195,7 @@ namespace PribeVo.eco.EcoTrip
 		{
 
 			// Without a vehicle, V3 files are treated as gas for the alternative consumption rows.
-			FuelTypes MyFuelType = FuelTypes.GAS;
+			FuelTypes MyFuelType = FuelTypes.Gas;
 
 			MDSecoBase MyEco = MDSecoBase.GetInstance();
 
@@ -279,11 +280,10 @@ namespace PribeVo.eco.EcoTrip
 						MyFuelType = m_MyVehicle.FuelType;
 					}
 
-					// FuelType is a flag set. The gas test comes first, so a vehicle matching
-					// GAS_ELECTRO shows gas values even if the ELECTRO bits are also set. If
-					// neither test matches, the alternative fields stay visible but are not
-					// filled.
-					if (MyFuelType == FuelTypes.GAS || (MyFuelType & FuelTypes.GAS_ELECTRO) == FuelTypes.GAS_ELECTRO)
+					// FuelType is a flag set. The gas test comes first, so a vehicle with the Gas
+					// flag shows gas values even if the Electric flag is also set. If neither test
+					// matches, the alternative fields stay visible but are not filled.
+					if ((MyFuelType & FuelTypes.Gas) == FuelTypes.Gas)
 					{
 
 						txtConsumeAbsAlt.Text = m_MyTrip.GetAbsoluteConsumeGas(m_WeightFactor).ToString(MyFormatChar);
@@ -293,14 +293,14 @@ namespace PribeVo.eco.EcoTrip
 						txtConsumeAvgAlt.Text += " " + m_WeightUnit + "/";
 						// OVER_TIME gives a per-hour unit. Otherwise the unit is per 100 miles or
 						// per 100 km.
-						if (m_OutputAverageConsume == MDSecoBase.OutputAverageConsumeTypes.OVER_TIME) { txtConsumeAvgAlt.Text += "h"; }
+						if (m_OutputAverageConsume == MDSecoBase.OutputAverageConsumeTypes.VolumePerHour) { txtConsumeAvgAlt.Text += "h"; }
 						else if (m_OutputMiles) { txtConsumeAvgAlt.Text += "100miles"; }
 						else { txtConsumeAvgAlt.Text += "100km"; }
 
 						// Natural or liquefied gas selects its factor from the global settings.
 						// Any other gas type, or no vehicle, uses 1.
-						float MyFactor = (m_MyVehicle != null ? (m_MyVehicle.GasType == GasTypes.NATURAL_GAS
-						                                         ? MyEco.NaturalGasFactor : m_MyVehicle.GasType == GasTypes.LIQUEFIED_GAS
+						float MyFactor = (m_MyVehicle != null ? (m_MyVehicle.GasType == GasTypes.NaturalGas
+						                                         ? MyEco.NaturalGasFactor : m_MyVehicle.GasType == GasTypes.LiquefiedGas
 						                                         ? MyEco.LiquefiedGasFactor : 1) : 1);
 
 						txtEmissionAbsAlt.Text = m_MyTrip.GetCO2EmissionGas(true, !m_OutputMiles, m_OutputAverageConsume, m_WeightFactor, MyFactor).ToString(MyFormatChar);
@@ -312,7 +312,7 @@ namespace PribeVo.eco.EcoTrip
 						else { txtEmissionAvgAlt.Text += "km"; }
 
 					}
-					else if ((MyFuelType & FuelTypes.ELECTRO) == FuelTypes.ELECTRO)
+					else if ((MyFuelType & FuelTypes.Electric) == FuelTypes.Electric)
 					{
 
 						txtConsumeAbsAlt.Text = m_MyTrip.GetAbsoluteConsumeElectro().ToString(MyFormatChar);
@@ -320,7 +320,7 @@ namespace PribeVo.eco.EcoTrip
 
 						txtConsumeAvgAlt.Text = m_MyTrip.GetAverageConsumeElectro(!m_OutputMiles, m_OutputAverageConsume).ToString(MyFormatChar);
 						txtConsumeAvgAlt.Text += " kWh/";
-						if (m_OutputAverageConsume == MDSecoBase.OutputAverageConsumeTypes.OVER_TIME) { txtConsumeAvgAlt.Text += "h"; }
+						if (m_OutputAverageConsume == MDSecoBase.OutputAverageConsumeTypes.VolumePerHour) { txtConsumeAvgAlt.Text += "h"; }
 						else if (m_OutputMiles) { txtConsumeAvgAlt.Text += "100miles"; }
 						else { txtConsumeAvgAlt.Text += "100km"; }
 
@@ -365,7 +365,7 @@ namespace PribeVo.eco.EcoTrip
 				txtConsumeAvg.Text = m_MyTrip.GetAverageConsume(!m_OutputMiles, !m_OutputGallons, m_OutputAverageConsume).ToString(MyFormatChar);
 				if (m_OutputGallons) { txtConsumeAvg.Text += " gal/"; }
 				else { txtConsumeAvg.Text += " l/"; }
-				if (m_OutputAverageConsume == MDSecoBase.OutputAverageConsumeTypes.OVER_TIME) { txtConsumeAvg.Text += "h"; }
+				if (m_OutputAverageConsume == MDSecoBase.OutputAverageConsumeTypes.VolumePerHour) { txtConsumeAvg.Text += "h"; }
 				else if (m_OutputMiles) { txtConsumeAvg.Text += "100miles"; }
 				else { txtConsumeAvg.Text += "100km"; }
 
@@ -397,7 +397,7 @@ namespace PribeVo.eco.EcoTrip
 				// fuel type has all PETROL bits.
 				float MyDivider = MyEco.DieselFactor;
 
-				if (m_MyVehicle != null && (m_MyVehicle.FuelType & FuelTypes.PETROL) == FuelTypes.PETROL)
+				if (m_MyVehicle != null && (m_MyVehicle.FuelType & FuelTypes.Petrol) == FuelTypes.Petrol)
 				{
 					MyDivider = MyEco.PetrolFactor;
 				}
@@ -407,7 +407,7 @@ namespace PribeVo.eco.EcoTrip
 
 				txtEmissionAvg.Text = m_MyTrip.GetCO2Emission(false, !m_OutputMiles, MyDivider, m_OutputAverageConsume).ToString(MyFormatChar);
 				txtEmissionAvg.Text += " g/";
-				if (m_OutputAverageConsume == MDSecoBase.OutputAverageConsumeTypes.OVER_TIME) { txtEmissionAvg.Text += "h"; }
+				if (m_OutputAverageConsume == MDSecoBase.OutputAverageConsumeTypes.VolumePerHour) { txtEmissionAvg.Text += "h"; }
 				else if (m_OutputMiles) { txtEmissionAvg.Text += "mile"; }
 				else { txtEmissionAvg.Text += "km"; }
 
@@ -447,7 +447,7 @@ namespace PribeVo.eco.EcoTrip
 				#endregion
 				#region StandStill
 
-				float MyStands = m_MyTrip.GetStands(false);
+				float MyStands = m_MyTrip.GetStands(false) + m_MyTrip.GetStands(true);
 				float MyStandsOffEngine = m_MyTrip.GetStands(true);
 
 				txtStandOverall.Text = MyStands.ToString();
@@ -457,7 +457,7 @@ namespace PribeVo.eco.EcoTrip
 				// off gives 7.
 				txtStandStillsEOn.Text = (MyStands - MyStandsOffEngine).ToString();
 
-				TimeSpan MyStandsTime = m_MyTrip.GetStandsTime(false);
+				TimeSpan MyStandsTime = m_MyTrip.GetStandsTime(false) + m_MyTrip.GetStandsTime(true);
 				TimeSpan MyStandsOffEngineTime = m_MyTrip.GetStandsTime(true);
 
 				txtStandTimeOverall.Text = Formatting.FormatTimeSpan(MyStandsTime, m_TimeFormat);
