@@ -361,8 +361,10 @@ namespace RangeSelector
                 int _tmpToValue = rangeSelectSelected.ToValue;
                 float _tmpLineWidth = rangeSelectSelected.LineWidth;
                 float _tmpRadiant = rangeSelectSelected.Radiant;
+                bool _tmpIsActive = rangeSelectSelected.IsActive;
 
                 selectedRangeSelect.Color = rangeSelectBefore.Color;
+                selectedRangeSelect.IsActive = rangeSelectBefore.IsActive;
                 selectedRangeSelect.LineWidth = rangeSelectBefore.LineWidth;
                 selectedRangeSelect.Radiant = rangeSelectBefore.Radiant;
                 selectedRangeSelect.FromValue = rangeSelectBefore.FromValue;
@@ -374,6 +376,7 @@ namespace RangeSelector
                 m_RangeSelects[selectedIndex - 1].ToValue = _tmpToValue;
                 m_RangeSelects[selectedIndex - 1].LineWidth = _tmpLineWidth;
                 m_RangeSelects[selectedIndex - 1].Radiant = _tmpRadiant;
+                m_RangeSelects[selectedIndex - 1].IsActive = _tmpIsActive;
 
                 // make sure the highlighting is removed
                 rangeSelect_Click(this, e);
@@ -403,8 +406,10 @@ namespace RangeSelector
                 int _tmpToValue = rangeSelectSelected.ToValue;
                 float _tmpLineWidth = rangeSelectSelected.LineWidth;
                 float _tmpRadiant = rangeSelectSelected.Radiant;
+                bool _tmpIsActive = rangeSelectSelected.IsActive;
 
                 selectedRangeSelect.Color = rangeSelectFollowingOn.Color;
+                selectedRangeSelect.IsActive = rangeSelectFollowingOn.IsActive;
                 selectedRangeSelect.LineWidth = rangeSelectFollowingOn.LineWidth;
                 selectedRangeSelect.Radiant = rangeSelectFollowingOn.Radiant;
                 selectedRangeSelect.FromValue = rangeSelectFollowingOn.FromValue;
@@ -416,6 +421,7 @@ namespace RangeSelector
                 m_RangeSelects[selectedIndex + 1].ToValue = _tmpToValue;
                 m_RangeSelects[selectedIndex + 1].LineWidth = _tmpLineWidth;
                 m_RangeSelects[selectedIndex + 1].Radiant = _tmpRadiant;
+                m_RangeSelects[selectedIndex + 1].IsActive = _tmpIsActive;
 
                 // make sure the highlighting is removed
                 rangeSelect_Click(this, e);
