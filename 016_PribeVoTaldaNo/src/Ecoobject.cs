@@ -36,7 +36,7 @@ namespace PribeVo.TaldaNo
       }
     }
 
-    public bool IsChanged
+    public virtual bool IsChanged
     {
       get
       {
@@ -79,6 +79,27 @@ namespace PribeVo.TaldaNo
       {
         m_Key = value;
       }
+    }
+    #endregion
+
+    #region Load / Save
+    /// <summary>The base object holds no data: nothing is loaded.</summary>
+    public virtual bool Load(string Filepath)
+    {
+      return false;
+    }
+    public virtual bool Load(System.IO.TextReader textreader)
+    {
+      return false;
+    }
+    /// <summary>The base object holds no data: nothing is saved.</summary>
+    public virtual bool Save(string Filepath)
+    {
+      return false;
+    }
+    public virtual bool Save(System.IO.Stream stream)
+    {
+      return false;
     }
     #endregion
 

@@ -167,7 +167,7 @@ namespace PribeVo.TaldaNo
               m_Path2CarTypesXML = files[0];
               // The chosen path is also stored in the shared settings, so later reads use it
               // without asking again.
-              MDSecoBase.GetInstance().CarTypesXmlPath = m_Path2CarTypesXML;
+              AlbeVioBase.GetInstance().CarTypesXmlPath = m_Path2CarTypesXML;
             }
             else if (files.Length == 0) //when no file was selected
             {
@@ -319,7 +319,7 @@ namespace PribeVo.TaldaNo
       public override string ToString()
       {
         string temp = "";
-        MDSecoBase eco = MDSecoBase.GetInstance();
+        AlbeVioBase eco = AlbeVioBase.GetInstance();
         if (Names.ContainsKey(eco.Language))
         {
           temp = Names[eco.Language];
@@ -364,7 +364,7 @@ namespace PribeVo.TaldaNo
       public override string ToString()
       {
         string temp = "";
-        MDSecoBase eco = MDSecoBase.GetInstance();
+        AlbeVioBase eco = AlbeVioBase.GetInstance();
         if (Names.ContainsKey(eco.Language))
         {
           temp = Names[eco.Language];

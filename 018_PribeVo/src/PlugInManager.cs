@@ -103,7 +103,7 @@ namespace PribeVo
                                     _plug.PlugInPath = s;
 
                                     //Create a singleton instance
-                                    _plug.PlugIn = Loaded.CreateInstance(t.FullName);
+                                    _plug.PlugIn = (PlugInSystem.IPlugIn)Loaded.CreateInstance(t.FullName);
 
                                     m_PlugIns.Add(_plug);
                                 }

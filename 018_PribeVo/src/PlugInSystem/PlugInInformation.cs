@@ -53,8 +53,8 @@ namespace PribeVo.PlugInSystem
         /// Load sets this once to an instance created in the current application domain;
         /// GetInstanceOf always makes a separate instance.
         /// </summary>
-        private object m_PlugIn;
-        public object PlugIn
+        private IPlugIn m_PlugIn;
+        public IPlugIn PlugIn
         {
             get
             {

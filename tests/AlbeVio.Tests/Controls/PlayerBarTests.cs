@@ -7,6 +7,8 @@ using Xunit;
 
 namespace AlbeVio.Tests.Controls
 {
+    using Player = PlayerControl.Player;
+
     /// <summary>
     /// Issue 4, job 3: the player bar reports the pressed button and keeps its slider in range.
     /// </summary>

@@ -18,8 +18,8 @@ namespace PribeVo.eco
 
         private static volatile AlbeVioBase myInstance = null;
 
-        private static String dbPath = Environment.GetFolderPath(System.Environment.SpecialFolder.ApplicationData)
-                                       + "\\QuameRen Technology\\ProgramSettings.sqlite";
+        private static String dbPath = Path.Combine(Environment.GetFolderPath(System.Environment.SpecialFolder.ApplicationData),
+                                       "QuameRen Technology", "ProgramSettings.sqlite");
         private static object m_lock = new object();
 
         /// <summary>
@@ -146,7 +146,9 @@ namespace PribeVo.eco
      
         private String m_RegistryPath = "Software\\QuameRen Technology\\AlbeVio\\";
         private String dataPath, currentUser;
-        private SQLiteConnection m_dbConnection;
+        // One connection per thread: the instance is shared, and each call opens and closes it.
+        [ThreadStatic]
+        private static SQLiteConnection m_dbConnection;
         
         public String RegistryPath
         {
@@ -810,7 +812,7 @@ namespace PribeVo.eco
             get
             {
                 return (String)GetRegistryValue(m_RegistryPath,
-                    "DefaultDriverName", Resources.TaldaNo_AlbeVioBase.DefaultDriverName);
+                    "DefaultDriverName", Resources.TaldaNo_MDSecoBase.DefaultDriverName);
             }
             set
             {
@@ -825,7 +827,7 @@ namespace PribeVo.eco
             get
             {
                 return (String)GetRegistryValue(m_RegistryPath,
-                    "DefaultTrainerName", Resources.TaldaNo_AlbeVioBase.DefaultTrainerName);
+                    "DefaultTrainerName", Resources.TaldaNo_MDSecoBase.DefaultTrainerName);
             }
             set
             {
@@ -842,7 +844,7 @@ namespace PribeVo.eco
             get
             {
                 return (String)GetRegistryValue(m_RegistryPath,
-                    "DefaultProjectLocation", Resources.TaldaNo_AlbeVioBase.DefaultProjectLocation);
+                    "DefaultProjectLocation", Resources.TaldaNo_MDSecoBase.DefaultProjectLocation);
             }
             set
             {
@@ -857,7 +859,7 @@ namespace PribeVo.eco
             get
             {
                 return (String)GetRegistryValue(m_RegistryPath,
-                    "DefaultProjectName", Resources.TaldaNo_AlbeVioBase.DefaultProjectName);
+                    "DefaultProjectName", Resources.TaldaNo_MDSecoBase.DefaultProjectName);
             }
             set
             {
@@ -940,9 +942,9 @@ namespace PribeVo.eco
             {
                 // The resource culture is set to the UI culture before reading the default so the
                 // localised default matches the current thread's language.
-                Resources.TaldaNo_AlbeVioBase.Culture = Thread.CurrentThread.CurrentUICulture;
+                Resources.TaldaNo_MDSecoBase.Culture = Thread.CurrentThread.CurrentUICulture;
                 return (String)GetRegistryValue(m_RegistryPath,
-                    "TrainingFileDescriptor", Resources.TaldaNo_AlbeVioBase.TrainingsDescriptor);
+                    "TrainingFileDescriptor", Resources.TaldaNo_MDSecoBase.TrainingsDescriptor);
             }
             set
             {
@@ -956,9 +958,9 @@ namespace PribeVo.eco
         {
             get
             {
-                Resources.TaldaNo_AlbeVioBase.Culture = Thread.CurrentThread.CurrentUICulture;
+                Resources.TaldaNo_MDSecoBase.Culture = Thread.CurrentThread.CurrentUICulture;
                 return (String)GetRegistryValue(m_RegistryPath,
-                    "DriverFileDescriptor", Resources.TaldaNo_AlbeVioBase.DriversDescriptor);
+                    "DriverFileDescriptor", Resources.TaldaNo_MDSecoBase.DriversDescriptor);
             }
             set
             {
@@ -972,9 +974,9 @@ namespace PribeVo.eco
         {
             get
             {
-                Resources.TaldaNo_AlbeVioBase.Culture = Thread.CurrentThread.CurrentUICulture;
+                Resources.TaldaNo_MDSecoBase.Culture = Thread.CurrentThread.CurrentUICulture;
                 return (String)GetRegistryValue(m_RegistryPath,
-                    "TripFileDescriptor", Resources.TaldaNo_AlbeVioBase.TripDescriptor);
+                    "TripFileDescriptor", Resources.TaldaNo_MDSecoBase.TripDescriptor);
             }
             set
             {
@@ -988,9 +990,9 @@ namespace PribeVo.eco
         {
             get
             {
-                Resources.TaldaNo_AlbeVioBase.Culture = Thread.CurrentThread.CurrentUICulture;
+                Resources.TaldaNo_MDSecoBase.Culture = Thread.CurrentThread.CurrentUICulture;
                 return (String)GetRegistryValue(m_RegistryPath,
-                    "DefaultDriverGroupName", Resources.TaldaNo_AlbeVioBase.DefaultDriverGroupName);
+                    "DefaultDriverGroupName", Resources.TaldaNo_MDSecoBase.DefaultDriverGroupName);
             }
             set
             {
@@ -1004,9 +1006,9 @@ namespace PribeVo.eco
         {
             get
             {
-                Resources.TaldaNo_AlbeVioBase.Culture = Thread.CurrentThread.CurrentUICulture;
+                Resources.TaldaNo_MDSecoBase.Culture = Thread.CurrentThread.CurrentUICulture;
                 return (String)GetRegistryValue(m_RegistryPath,
-                    "TrainerFileDescriptor", Resources.TaldaNo_AlbeVioBase.TrainerDescriptor);
+                    "TrainerFileDescriptor", Resources.TaldaNo_MDSecoBase.TrainerDescriptor);
             }
             set
             {
@@ -1020,9 +1022,9 @@ namespace PribeVo.eco
         {
             get
             {
-                Resources.TaldaNo_AlbeVioBase.Culture = Thread.CurrentThread.CurrentUICulture;
+                Resources.TaldaNo_MDSecoBase.Culture = Thread.CurrentThread.CurrentUICulture;
                 return (String)GetRegistryValue(m_RegistryPath,
-                    "DeviceFileDescriptor", Resources.TaldaNo_AlbeVioBase.DeviceDescriptor);
+                    "DeviceFileDescriptor", Resources.TaldaNo_MDSecoBase.DeviceDescriptor);
             }
             set
             {
@@ -1036,9 +1038,9 @@ namespace PribeVo.eco
         {
             get
             {
-                Resources.TaldaNo_AlbeVioBase.Culture = Thread.CurrentThread.CurrentUICulture;
+                Resources.TaldaNo_MDSecoBase.Culture = Thread.CurrentThread.CurrentUICulture;
                 return (String)GetRegistryValue(m_RegistryPath,
-                    "VehicleFileDescriptor", Resources.TaldaNo_AlbeVioBase.VehicleDescriptor);
+                    "VehicleFileDescriptor", Resources.TaldaNo_MDSecoBase.VehicleDescriptor);
             }
             set
             {
@@ -1092,7 +1094,7 @@ namespace PribeVo.eco
 
                 string value = (String)GetRegistryValue(m_RegistryPath,
                    "CarTypesXmlPath",
-                   Path.GetDirectoryName(Application.ExecutablePath) + "\\cartypes.xml");
+                   Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), "cartypes.xml"));
 
                 // A stored folder path is accepted: if the value does not end in cartypes.xml the
                 // file name is appended, e.g. "C:\Data" becomes "C:\Data\cartypes.xml".
@@ -1147,9 +1149,9 @@ namespace PribeVo.eco
         {
             get
             {
-                Resources.TaldaNo_AlbeVioBase.Culture = Thread.CurrentThread.CurrentUICulture;
+                Resources.TaldaNo_MDSecoBase.Culture = Thread.CurrentThread.CurrentUICulture;
                 return (String)GetRegistryValue(m_RegistryPath + @"DataSubPath\",
-                    "TripsPath", Resources.TaldaNo_AlbeVioBase.DefaultTripsPath);
+                    "TripsPath", Resources.TaldaNo_MDSecoBase.DefaultTripsPath);
             }
             set
             {
@@ -1162,9 +1164,9 @@ namespace PribeVo.eco
         {
             get
             {
-                Resources.TaldaNo_AlbeVioBase.Culture = Thread.CurrentThread.CurrentUICulture;
+                Resources.TaldaNo_MDSecoBase.Culture = Thread.CurrentThread.CurrentUICulture;
                 return (String)GetRegistryValue(m_RegistryPath + @"DataSubPath\",
-                    "DriverPath", Resources.TaldaNo_AlbeVioBase.DefaultDriverPath);
+                    "DriverPath", Resources.TaldaNo_MDSecoBase.DefaultDriverPath);
             }
             set
             {
@@ -1191,9 +1193,9 @@ namespace PribeVo.eco
         {
             get
             {
-                Resources.TaldaNo_AlbeVioBase.Culture = Thread.CurrentThread.CurrentUICulture;
+                Resources.TaldaNo_MDSecoBase.Culture = Thread.CurrentThread.CurrentUICulture;
                 return (String)GetRegistryValue(m_RegistryPath + @"DataSubPath\",
-                    "DefaultTrainerPath", Resources.TaldaNo_AlbeVioBase.DefaultTrainerPath);
+                    "DefaultTrainerPath", Resources.TaldaNo_MDSecoBase.DefaultTrainerPath);
             }
             set
             {
@@ -1220,9 +1222,9 @@ namespace PribeVo.eco
         {
             get
             {
-                Resources.TaldaNo_AlbeVioBase.Culture = Thread.CurrentThread.CurrentUICulture;
+                Resources.TaldaNo_MDSecoBase.Culture = Thread.CurrentThread.CurrentUICulture;
                 return (String)GetRegistryValue(m_RegistryPath + @"DataSubPath\",
-                    "VehiclePath", Resources.TaldaNo_AlbeVioBase.DefaultVehiclePath);
+                    "VehiclePath", Resources.TaldaNo_MDSecoBase.DefaultVehiclePath);
             }
             set
             {
@@ -1249,9 +1251,9 @@ namespace PribeVo.eco
         {
             get
             {
-                Resources.TaldaNo_AlbeVioBase.Culture = Thread.CurrentThread.CurrentUICulture;
+                Resources.TaldaNo_MDSecoBase.Culture = Thread.CurrentThread.CurrentUICulture;
                 return (String)GetRegistryValue(m_RegistryPath + @"DataSubPath\",
-                    "DevicePath", Resources.TaldaNo_AlbeVioBase.DefaultDevicePath);
+                    "DevicePath", Resources.TaldaNo_MDSecoBase.DefaultDevicePath);
             }
             set
             {
@@ -1339,12 +1341,6 @@ namespace PribeVo.eco
                 returnValue.PaperSize = new PaperSize(paper, width, height);
                 returnValue.PaperSource.SourceName = (String)GetRegistryValue(@"Settings\" + context,
                     "Source", returnValue.PaperSource.SourceName);
-            }
-            catch (InvalidPrinterException)
-            {
-                // With no usable printer, falls back to A4 in hundredths of an inch: 827 x 1169.
-                returnValue.PaperSize = new PaperSize("A4", 827, 1169);
-            }
 
             returnValue.Landscape = Boolean.Parse((String)GetRegistryValue(m_RegistryPath + @"Settings\" + context,
                     "Landscape", returnValue.Landscape.ToString()));
@@ -1357,6 +1353,12 @@ namespace PribeVo.eco
                 Convert.ToInt32(margins[1]),
                 Convert.ToInt32(margins[2]),
                 Convert.ToInt32(margins[3]));
+            }
+            catch (InvalidPrinterException)
+            {
+                // With no usable printer, falls back to A4 in hundredths of an inch: 827 x 1169.
+                returnValue.PaperSize = new PaperSize("A4", 827, 1169);
+            }
 
             return returnValue;
         }
@@ -1545,10 +1547,8 @@ namespace PribeVo.eco
                 var category = new SQLiteParameter("@category", System.Data.DbType.String, 64);
                 // Registry-style paths are normalised to a category: the base path alone becomes
                 // itself minus the trailing backslash, a path under the base loses the base
-                // prefix, anything else is used as given. Unlike SetRegistryValue, no leading or
-                // trailing backslash is stripped here, so a SubKey such as the base path plus
-                // "DataSubPath\" is looked up as "DataSubPath\" while it was stored as
-                // "DataSubPath".
+                // prefix, anything else is used as given; then one leading and one trailing
+                // backslash are stripped, as in SetRegistryValue.
                 category.Value = SubKey.Equals(m_RegistryPath)
                                     ? (SubKey.EndsWith("\\")
                                         ? SubKey.Substring(0, SubKey.Length - 1)
@@ -1556,6 +1556,10 @@ namespace PribeVo.eco
                                     : (SubKey.StartsWith(m_RegistryPath)
                                         ? SubKey.Substring(m_RegistryPath.Length)
                                         : SubKey);
+                if(category.Value.ToString().StartsWith("\\"))
+                    category.Value = category.Value.ToString().Substring(1);
+                if(category.Value.ToString().EndsWith("\\"))
+                    category.Value = category.Value.ToString().Substring(0,category.Value.ToString().Length-1);
                 var name = new SQLiteParameter("@name", System.Data.DbType.String, 64);
                 name.Value = ValueName;
                 select.Parameters.AddRange(new SQLiteParameter[] { category, name });
@@ -1574,11 +1578,12 @@ namespace PribeVo.eco
                         case "DWord":
                             try
                             {
-                                // For a Boolean default the conversion is applied to objReturn,
-                                // which still holds the default at this point, so the stored value
-                                // is not read for Boolean DWord rows.
+                                // For a Boolean default the stored number (0 = false) or the
+                                // stored "True"/"False" text is converted to Boolean.
+                                int number;
                                 if (Default is Boolean)
-                                    objReturn = Convert.ToBoolean(objReturn);
+                                    objReturn = Int32.TryParse(reader["value"].ToString(), out number)
+                                        ? number != 0 : Convert.ToBoolean(reader["value"].ToString());
                                 else
                                     objReturn = Convert.ToInt32(reader["value"].ToString());
                             }
@@ -1793,7 +1798,7 @@ namespace PribeVo.eco
         /// <param name="valueKind">Wertetyp</param>
         public Boolean SetRegistryValue
           (String SubKey,
-           String ValueName, Object Value, RegistryValueKind valueKind)
+           String ValueName, Object Value, RegistryValueKind valueKind = RegistryValueKind.String)
         {
             try
             {
