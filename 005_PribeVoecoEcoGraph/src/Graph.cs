@@ -78,7 +78,7 @@ namespace PribeVo.eco.EcoGraph
 
 		public void LoadSettings()
 		{
-			MDSecoBase oBase = MDSecoBase.GetInstance();
+			AlbeVioBase oBase = AlbeVioBase.GetInstance();
 			// The stored value is cast to a string and parsed, so a saved entry must read "true"
 			// or "false" in any casing.
 			m_CutPeeks = Boolean.Parse((String) oBase.GetRegistryValue(@"Graph\Output", "HideConsumePeek", "true"));

@@ -478,7 +478,7 @@ namespace PribeVo.eco.EcoGraph
 
         private void GraphForm_Load(object sender, System.EventArgs e)
 		{
-            MDSecoBase myMDSecoBase = MDSecoBase.GetInstance();
+            AlbeVioBase myMDSecoBase = AlbeVioBase.GetInstance();
             myMDSecoBase.LoadWindowState("Graph", this);
             // An empty stored language falls back to "de". The culture is set before anything
             // below reads localized resources.
@@ -505,7 +505,7 @@ namespace PribeVo.eco.EcoGraph
 		}
 		private void GraphForm_FormClosing(object sender, System.Windows.Forms.FormClosingEventArgs e)
 		{
-            MDSecoBase myMDSecoBase = MDSecoBase.GetInstance();
+            AlbeVioBase myMDSecoBase = AlbeVioBase.GetInstance();
             myMDSecoBase.SaveWindowState("Graph", this);
 
             // Stored as enum names so GraphForm_Load can parse them back. While a bar or pie view
@@ -1007,8 +1007,8 @@ namespace PribeVo.eco.EcoGraph
                 new ToolStripMenuItem(EcoGraph.YAchse, EcoGraph.YAxis, null, "YAxis"),
                 new ToolStripMenuItem(EcoGraph.Y2Achse, EcoGraph.Y2Axis, null, "Y2Axis"),
                 new ToolStripMenuItem(EcoGraph.GearShiftTimes, EcoGraph.GearTimesButton, null, "GearTimes"),
-                new ToolStripMenuItem(EcoGraph.TimeCompare, EcoGraph.GearTimesBar, null, "GearTimesBar"),
-                new ToolStripMenuItem(EcoGraph.Time, EcoGraph.TimesBar, null, "TimesBar")
+                new ToolStripMenuItem(EcoGraph.Time, EcoGraph.GearTimesBar, null, "GearTimesBar"),
+                new ToolStripMenuItem(EcoGraph.TimeCompare, EcoGraph.TimesBar, null, "TimesBar")
                 };
                 m_ContextMenuItems[3].Click += new EventHandler(GearTimes_Click);
                 m_ContextMenuItems[4].Click += new EventHandler(TimesBar_Click);
@@ -1279,8 +1279,7 @@ namespace PribeVo.eco.EcoGraph
                         this.tsCmbTrips.SelectedIndex = 0;
                     }
                 }
-                // The pie and gear-times bar views are rebuilt as such; every other view is
-                // rebuilt as the line chart.
+                // The pie and the bar views are rebuilt as such; the line chart otherwise.
                 if (tsbGearShiftTime.Checked)
                 {
                     CreatePie(zgControl);
@@ -1289,6 +1288,16 @@ namespace PribeVo.eco.EcoGraph
                 if (tsbTimesBar.Checked)
                 {
                     CreateBar(zgControl);
+                    return;
+                }
+                if (tsbTimeCompare.Checked)
+                {
+                    CreateTimeBar(zgControl);
+                    return;
+                }
+                if (tsbDistanceBars.Checked)
+                {
+                    CreateDistanceBar(zgControl);
                     return;
                 }
                 CreateChart(zgControl);
@@ -1323,6 +1332,10 @@ namespace PribeVo.eco.EcoGraph
                 if (tsbTimeCompare.Checked)
                 {
                     CreateTimeBar(zgControl);
+                }
+                else if (tsbDistanceBars.Checked)
+                {
+                    CreateDistanceBar(zgControl);
                 }
                 else
                 {
@@ -1511,7 +1524,9 @@ namespace PribeVo.eco.EcoGraph
 			}
 
 			PrintPreviewDialog PrintPreview = new PrintPreviewDialog();
+            zgControl.PrintDocument.PrintPage -= new PrintPageEventHandler(this.PrintDocument_PrintPage);
             zgControl.PrintDocument.PrintPage += new PrintPageEventHandler(this.PrintDocument_PrintPage);
+            zgControl.PrintDocument.QueryPageSettings -= new QueryPageSettingsEventHandler(this.PrintDocument_QueryPageSettings);
             zgControl.PrintDocument.QueryPageSettings += new QueryPageSettingsEventHandler(this.PrintDocument_QueryPageSettings);
             zgControl.PrintDocument.PrinterSettings = pageSettings.PrinterSettings;
 			PrintPreview.Document = zgControl.PrintDocument;
@@ -1546,7 +1561,9 @@ namespace PribeVo.eco.EcoGraph
 				if(pageSettings.PrinterSettings == null) pageSettings.PrinterSettings = new PrinterSettings();
 			}
 
+            zgControl.PrintDocument.PrintPage -= new PrintPageEventHandler(this.PrintDocument_PrintPage);
             zgControl.PrintDocument.PrintPage += new PrintPageEventHandler(this.PrintDocument_PrintPage);
+            zgControl.PrintDocument.QueryPageSettings -= new QueryPageSettingsEventHandler(this.PrintDocument_QueryPageSettings);
             zgControl.PrintDocument.QueryPageSettings += new QueryPageSettingsEventHandler(this.PrintDocument_QueryPageSettings);
             zgControl.PrintDocument.PrinterSettings = pageSettings.PrinterSettings;
 						
@@ -1591,7 +1608,9 @@ namespace PribeVo.eco.EcoGraph
 				EcoPrinterDialog.PrinterSettings = printerSettings;
 			}
 
+            zgControl.PrintDocument.PrintPage -= new PrintPageEventHandler(this.PrintDocument_PrintPage);
             zgControl.PrintDocument.PrintPage += new PrintPageEventHandler(this.PrintDocument_PrintPage);
+            zgControl.PrintDocument.QueryPageSettings -= new QueryPageSettingsEventHandler(this.PrintDocument_QueryPageSettings);
             zgControl.PrintDocument.QueryPageSettings += new QueryPageSettingsEventHandler(this.PrintDocument_QueryPageSettings);
             zgControl.PrintDocument.PrinterSettings = printerSettings;
             EcoPrinterDialog.Document = zgControl.PrintDocument;
@@ -1636,7 +1655,9 @@ namespace PribeVo.eco.EcoGraph
 
 			myPageSetupDialog.PrinterSettings = pageSettings.PrinterSettings;
 			
+            zgControl.PrintDocument.PrintPage -= new PrintPageEventHandler(this.PrintDocument_PrintPage);
             zgControl.PrintDocument.PrintPage += new PrintPageEventHandler(this.PrintDocument_PrintPage);
+            zgControl.PrintDocument.QueryPageSettings -= new QueryPageSettingsEventHandler(this.PrintDocument_QueryPageSettings);
             zgControl.PrintDocument.QueryPageSettings += new QueryPageSettingsEventHandler(this.PrintDocument_QueryPageSettings);
 
             if(myPageSetupDialog.ShowDialog(this) == DialogResult.OK)
@@ -1657,7 +1678,7 @@ namespace PribeVo.eco.EcoGraph
 		/// </summary>
 		public void LoadPrintSettings()
 		{
-            MDSecoBase myMDSecoBase = MDSecoBase.GetInstance();
+            AlbeVioBase myMDSecoBase = AlbeVioBase.GetInstance();
             m_PrinterSettings = myMDSecoBase.getPrinterSettings("Graph\\Print");
             m_PageSettings = myMDSecoBase.getPageSettings("Graph\\Page");
 			m_PageSettings.PrinterSettings = m_PrinterSettings;
@@ -1668,7 +1689,7 @@ namespace PribeVo.eco.EcoGraph
 		/// </summary>
 		public void SavePrintSettings()
 		{
-            MDSecoBase myMDSecoBase = MDSecoBase.GetInstance();
+            AlbeVioBase myMDSecoBase = AlbeVioBase.GetInstance();
             myMDSecoBase.setPrinterSettings("Graph\\Print", m_PrinterSettings);
             myMDSecoBase.setPageSettings("Graph\\Page", m_PageSettings);
 		}
@@ -2057,6 +2078,533 @@ namespace PribeVo.eco.EcoGraph
             m_CurrentMode = GraphicMode.Bar;
             return myPane;
         }
+        /// <summary>
+        /// Line chart of the visible trips. X is the trip time or the distance, Y one quantity and
+        /// Y2 an optional second one; the bar and pie views leave other panes behind, so the master
+        /// pane is reset to a single pane and zooming is switched back on.
+        /// </summary>
+        public void CreateChart(ZedGraphControl zgc)
+        {
+            m_CurrentMode = GraphicMode.Chart;
+            zgc.IsEnableZoom = true;
+            zgc.IsEnableHZoom = true;
+            zgc.IsEnableVZoom = true;
+            zgc.IsEnableWheelZoom = true;
+
+            MasterPane myMasterPane = zgc.MasterPane;
+            myMasterPane.PaneList.Clear();
+            myMasterPane.Title.IsVisible = false;
+            myMasterPane.Legend.IsVisible = false;
+            GraphPane myPane = new GraphPane();
+            myMasterPane.Add(myPane);
+
+            int CurrentIndex = tsCmbTrips.SelectedIndex;
+            tsCmbTrips.Items.Clear();
+            string TraineeNames = "";
+            bool miles = m_MyProject != null && m_MyProject.OutputMiles;
+            string XTitle = "";
+            string YTitle = "", Y2Title = "";
+            int iMainAxisPen = 0, i2ndAxisPen = 0;
+            int iBandAxis = -1;
+
+            foreach (TripInformation ti in m_TripInformations)
+            {
+                if (ti.ToString().Length > 0)
+                {
+                    tsCmbTrips.Items.Add(ti);
+                }
+                if (m_HiddenTripInformations.Contains(ti) || ti.Trip == null || ti.Trip.Data.Count == 0)
+                {
+                    continue;
+                }
+                if (ti.Trainee != null && TraineeNames.Contains(ti.Trainee.NameLastFirst) == false)
+                {
+                    if (TraineeNames.Length > 0) TraineeNames += "/";
+                    TraineeNames += ti.Trainee.NameLastFirst;
+                }
+
+                double[] x;
+                if (m_XAxisValues == XAxisValueTypes.Distance)
+                {
+                    x = EcoFileHelper.GetDistance(ti.Trip, miles);
+                    XTitle = EcoGraph.Distance + " [" + (miles ? EcoGraph.Miles : EcoGraph.Kilometer) + "]";
+                }
+                else
+                {
+                    x = EcoFileHelper.GetTripTime(ti.Trip);
+                    XTitle = EcoGraph.Time;
+                }
+
+                double[] y = GetChartValues(m_YAxisValues, ti, out YTitle);
+                Pen MainPen = m_MyGraph.MainAxisPens[iMainAxisPen];
+                iMainAxisPen = (iMainAxisPen + 1) % m_MyGraph.MainAxisPens.Length;
+                LineItem Line = myPane.AddCurve(ti.Index.ToString() + ". " + ti.ToString(), x, y, MainPen.Color, SymbolType.None);
+                Line.Line.Style = MainPen.DashStyle;
+                Line.Line.Width = MainPen.Width;
+
+                if (tsbShowAverages.Checked)
+                {
+                    LineItem AvgLine = myPane.AddCurve("", x, GetAverageValues(m_YAxisValues, ti, y), MainPen.Color, SymbolType.None);
+                    AvgLine.Line.Style = System.Drawing.Drawing2D.DashStyle.Dash;
+                    AvgLine.Label.IsVisible = false;
+                }
+
+                if (m_Y2AxisValues != YAxisValueTypes.None)
+                {
+                    double[] y2 = GetChartValues(m_Y2AxisValues, ti, out Y2Title);
+                    Pen SubPen = m_MyGraph.SubAxisPens[i2ndAxisPen];
+                    i2ndAxisPen = (i2ndAxisPen + 1) % m_MyGraph.SubAxisPens.Length;
+                    LineItem Line2 = myPane.AddCurve(ti.Index.ToString() + ". " + Y2Title, x, y2, SubPen.Color, SymbolType.None);
+                    Line2.IsY2Axis = true;
+                    Line2.Line.Style = SubPen.DashStyle;
+                    Line2.Line.Width = SubPen.Width;
+                }
+
+                // Rolling and fuel cut-off phases are drawn as shaded bands over the full height,
+                // on a hidden axis of their own running from 0 to 1.
+                if (tsbRolling.Checked || tsbShutdown.Checked)
+                {
+                    if (iBandAxis < 0)
+                    {
+                        iBandAxis = myPane.AddYAxis("");
+                        myPane.YAxisList[iBandAxis].IsVisible = false;
+                        myPane.YAxisList[iBandAxis].Scale.Min = 0;
+                        myPane.YAxisList[iBandAxis].Scale.Max = 1;
+                    }
+                    if (tsbRolling.Checked)
+                    {
+                        AddBand(myPane, iBandAxis, EcoGraph.Rollingfase, x, EcoFileHelper.GetRolling(ti.Trip), Color.FromArgb(60, Color.Green));
+                    }
+                    if (tsbShutdown.Checked)
+                    {
+                        double[] Shutdown = IsGasView(ti) ? EcoFileHelper.GetGasShutdown(ti.Trip) : EcoFileHelper.GetFuelShutdown(ti.Trip);
+                        AddBand(myPane, iBandAxis, EcoGraph.FuelCutOff, x, Shutdown, Color.FromArgb(60, Color.Blue));
+                    }
+                }
+            }
+
+            myPane.Title.Text = TraineeNames;
+            myPane.XAxis.Title.Text = XTitle;
+            myPane.YAxis.Title.Text = YTitle;
+            myPane.Y2Axis.Title.Text = Y2Title;
+            myPane.Y2Axis.IsVisible = m_Y2AxisValues != YAxisValueTypes.None;
+            if (m_XAxisValues == XAxisValueTypes.Time)
+            {
+                zgc.PointDateFormat = "HH:mm:ss";
+                myPane.XAxis.Type = AxisType.Date;
+                myPane.XAxis.Scale.Format = "HH:mm:ss";
+            }
+            else
+            {
+                zgc.PointDateFormat = "G";
+                myPane.XAxis.Type = AxisType.Linear;
+            }
+            if (m_UseMinMaxX)
+            {
+                myPane.XAxis.Scale.Min = m_MinX;
+                myPane.XAxis.Scale.Max = m_MaxX;
+            }
+            else
+            {
+                SetStandardXRange(myPane);
+            }
+
+            myPane.Chart.Fill = new Fill(Color.White, Color.LightGoldenrodYellow, 45.0f);
+            myPane.Fill = new Fill(Color.White, Color.SlateGray, 45.0f);
+            using (Graphics g = CreateGraphics())
+            {
+                myMasterPane.SetLayout(g, PaneLayout.SingleColumn);
+            }
+            if (tsCmbTrips.Items.Count > 0)
+            {
+                if (CurrentIndex < tsCmbTrips.Items.Count && CurrentIndex > -1)
+                {
+                    this.tsCmbTrips.SelectedIndex = CurrentIndex;
+                }
+                else
+                {
+                    this.tsCmbTrips.SelectedIndex = 0;
+                }
+            }
+            zgc.AxisChange();
+            this.Refresh();
+        }
+
+        private static void AddBand(GraphPane pane, int yAxisIndex, string title, double[] x, double[] y, Color color)
+        {
+            LineItem Band = pane.AddCurve(title, x, y, color, SymbolType.None);
+            Band.YAxisIndex = yAxisIndex;
+            Band.Line.StepType = StepType.ForwardStep;
+            Band.Line.Fill = new Fill(color);
+            Band.Label.IsVisible = false;
+        }
+
+        /// <summary>
+        /// The gas view shows the gas values of V3 trips; other trips keep their fuel values.
+        /// </summary>
+        private bool IsGasView(TripInformation ti)
+        {
+            return tsbFuelView.Checked && ti.Trip.EcoFileBase is EcoFile_V3;
+        }
+
+        /// <summary>
+        /// The series of one quantity for one trip, in the project's units, with the axis title.
+        /// </summary>
+        private double[] GetChartValues(YAxisValueTypes type, TripInformation ti, out string title)
+        {
+            AlbeVioBase myBase = AlbeVioBase.GetInstance();
+            Trip trip = ti.Trip;
+            bool miles = m_MyProject != null && m_MyProject.OutputMiles;
+            bool gallons = m_MyProject != null && m_MyProject.OutputGallons;
+            bool gas = IsGasView(ti);
+            string distance = miles ? EcoGraph.Miles : EcoGraph.Kilometer;
+            string volume = gas ? myBase.WeightUnit : (gallons ? EcoGraph.Gallons : EcoGraph.Liters);
+            string gasText = "";
+            if (gas)
+            {
+                gasText = " " + ((ti.Vehicle != null && ti.Vehicle.GasType == CarTypes.GasTypes.LiquefiedGas) ? EcoGraph.LiquefiedGasTxt : EcoGraph.NaturalGasTxt);
+            }
+            double[] y;
+            string unit = "";
+            switch (type)
+            {
+                case YAxisValueTypes.CurrentSpeed:
+                    y = EcoFileHelper.GetCurrentSpeed(trip, miles);
+                    title = EcoGraph.CurrentSpeed;
+                    unit = miles ? EcoGraph.MilesPerHour : EcoGraph.KilometerPerHour;
+                    break;
+                case YAxisValueTypes.AbsoluteConsumption:
+                    y = gas ? EcoFileHelper.GetConsumptionGas(trip, myBase.WeightFactor) : EcoFileHelper.GetConsumption(trip, gallons);
+                    title = EcoGraph.AbsoluteConsumption + gasText;
+                    unit = volume;
+                    break;
+                case YAxisValueTypes.CurrentConsumption:
+                    y = gas ? EcoFileHelper.GetCurrentConsumptionGas(trip, myBase.WeightFactor) : EcoFileHelper.GetCurrentConsumption(trip, gallons);
+                    title = EcoGraph.CurrentConsume + gasText;
+                    unit = volume;
+                    break;
+                case YAxisValueTypes.CurrentEngineRounds:
+                    y = EcoFileHelper.GetCurrentEngineRounds(trip);
+                    title = EcoGraph.CurrentEngineRounds;
+                    unit = EcoGraph.Rounds;
+                    break;
+                case YAxisValueTypes.Distance:
+                    y = EcoFileHelper.GetDistance(trip, miles);
+                    title = EcoGraph.Distance;
+                    unit = distance;
+                    break;
+                case YAxisValueTypes.Acceleration:
+                    y = EcoFileHelper.GetAcceleration(trip);
+                    title = EcoGraph.AccDec;
+                    unit = EcoGraph.AccDeceleration;
+                    break;
+                case YAxisValueTypes.Gear:
+                    y = EcoFileHelper.GetGears(trip);
+                    title = EcoGraph.Gears;
+                    break;
+                case YAxisValueTypes.AverageSpeed:
+                    y = EcoFileHelper.GetAverageSpeed(trip, miles);
+                    title = EcoGraph.AverageSpeed;
+                    unit = miles ? EcoGraph.MilesPerHour : EcoGraph.KilometerPerHour;
+                    break;
+                case YAxisValueTypes.AverageConsumption:
+                    title = EcoGraph.AvgConsume + gasText;
+                    AlbeVioBase.OutputAverageConsumeTypes mode = m_MyProject != null ? m_MyProject.OutputAverageConsume : AlbeVioBase.OutputAverageConsumeTypes.Standard;
+                    if (mode == AlbeVioBase.OutputAverageConsumeTypes.VolumePerHour && (gas || trip.EcoFileBase is EcoFile))
+                    {
+                        y = gas ? EcoFileHelper.GetAverageConsumptionGasInTime(trip, myBase.WeightFactor) : EcoFileHelper.GetAverageConsumptionInTime((EcoFile)trip.EcoFileBase, gallons);
+                        unit = gas ? myBase.WeightUnit + "/" + EcoGraph.Hour : (gallons ? EcoGraph.GallonsPerHour : EcoGraph.LiterPerHour);
+                    }
+                    else if (mode == AlbeVioBase.OutputAverageConsumeTypes.DistancePerVolume)
+                    {
+                        // Distance driven per amount used so far, as Trip.GetAverageConsume
+                        // computes it for the whole trip.
+                        double[] d = EcoFileHelper.GetDistance(trip, miles);
+                        double[] c = gas ? EcoFileHelper.GetConsumptionGas(trip, myBase.WeightFactor) : EcoFileHelper.GetConsumption(trip, gallons);
+                        y = new double[d.Length];
+                        for (int i = 0; i < y.Length; i++)
+                        {
+                            y[i] = c[i] > 0 ? d[i] / c[i] : 0;
+                        }
+                        unit = gas ? distance + "/" + myBase.WeightUnit : (miles ? (gallons ? EcoGraph.MilesPerGallon : EcoGraph.MilesPerLiter) : (gallons ? EcoGraph.KilometerPerGallon : EcoGraph.KilometerPerLiter));
+                    }
+                    else
+                    {
+                        y = gas ? EcoFileHelper.GetAverageConsumptionGas(trip, myBase.WeightFactor, miles) : EcoFileHelper.GetAverageConsumption(trip, gallons, miles);
+                        unit = gas ? myBase.WeightUnit + "/100 " + distance : (miles ? (gallons ? EcoGraph.GallonsPer100Miles : EcoGraph.LitersPer100Miles) : (gallons ? EcoGraph.GallonsPer100Kilometer : EcoGraph.LitersPer100Kilometer));
+                    }
+                    // The average swings wide at the start of a trip; those peaks are cut at the
+                    // configured maximum when the option is on.
+                    if (m_MyGraph.CutPeeks)
+                    {
+                        for (int i = 0; i < y.Length; i++)
+                        {
+                            if (y[i] > m_MyGraph.MaxPeek) y[i] = m_MyGraph.MaxPeek;
+                        }
+                    }
+                    break;
+                case YAxisValueTypes.AverageEngineRounds:
+                    y = EcoFileHelper.GetAverageEngineRounds(trip);
+                    title = EcoGraph.AvgEngineRounds;
+                    unit = EcoGraph.Rounds;
+                    break;
+                case YAxisValueTypes.Retarder:
+                    y = EcoFileHelper.GetRetarder(trip);
+                    title = EcoGraph.Retarder;
+                    unit = "%";
+                    break;
+                case YAxisValueTypes.ThrottlePosition:
+                    y = EcoFileHelper.GetAccelerator(trip);
+                    title = EcoGraph.ThrottlePosition;
+                    unit = "%";
+                    break;
+                default:
+                    y = new double[trip.Data.Count];
+                    title = "";
+                    break;
+            }
+            if (unit.Length > 0)
+            {
+                title += " [" + unit + "]";
+            }
+            return y;
+        }
+
+        /// <summary>
+        /// One flat line at the trip's average of the plotted values; speed, engine rounds,
+        /// acceleration and distance use the trip averages of EcoFileHelper.
+        /// </summary>
+        private double[] GetAverageValues(YAxisValueTypes type, TripInformation ti, double[] y)
+        {
+            bool miles = m_MyProject != null && m_MyProject.OutputMiles;
+            switch (type)
+            {
+                case YAxisValueTypes.CurrentSpeed:
+                case YAxisValueTypes.AverageSpeed:
+                    return EcoFileHelper.GetAverageSpeed(ti.Trip, true, miles);
+                case YAxisValueTypes.CurrentEngineRounds:
+                case YAxisValueTypes.AverageEngineRounds:
+                    return EcoFileHelper.GetAverageEngineRounds(ti.Trip, true);
+                case YAxisValueTypes.Acceleration:
+                    return EcoFileHelper.GetAverageAcceleration(ti.Trip);
+                case YAxisValueTypes.Distance:
+                    if (!miles) return EcoFileHelper.GetAverageDistance(ti.Trip);
+                    break;
+            }
+            double sum = 0;
+            foreach (double v in y) sum += v;
+            double[] avg = new double[y.Length];
+            for (int i = 0; i < avg.Length; i++) avg[i] = sum / y.Length;
+            return avg;
+        }
+
+        /// <summary>
+        /// The standard X window: the first minute of the trips in time, or the first two
+        /// kilometres (miles) in distance.
+        /// </summary>
+        private void SetStandardXRange(GraphPane pane)
+        {
+            if (m_XAxisValues == XAxisValueTypes.Time)
+            {
+                XDate Start = new XDate();
+                Start.AddMilliseconds(-900);
+                XDate End = new XDate(Start);
+                End.AddMilliseconds(60900);
+                pane.XAxis.Scale.Min = Start;
+                pane.XAxis.Scale.Max = End;
+            }
+            else
+            {
+                double Minimum = 0;
+                foreach (CurveItem curve in pane.CurveList)
+                {
+                    if (curve.Points.Count > 0 && curve.Points[0].X - 0.1 < Minimum)
+                    {
+                        Minimum = curve.Points[0].X - 0.1;
+                    }
+                }
+                pane.XAxis.Scale.Min = Minimum;
+                pane.XAxis.Scale.Max = Minimum + 2.0;
+            }
+        }
+
+        /// <summary>
+        /// Back to the standard view of the line chart: all zoom steps undone, the standard X
+        /// window and Y scaled to the data.
+        /// </summary>
+        public void SetStandardZoom()
+        {
+            if (m_CurrentMode != GraphicMode.Chart)
+            {
+                return;
+            }
+            GraphPane myPane = zgControl.GraphPane;
+            zgControl.ZoomOutAll(myPane);
+            m_UseMinMaxX = false;
+            SetStandardXRange(myPane);
+            myPane.YAxis.Scale.MinAuto = true;
+            myPane.YAxis.Scale.MaxAuto = true;
+            myPane.Y2Axis.Scale.MinAuto = true;
+            myPane.Y2Axis.Scale.MaxAuto = true;
+            zgControl.AxisChange();
+            zgControl.Invalidate();
+        }
+
+        /// <summary>
+        /// Tooltip of a point: the curve, the X value as time or distance and the Y value with the
+        /// title of its axis.
+        /// </summary>
+        private string zgControl_PointValueEvent(ZedGraphControl sender, GraphPane pane, CurveItem curve, int iPt)
+        {
+            PointPair Point = curve[iPt];
+            string XText = pane.XAxis.Type == AxisType.Date ?
+                XDate.ToString(Point.X, "HH:mm:ss") :
+                Point.X.ToString("F3") + " " + ((m_MyProject != null && m_MyProject.OutputMiles) ? EcoGraph.Miles : EcoGraph.Kilometer);
+            string YTitle = curve.IsY2Axis ? pane.Y2Axis.Title.Text : pane.YAxis.Title.Text;
+            return curve.Label.Text + "\n" + XText + "\n" + YTitle + ": " + Point.Y.ToString("F2");
+        }
+
+        /// <summary>
+        /// Gear pie: one pie per visible trip, sliced by the time spent in each gear.
+        /// </summary>
+        public void CreatePie(ZedGraphControl zgc)
+        {
+            MasterPane myMasterPane = zgc.MasterPane;
+            myMasterPane.PaneList.Clear();
+            myMasterPane.Margin.All = 10;
+            myMasterPane.InnerPaneGap = 10;
+            myMasterPane.Legend.IsVisible = false;
+            zgc.IsEnableVZoom = false;
+            zgc.IsEnableHZoom = false;
+            zgc.IsEnableWheelZoom = false;
+            zgc.IsEnableZoom = false;
+
+            int CurrentIndex = tsCmbTrips.SelectedIndex;
+            tsCmbTrips.Items.Clear();
+            string TraineeNames = "";
+            foreach (TripInformation ti in m_TripInformations)
+            {
+                if (ti.ToString().Length > 0)
+                {
+                    tsCmbTrips.Items.Add(ti);
+                }
+                if (m_HiddenTripInformations.Contains(ti) || ti.Trip == null)
+                {
+                    continue;
+                }
+                if (ti.Trainee != null && TraineeNames.Contains(ti.Trainee.NameLastFirst) == false)
+                {
+                    if (TraineeNames.Length > 0) TraineeNames += "/";
+                    TraineeNames += ti.Trainee.NameLastFirst;
+                }
+
+                GraphPane myPane = new GraphPane();
+                myPane.Title.Text = ti.Index.ToString() + ". " + EcoGraph.GearTimePercent;
+                myPane.Fill = new Fill(Color.White, Color.SlateGray, 45.0f);
+                myPane.Chart.Fill.Type = FillType.None;
+                myPane.Legend.Position = LegendPos.Right;
+                int ColourCount = 0;
+                foreach (EcoGearTime GearTime in ti.Trip.GetGearTimes())
+                {
+                    if (GearTime.TimeSpan.TotalSeconds <= 0)
+                    {
+                        continue;
+                    }
+                    string Label = GearTime.Gear == 0 ? EcoGraph.NeutralGear : GearTime.Gear.ToString();
+                    PieItem Slice = myPane.AddPieSlice(GearTime.TimeSpan.TotalSeconds, m_MyGraph.FillColors[ColourCount], Color.White, 45f, 0, Label);
+                    Slice.LabelType = PieLabelType.Name_Percent;
+                    ColourCount = (ColourCount + 1) % m_MyGraph.FillColors.Length;
+                }
+                myMasterPane.Add(myPane);
+            }
+            myMasterPane.Title.Text = TraineeNames;
+            myMasterPane.Title.IsVisible = true;
+
+            using (Graphics g = CreateGraphics())
+            {
+                myMasterPane.SetLayout(g, PaneLayout.SquareColPreferred);
+            }
+            if (tsCmbTrips.Items.Count > 0)
+            {
+                if (CurrentIndex < tsCmbTrips.Items.Count && CurrentIndex > -1)
+                {
+                    this.tsCmbTrips.SelectedIndex = CurrentIndex;
+                }
+                else
+                {
+                    this.tsCmbTrips.SelectedIndex = 0;
+                }
+            }
+            zgc.AxisChange();
+            m_CurrentMode = GraphicMode.Pie;
+            this.Refresh();
+        }
+
+        /// <summary>
+        /// One cluster per visible trip with one bar per gear, each the share of the trip's
+        /// duration spent in that gear in percent.
+        /// </summary>
+        private GraphPane CreateGearTimesBars()
+        {
+            GraphPane myPane = new GraphPane();
+            myPane.Margin.All = 10;
+
+            TripInformationCollection tempInformations = m_TripInformations.Clone();
+            tempInformations.SortReverse();
+            List<TripInformation> Visible = new List<TripInformation>();
+            List<EcoGearTime[]> GearTimes = new List<EcoGearTime[]>();
+            int GearCount = 0;
+            foreach (TripInformation t1 in tempInformations)
+            {
+                if (!m_HiddenTripInformations.Contains(t1) && t1.Trip != null)
+                {
+                    Visible.Add(t1);
+                    GearTimes.Add(t1.Trip.GetGearTimes());
+                    GearCount = Math.Max(GearCount, GearTimes[GearTimes.Count - 1].Length);
+                }
+            }
+            string[] ValueTitles = new string[Visible.Count];
+            double[][] valuesArray = new double[GearCount][];
+            for (int j = 0; j < GearCount; j++)
+            {
+                valuesArray[j] = new double[Visible.Count];
+            }
+            for (int Tripcounter = 0; Tripcounter < Visible.Count; Tripcounter++)
+            {
+                double TotalSeconds = Visible[Tripcounter].Trip.GetDuration().TotalSeconds;
+                EcoGearTime[] Times = GearTimes[Tripcounter];
+                for (int j = 0; j < Times.Length; j++)
+                {
+                    valuesArray[j][Tripcounter] = TotalSeconds > 0 ? Times[j].TimeSpan.TotalSeconds / TotalSeconds * 100 : 0;
+                }
+                ValueTitles[Tripcounter] = Visible[Tripcounter].Index.ToString() + ".";
+            }
+            int ColourCount = 0;
+            for (int j = 0; j < GearCount; j++)
+            {
+                string Label = j == 0 ? EcoGraph.NeutralGear : EcoGraph.Gear + " " + j.ToString();
+                BarItem curve = myPane.AddBar(Label, valuesArray[j], null, m_MyGraph.FillColors[ColourCount]);
+                curve.Bar.Fill = new Fill(m_MyGraph.FillColors[ColourCount], Color.White, m_MyGraph.FillColors[ColourCount], 90);
+                curve.Bar.Border.IsVisible = false;
+                ColourCount = (ColourCount + 1) % m_MyGraph.FillColors.Length;
+            }
+            myPane.BarSettings.Base = BarBase.Y;
+            myPane.BarSettings.Type = BarType.Cluster;
+            myPane.YAxis.MajorTic.IsBetweenLabels = true;
+            myPane.YAxis.Scale.TextLabels = ValueTitles;
+            myPane.YAxis.Type = AxisType.Text;
+
+            myPane.Chart.Fill = new Fill(Color.White, Color.LightGoldenrodYellow, 45.0f);
+            myPane.Fill = new Fill(Color.White, Color.SlateGray, 45.0f);
+            myPane.Title.Text = EcoGraph.GearShiftTimes;
+            myPane.Title.IsVisible = true;
+
+            myPane.AxisChange();
+            BarItem.CreateBarLabels(myPane, false, "f2");
+            m_CurrentMode = GraphicMode.Bar;
+            return myPane;
+        }
+
         #endregion
 
         private void myPane_AxisChangeEvent(GraphPane pane)
@@ -2103,7 +2651,7 @@ namespace PribeVo.eco.EcoGraph
         /// </summary>
         public void SetLanguage()
         {
-            CultureInfo ci = new CultureInfo(MDSecoBase.GetInstance().Language);
+            CultureInfo ci = new CultureInfo(AlbeVioBase.GetInstance().Language);
             Thread.CurrentThread.CurrentUICulture = ci;
 
             if (tsbGearShiftTime.Checked)
@@ -2435,7 +2983,7 @@ namespace PribeVo.eco.EcoGraph
         private void LoadPresets()
         {
             // Read them in from the registry
-            MDSecoBase myMDSecoBase = MDSecoBase.GetInstance();
+            AlbeVioBase myMDSecoBase = AlbeVioBase.GetInstance();
             this.tsCmbPresets.Items.Clear();
 
             string[] PresetNames = myMDSecoBase.GetRegistryNames("Graph\\Presets");
@@ -2464,7 +3012,7 @@ namespace PribeVo.eco.EcoGraph
         /// </summary>
         private void tsbSavePreset_Click(object sender, EventArgs e)
         {
-            MDSecoBase myMDSecoBase = MDSecoBase.GetInstance();
+            AlbeVioBase myMDSecoBase = AlbeVioBase.GetInstance();
             GraphPreset myPreset = new GraphPreset(this.m_XAxisValues, this.m_YAxisValues, this.Y2AxisValues);
             string[] PresetNames = myMDSecoBase.GetRegistryNames("Graph\\Presets");
             int MaxKey = 0;
@@ -2524,7 +3072,7 @@ namespace PribeVo.eco.EcoGraph
 
         private void tsbDeletePreset_Click(object sender, EventArgs e)
         {
-            MDSecoBase myMDSecoBase = MDSecoBase.GetInstance();
+            AlbeVioBase myMDSecoBase = AlbeVioBase.GetInstance();
             if (this.tsCmbPresets.SelectedItem != null && this.tsCmbPresets.SelectedItem is GraphForm.GraphPreset)
             {
                 GraphPreset myPreset = (GraphPreset)this.tsCmbPresets.SelectedItem;
@@ -2577,6 +3125,12 @@ namespace PribeVo.eco.EcoGraph
         {
             m_MyGraph.CutPeeks = !m_MyGraph.CutPeeks;
             SetAverageCutButtonImage();
+            // Kept as the graph option, which every redraw reloads, and shown at once.
+            AlbeVioBase.GetInstance().SetRegistryValue(@"Graph\Output", "HideConsumePeek", m_MyGraph.CutPeeks.ToString(), Microsoft.Win32.RegistryValueKind.String);
+            if (m_CurrentMode == GraphicMode.Chart)
+            {
+                CreateChart(zgControl);
+            }
         }
 
         private void SetAverageCutButtonImage()

@@ -82,7 +82,7 @@ namespace PribeVo.eco.EcoGraph
 
         public void SetLanguage()
         {
-            CultureInfo ci = new CultureInfo(MDSecoBase.GetInstance().Language);
+            CultureInfo ci = new CultureInfo(AlbeVioBase.GetInstance().Language);
             // Switching the thread UI culture before reapplying resources makes the controls pick
             // up the new language.
             Thread.CurrentThread.CurrentUICulture = ci;
@@ -93,8 +93,8 @@ namespace PribeVo.eco.EcoGraph
 
         private void chkCutPeeks_CheckedChanged(object sender, EventArgs e)
         {
-            // The limit box and its label are enabled only while the checkbox is unchecked.
-            nudMaxConsumePeek.Enabled = lblMaxConsumePeek.Enabled = !chkCutPeeks.Checked;
+            // The limit box and its label are enabled while peaks are cut, the only time the limit applies.
+            nudMaxConsumePeek.Enabled = lblMaxConsumePeek.Enabled = chkCutPeeks.Checked;
         }
 
         public override string Text
@@ -115,7 +115,7 @@ namespace PribeVo.eco.EcoGraph
 
         public void SaveSettings()
         {
-            MDSecoBase myApp = MDSecoBase.GetInstance();
+            AlbeVioBase myApp = AlbeVioBase.GetInstance();
             myApp.SetRegistryValue(@"Graph\Output", @"HideConsumePeek", chkCutPeeks.Checked.ToString(),Microsoft.Win32.RegistryValueKind.String);
             // The decimal value is truncated to an int so it can be stored as a DWord.
             myApp.SetRegistryValue(@"Graph\Output", @"MaxConsumePeek", (int)nudMaxConsumePeek.Value, Microsoft.Win32.RegistryValueKind.DWord);
@@ -144,7 +144,7 @@ namespace PribeVo.eco.EcoGraph
 
         public void LoadSettings()
         {
-            MDSecoBase myApp = MDSecoBase.GetInstance();
+            AlbeVioBase myApp = AlbeVioBase.GetInstance();
             // SaveSettings writes "True" or "False", which bool.Parse accepts regardless of case;
             // with no stored value the default "true" hides peaks.
             this.chkCutPeeks.Checked = bool.Parse((string)myApp.GetRegistryValue(@"Graph\Output", @"HideConsumePeek", "true"));

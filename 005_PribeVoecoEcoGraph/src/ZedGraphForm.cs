@@ -226,8 +226,8 @@ namespace PribeVo.eco.EcoGraph
                     }
                     else
                     {
-                        DateTime StartTime = myTripInformation.Trip.GetTimestampMS(0);
-                        DateTime ZielTime = myTripInformation.Trip.GetTimestampMS(myTripInformation.Trip.Data.Count - 1);
+                        long StartTime = myTripInformation.Trip.GetTimestampMS(0);
+                        long ZielTime = myTripInformation.Trip.GetTimestampMS(myTripInformation.Trip.Data.Count - 1);
                         // Zeitachse mit den Sekunden beginnen.
                         XDate StartTimeXDate = new XDate();
                         // The start is moved 900 ms back and the end set 60 900 ms after it, so
@@ -510,7 +510,7 @@ namespace PribeVo.eco.EcoGraph
         /// </summary>
         private void ZedGraphForm_Load(object sender, EventArgs e)
         {
-            MDSecoBase myMDSecoBase = MDSecoBase.GetInstance();
+            AlbeVioBase myMDSecoBase = AlbeVioBase.GetInstance();
             myMDSecoBase.LoadWindowState("Graph", this);
 
             // The cast assumes a string value. A name matching no case below leaves the x axis at
@@ -664,7 +664,7 @@ namespace PribeVo.eco.EcoGraph
         private void ZedGraphForm_FormClosing(object sender, FormClosingEventArgs e)
         {
             // Fensterstatus speichern
-            MDSecoBase myMDSecoBase = MDSecoBase.GetInstance();
+            AlbeVioBase myMDSecoBase = AlbeVioBase.GetInstance();
 
             // Saved under the same "Graph" key that load reads.
             myMDSecoBase.SaveWindowState("Graph", this);
@@ -726,7 +726,7 @@ namespace PribeVo.eco.EcoGraph
         /// <param name="Parent">In welchem Menu befindet sich das Item</param>
         private void GraphSetting(string Name, string Parent)
         {
-            MDSecoBase myMDSecoBase = MDSecoBase.GetInstance();
+            AlbeVioBase myMDSecoBase = AlbeVioBase.GetInstance();
 
             // Maps an item name to an axis value, applies it (which redraws) and stores it under
             // "Graph". Any Parent other than "YAxis" selects the second axis. Time and Distance

@@ -4,11 +4,11 @@ using System.ComponentModel;
 using System.Diagnostics;
 using System.Drawing.Design;
 using System.Windows.Forms;
-using MDSecoBase;
+using static PribeVo.eco.AlbeVioBase;
 using PribeVo.EcoFileLib;
 using PribeVo.eco.EcoTrip;
 using PribeVo.TaldaNo;
-using PribeVo.TaldaNo.CarTypes;
+using static PribeVo.TaldaNo.CarTypes;
 
 namespace PribeVo.eco.EcoPlayer {
 	public class EcoPlayer : EcoObject {
@@ -39,7 +39,7 @@ namespace PribeVo.eco.EcoPlayer {
 		int m_lastWatch = 0;
 		int m_lastElapsed = 0;
 
-		MDSecoLib.CarTypes.FuelTypes m_FuelType;
+		PribeVo.TaldaNo.CarTypes.FuelTypes m_FuelType;
 		bool bLoop = false;
 		BackgroundWorker backworker = null;
 		/// <summary>
@@ -49,7 +49,7 @@ namespace PribeVo.eco.EcoPlayer {
 		int m_Speed = 1000; // 1000 is 1 Second
 		bool m_ShowMiles = false;
 		bool m_ShowGallons = false;
-		OutputAverageConsumeTypes m_ShowAverageConsume = OutputAverageConsumeTypes.AverageTruck;
+		OutputAverageConsumeTypes m_ShowAverageConsume = OutputAverageConsumeTypes.Standard;
 		bool m_ShowCurrentConsume = false;
 
 		/// <summary>
@@ -211,19 +211,19 @@ namespace PribeVo.eco.EcoPlayer {
 				m_playerData[i].nextIndex = eco.Index + 1;
 				if (eco.Index + 1 >= m_Trips[i].Data.Count) {
 					m_playerData[i].nextIndex = m_Trips[i].Data.Count - 1;
-					m_playerData[i].nextTimestamp = (int)m_Trips[i].GetTimestampMS(-1) - firsttimestamp;
+					m_playerData[i].nextTimestamp = (int)m_Trips[i].GetTimestampMS(-1);
 				}
 				else {
 					m_playerData[i].nextTimestamp = (int)m_Trips[i].GetTimestampMS(eco.Index + 1);
 				}
 				m_playerData[i].Timestamp = Timestamp;
-				// The data is restarted from a clone of the first sample, so RefreshData fills
-				// every interpolated field from scratch.
+				// The data is restarted from a clone of the current sample, so RefreshData fills
+				// every interpolated field from scratch and gear and brake are those of the sample.
 				if (m_Trips[i].EcoFileBase is EcoFile_V3) {
-					m_playerData[i].data = ((EcoFileData_V3)m_Trips[i].Data[0]).Clone();
+					m_playerData[i].data = ((EcoFileData_V3)m_Trips[i].Data[m_playerData[i].currentIndex]).Clone();
 				}
 				else {
-					m_playerData[i].data = m_Trips[i].Data[0].Clone();
+					m_playerData[i].data = m_Trips[i].Data[m_playerData[i].currentIndex].Clone();
 				}
 				RefreshData(m_playerData[i], i, LocalTimestamp);
 			}
@@ -325,7 +325,7 @@ namespace PribeVo.eco.EcoPlayer {
 		}
 
 		[Description("Sets or gets the output of average consumption")]
-		public MDSecoBase.OutputAverageConsumeTypes ShowAverageConsume {
+		public AlbeVioBase.OutputAverageConsumeTypes ShowAverageConsume {
 			get { return m_ShowAverageConsume; }
 			set { m_ShowAverageConsume = value; }
 		}
@@ -481,16 +481,15 @@ namespace PribeVo.eco.EcoPlayer {
 										while (tstamp < playerData[index].currentTimestamp) {
 											playerData[index].currentIndex--;
 											playerData[index].nextIndex--;
-											if (playerData[index].currentIndex == 0) {
-												if (playerData[index].currentIndex >= 0) {
-													playerData[index].data = m_Trips[index].Data[playerData[index].currentIndex].Clone();
-													playerData[index].currentTimestamp = playerData[index].nextTimestamp;
-													playerData[index].nextTimestamp = (int)m_Trips[index].GetTimestampMS(playerData[index].nextIndex);
-												}
-												else {
-													EndCounter++;
-													break;
-												}
+											// Every step back moves both timestamps one sample back; before the
+											// first sample the trip is at its start.
+											if (playerData[index].currentIndex >= 0) {
+												playerData[index].data = m_Trips[index].Data[playerData[index].currentIndex].Clone();
+												playerData[index].nextTimestamp = playerData[index].currentTimestamp;
+												playerData[index].currentTimestamp = (int)m_Trips[index].GetTimestampMS(playerData[index].currentIndex);
+											}
+											else {
+												break;
 											}
 										}
 										if (playerData[index].currentIndex < 0) {
@@ -531,6 +530,9 @@ namespace PribeVo.eco.EcoPlayer {
 					if (EndCounter == m_Trips.Count) {
 						bLoop = false;
 					}
+					// About 25 frames a second; each frame waits for the display, which would otherwise
+					// get no time for anything else.
+					System.Threading.Thread.Sleep(40);
 					if (worker.CancellationPending == true) {
 						doWorkArgs.Cancel = true;
 						return;

@@ -98,12 +98,12 @@ namespace PribeVo.eco.EcoPlayer {
             resources.ApplyResources(this.cbAccelerator, "cbAccelerator");
             this.cbAccelerator.FillColor = System.Drawing.Color.Blue;
             this.cbAccelerator.FillImage = null;
-            this.cbAccelerator.FillStyle = ColorMeterLib.ColorBar.FillStyles.Solid;
+            this.cbAccelerator.FillStyle = ColorMeterLib.ColorBar.FillStyles.Fill;
             this.cbAccelerator.ForeColor = System.Drawing.Color.White;
             this.cbAccelerator.GradientColors = new System.Drawing.Color[] {
         System.Drawing.Color.Blue,
         System.Drawing.Color.Blue};
-            this.cbAccelerator.GradientDirection = ColorMeterLib.ColorBar.ValueDirections.Normal;
+            this.cbAccelerator.GradientDirection = ColorMeterLib.ColorBar.ValueDirections.HighToLow;
             this.cbAccelerator.GradientMode = System.Drawing.Drawing2D.LinearGradientMode.Horizontal;
             this.cbAccelerator.InnerBorderColor = System.Drawing.Color.White;
             this.cbAccelerator.InnerBorderLowColor = System.Drawing.Color.Red;
@@ -112,8 +112,8 @@ namespace PribeVo.eco.EcoPlayer {
             this.cbAccelerator.MinValue = 0F;
             this.cbAccelerator.Name = "cbAccelerator";
             this.tlpInstrumente.SetRowSpan(this.cbAccelerator, 2);
-            this.cbAccelerator.ScaleAlignment = ColorMeterLib.ColorBar.ScaleAlignments.Far;
-            this.cbAccelerator.ScaleDirection = ColorMeterLib.ColorBar.ValueDirections.Reverse;
+            this.cbAccelerator.ScaleAlignment = ColorMeterLib.ColorBar.ScaleAlignments.BottomLeft;
+            this.cbAccelerator.ScaleDirection = ColorMeterLib.ColorBar.ValueDirections.LowToHigh;
             this.cbAccelerator.ScaleFormat = "P0";
             this.cbAccelerator.ScaleLength = 10;
             this.cbAccelerator.ScaleSmallLength = 5;
@@ -122,7 +122,7 @@ namespace PribeVo.eco.EcoPlayer {
             this.cbAccelerator.ShowPeek = false;
             this.cbAccelerator.ShowTextValue = false;
             this.cbAccelerator.Value = 0F;
-            this.cbAccelerator.ValuePointer = ColorMeterLib.ColorBar.ValuePointers.Bar;
+            this.cbAccelerator.ValuePointer = ColorMeterLib.ColorBar.ValuePointers.GrowHighToLow;
             // 
             // lblGearBehavior
             // 
@@ -146,7 +146,7 @@ namespace PribeVo.eco.EcoPlayer {
             this.cbConsume.BarSpace = 2;
             this.cbConsume.FillColor = System.Drawing.Color.Yellow;
             this.cbConsume.FillImage = null;
-            this.cbConsume.FillStyle = ColorMeterLib.ColorBar.FillStyles.Gradient;
+            this.cbConsume.FillStyle = ColorMeterLib.ColorBar.FillStyles.FillGradient;
             this.cbConsume.ForeColor = System.Drawing.Color.White;
             this.cbConsume.GradientColors = new System.Drawing.Color[] {
         System.Drawing.Color.Red,
@@ -155,7 +155,7 @@ namespace PribeVo.eco.EcoPlayer {
         System.Drawing.Color.Yellow,
         System.Drawing.Color.Green,
         System.Drawing.Color.Green};
-            this.cbConsume.GradientDirection = ColorMeterLib.ColorBar.ValueDirections.Reverse;
+            this.cbConsume.GradientDirection = ColorMeterLib.ColorBar.ValueDirections.LowToHigh;
             this.cbConsume.GradientMode = System.Drawing.Drawing2D.LinearGradientMode.Vertical;
             this.cbConsume.InnerBorderColor = System.Drawing.Color.White;
             this.cbConsume.InnerBorderLowColor = System.Drawing.Color.DarkGray;
@@ -164,15 +164,15 @@ namespace PribeVo.eco.EcoPlayer {
             this.cbConsume.MinValue = 0F;
             this.cbConsume.Name = "cbConsume";
             this.tlpInstrumente.SetRowSpan(this.cbConsume, 4);
-            this.cbConsume.ScaleAlignment = ColorMeterLib.ColorBar.ScaleAlignments.Near;
-            this.cbConsume.ScaleDirection = ColorMeterLib.ColorBar.ValueDirections.Normal;
+            this.cbConsume.ScaleAlignment = ColorMeterLib.ColorBar.ScaleAlignments.TopRight;
+            this.cbConsume.ScaleDirection = ColorMeterLib.ColorBar.ValueDirections.HighToLow;
             this.cbConsume.ScaleFormat = "F1";
             this.cbConsume.ScaleLength = 5;
             this.cbConsume.ScaleSmallLength = 2;
             this.cbConsume.ScaleSmallStep = 1F;
             this.cbConsume.ScaleStep = 15F;
             this.cbConsume.Value = 0F;
-            this.cbConsume.ValuePointer = ColorMeterLib.ColorBar.ValuePointers.Triangle;
+            this.cbConsume.ValuePointer = ColorMeterLib.ColorBar.ValuePointers.ArrowInside;
             // 
             // lblDuration
             // 
@@ -250,7 +250,7 @@ namespace PribeVo.eco.EcoPlayer {
             this.tlpInstrumente.SetColumnSpan(this.cbAcceleration, 2);
             this.cbAcceleration.FillColor = System.Drawing.Color.Yellow;
             this.cbAcceleration.FillImage = null;
-            this.cbAcceleration.FillStyle = ColorMeterLib.ColorBar.FillStyles.Gradient;
+            this.cbAcceleration.FillStyle = ColorMeterLib.ColorBar.FillStyles.FillGradient;
             this.cbAcceleration.ForeColor = System.Drawing.Color.White;
             this.cbAcceleration.GradientColors = new System.Drawing.Color[] {
         System.Drawing.Color.Red,
@@ -263,7 +263,7 @@ namespace PribeVo.eco.EcoPlayer {
         System.Drawing.Color.Yellow,
         System.Drawing.Color.Red,
         System.Drawing.Color.Red};
-            this.cbAcceleration.GradientDirection = ColorMeterLib.ColorBar.ValueDirections.Normal;
+            this.cbAcceleration.GradientDirection = ColorMeterLib.ColorBar.ValueDirections.HighToLow;
             this.cbAcceleration.GradientMode = System.Drawing.Drawing2D.LinearGradientMode.Vertical;
             this.cbAcceleration.InnerBorderColor = System.Drawing.Color.White;
             this.cbAcceleration.InnerBorderLowColor = System.Drawing.Color.DarkGray;
@@ -272,8 +272,8 @@ namespace PribeVo.eco.EcoPlayer {
             this.cbAcceleration.MinValue = -4F;
             this.cbAcceleration.Name = "cbAcceleration";
             this.tlpInstrumente.SetRowSpan(this.cbAcceleration, 3);
-            this.cbAcceleration.ScaleAlignment = ColorMeterLib.ColorBar.ScaleAlignments.Near;
-            this.cbAcceleration.ScaleDirection = ColorMeterLib.ColorBar.ValueDirections.Normal;
+            this.cbAcceleration.ScaleAlignment = ColorMeterLib.ColorBar.ScaleAlignments.TopRight;
+            this.cbAcceleration.ScaleDirection = ColorMeterLib.ColorBar.ValueDirections.HighToLow;
             this.cbAcceleration.ScaleFormat = "F";
             this.cbAcceleration.ScaleLength = 5;
             this.cbAcceleration.ScaleSmallLength = 2;
@@ -371,12 +371,12 @@ namespace PribeVo.eco.EcoPlayer {
             resources.ApplyResources(this.cbRetarder, "cbRetarder");
             this.cbRetarder.FillColor = System.Drawing.Color.Blue;
             this.cbRetarder.FillImage = null;
-            this.cbRetarder.FillStyle = ColorMeterLib.ColorBar.FillStyles.Solid;
+            this.cbRetarder.FillStyle = ColorMeterLib.ColorBar.FillStyles.Fill;
             this.cbRetarder.ForeColor = System.Drawing.Color.White;
             this.cbRetarder.GradientColors = new System.Drawing.Color[] {
         System.Drawing.Color.Blue,
         System.Drawing.Color.Blue};
-            this.cbRetarder.GradientDirection = ColorMeterLib.ColorBar.ValueDirections.Normal;
+            this.cbRetarder.GradientDirection = ColorMeterLib.ColorBar.ValueDirections.HighToLow;
             this.cbRetarder.GradientMode = System.Drawing.Drawing2D.LinearGradientMode.Horizontal;
             this.cbRetarder.InnerBorderColor = System.Drawing.Color.White;
             this.cbRetarder.InnerBorderLowColor = System.Drawing.Color.Red;
@@ -385,8 +385,8 @@ namespace PribeVo.eco.EcoPlayer {
             this.cbRetarder.MinValue = 0F;
             this.cbRetarder.Name = "cbRetarder";
             this.tlpInstrumente.SetRowSpan(this.cbRetarder, 2);
-            this.cbRetarder.ScaleAlignment = ColorMeterLib.ColorBar.ScaleAlignments.Far;
-            this.cbRetarder.ScaleDirection = ColorMeterLib.ColorBar.ValueDirections.Reverse;
+            this.cbRetarder.ScaleAlignment = ColorMeterLib.ColorBar.ScaleAlignments.BottomLeft;
+            this.cbRetarder.ScaleDirection = ColorMeterLib.ColorBar.ValueDirections.LowToHigh;
             this.cbRetarder.ScaleFormat = "P0";
             this.cbRetarder.ScaleLength = 10;
             this.cbRetarder.ScaleSmallLength = 5;
@@ -395,7 +395,7 @@ namespace PribeVo.eco.EcoPlayer {
             this.cbRetarder.ShowPeek = false;
             this.cbRetarder.ShowTextValue = false;
             this.cbRetarder.Value = 0F;
-            this.cbRetarder.ValuePointer = ColorMeterLib.ColorBar.ValuePointers.Bar;
+            this.cbRetarder.ValuePointer = ColorMeterLib.ColorBar.ValuePointers.GrowHighToLow;
             // 
             // lblAccelerator
             // 

@@ -25,7 +25,7 @@ namespace PribeVo.eco.EcoPlayer {
         private IEcoFileData m_Data;
         private bool m_ShowMiles;
         private bool m_ShowGallons;
-        private MDSecoBase.OutputAverageConsumeTypes m_ShowAverageConsume;
+        private AlbeVioBase.OutputAverageConsumeTypes m_ShowAverageConsume;
         private bool m_ShowCurrentConsume;
         private bool m_bInEcoPlayerEvent;
 
@@ -42,7 +42,7 @@ namespace PribeVo.eco.EcoPlayer {
             // Playback must be fully stopped before the trip list is cleared. The loop pumps
             // messages until the worker reports it is no longer running.
             set {
-                MDSecoBase conf = MDSecoBase.GetInstance();
+                AlbeVioBase conf = AlbeVioBase.GetInstance();
 
 
                 m_EcoPlayer.Stop();
@@ -141,10 +141,10 @@ namespace PribeVo.eco.EcoPlayer {
             get {
                 // The value is stored as a string in the registry. bool.Parse ignores case but
                 // throws FormatException on anything other than true or false.
-                return bool.Parse((string)MDSecoBase.GetInstance().GetRegistryValue("EcoPlayer", "ShowRanges", "false"));
+                return bool.Parse((string)AlbeVioBase.GetInstance().GetRegistryValue("EcoPlayer", "ShowRanges", "false"));
             }
             set {
-                MDSecoBase.GetInstance().SetRegistryValue("EcoPlayer", "ShowRanges", value.ToString(), Microsoft.Win32.RegistryValueKind.String);
+                AlbeVioBase.GetInstance().SetRegistryValue("EcoPlayer", "ShowRanges", value.ToString(), Microsoft.Win32.RegistryValueKind.String);
                 Refresh();
             }
         }
@@ -162,7 +162,7 @@ namespace PribeVo.eco.EcoPlayer {
             // m_ShowMiles must be set before SetConsumeLabel and the scale updates, since both
             // read the field. The player is updated last.
             set {
-                MDSecoBase conf = MDSecoBase.GetInstance();
+                AlbeVioBase conf = AlbeVioBase.GetInstance();
                 m_ShowMiles = value;
                 SetConsumeLabel();
                 // Shows only the unit until Refresh writes the distance.
@@ -200,7 +200,7 @@ namespace PribeVo.eco.EcoPlayer {
                 return m_ShowGallons;
             }
             set {
-                MDSecoBase conf = MDSecoBase.GetInstance();
+                AlbeVioBase conf = AlbeVioBase.GetInstance();
                 m_ShowGallons = value;
                 SetConsumeLabel();
                 if (m_EcoPlayer.Trips.Count != 0) {
@@ -227,13 +227,13 @@ namespace PribeVo.eco.EcoPlayer {
         /// Zeigt alle werte als Mittelwert
         /// </summary>
         [Description("Sets or gets the output of average consumption")]
-        public MDSecoBase.OutputAverageConsumeTypes ShowAverageConsume {
+        public AlbeVioBase.OutputAverageConsumeTypes ShowAverageConsume {
             get {
                 return m_ShowAverageConsume;
             }
             // Only the average scale is rebuilt here, whatever ShowCurrentConsume is.
             set {
-                MDSecoBase conf = MDSecoBase.GetInstance();
+                AlbeVioBase conf = AlbeVioBase.GetInstance();
                 m_ShowAverageConsume = value;
                 SetConsumeLabel();
                 if (m_EcoPlayer.Trips.Count != 0) {
@@ -255,7 +255,7 @@ namespace PribeVo.eco.EcoPlayer {
                 return m_ShowCurrentConsume;
             }
             set {
-                MDSecoBase conf = MDSecoBase.GetInstance();
+                AlbeVioBase conf = AlbeVioBase.GetInstance();
                 m_ShowCurrentConsume = value;
                 SetConsumeLabel();
                 if (m_EcoPlayer.Trips.Count != 0) {
@@ -312,7 +312,7 @@ namespace PribeVo.eco.EcoPlayer {
         /// InitializeComponent must run first, because every step below touches its controls.
         /// </summary>
         public EcoPlayerControl() {
-            MDSecoBase conf = MDSecoBase.GetInstance();
+            AlbeVioBase conf = AlbeVioBase.GetInstance();
 
             InitializeComponent();
 
@@ -325,7 +325,6 @@ namespace PribeVo.eco.EcoPlayer {
             m_EcoPlayer.EcoPlayerEvent += new EcoPlayer.EcoPlayerEventHandler(m_EcoPlayer_EcoPlayerEvent);
             m_EcoPlayer.EndEvent += new RunWorkerCompletedEventHandler(m_EcoPlayer_EndEvent);
 
-            playerControl.PlayerButtonClicked += new Player.PlayerControlEventHandler(playerControl_PlayerButtonClicked);
             playerControl.DragOver += new DragEventHandler(playerControl_DragOver);
             playerControl.DragDrop += new DragEventHandler(playerControl_DragDrop);
 
@@ -354,7 +353,7 @@ namespace PribeVo.eco.EcoPlayer {
         /// </summary>
         private void SetConsumeLabel() {
             if (!m_ShowCurrentConsume) {
-                if (m_ShowAverageConsume == MDSecoBase.OutputAverageConsumeTypes.AverageConsume) {
+                if (m_ShowAverageConsume == AlbeVioBase.OutputAverageConsumeTypes.DistancePerVolume) {
                     if ((m_EcoPlayer.FuelType & CarTypes.FuelTypes.Gas) == CarTypes.FuelTypes.Gas) {
                         if (m_ShowMiles)
                             this.m_ConsumeText = Resources.MilesPerWeight;
@@ -374,7 +373,7 @@ namespace PribeVo.eco.EcoPlayer {
                             this.m_ConsumeText = Resources.KilometerPerLiter;
                     }
                 }
-                else if (m_ShowAverageConsume == MDSecoBase.OutputAverageConsumeTypes.Consume) {
+                else if (m_ShowAverageConsume == AlbeVioBase.OutputAverageConsumeTypes.Standard) {
                     if ((m_EcoPlayer.FuelType & CarTypes.FuelTypes.Gas) == CarTypes.FuelTypes.Gas) {
                         if (m_ShowMiles)
                             this.m_ConsumeText = Resources.WeightPerMiles;
@@ -426,7 +425,7 @@ namespace PribeVo.eco.EcoPlayer {
             Object obj = null;
             foreach (string f in form) {
                 // The format is compared as a literal type name string.
-                if (f == "PribeVo.MDSecoLib.IEcoObject") {
+                if (f == typeof(PribeVo.TaldaNo.IEcoObject).FullName) {
                     obj = e.Data.GetData(typeof(IEcoObject));
                     if (( obj != null ) && ( obj is Trip ))
                         break;
@@ -448,7 +447,7 @@ namespace PribeVo.eco.EcoPlayer {
             string[] form = e.Data.GetFormats();
             Object obj = null;
             foreach (string f in form) {
-                if (f == "PribeVo.MDSecoLib.IEcoObject") {
+                if (f == typeof(PribeVo.TaldaNo.IEcoObject).FullName) {
                     obj = e.Data.GetData(typeof(IEcoObject));
                     if (( obj != null ) && ( obj is Trip ))
                         break;
@@ -467,6 +466,8 @@ namespace PribeVo.eco.EcoPlayer {
                         if (m_EcoPlayer.IsRunning)
                             m_EcoPlayer.Normalize();
                         else {
+                            m_EcoPlayer.EcoPlayerEvent -= new EcoPlayer.EcoPlayerEventHandler(m_EcoPlayer_EcoPlayerEvent);
+                            m_EcoPlayer.EndEvent -= new RunWorkerCompletedEventHandler(m_EcoPlayer_EndEvent);
                             m_EcoPlayer.EcoPlayerEvent += new EcoPlayer.EcoPlayerEventHandler(m_EcoPlayer_EcoPlayerEvent);
                             m_EcoPlayer.EndEvent += new RunWorkerCompletedEventHandler(m_EcoPlayer_EndEvent);
                         }
@@ -487,13 +488,13 @@ namespace PribeVo.eco.EcoPlayer {
                         break;
                     }
                 case Player.PlayerControlButtons.FastReverse: {
-                        playerControl.SpeedFactorText = m_EcoPlayer.Speed.ToString("F3") + "x";
                         m_EcoPlayer.Decelerate();
+                        playerControl.SpeedFactorText = m_EcoPlayer.Speed.ToString("F3") + "x";
                         break;
                     }
                 case Player.PlayerControlButtons.FastForward: {
-                        playerControl.SpeedFactorText = m_EcoPlayer.Speed.ToString("F3") + "x";
                         m_EcoPlayer.Accelerate();
+                        playerControl.SpeedFactorText = m_EcoPlayer.Speed.ToString("F3") + "x";
                         break;
                     }
                 case Player.PlayerControlButtons.NormalForward: {
@@ -534,6 +535,8 @@ namespace PribeVo.eco.EcoPlayer {
 
         #region EcoPlayer_EcoPlayerEvent
         private void m_EcoPlayer_EndEvent(object sender, RunWorkerCompletedEventArgs e) {
+            // A reverse run falls back to 1x when it ends; the speed label follows.
+            playerControl.SpeedFactorText = m_EcoPlayer.Speed.ToString("F3") + "x";
         }
 
         /// <summary>
@@ -542,6 +545,12 @@ namespace PribeVo.eco.EcoPlayer {
         /// nested call only pumps messages and returns.
         /// </summary>
         void m_EcoPlayer_EcoPlayerEvent(object sender, EcoPlayerEventArgs e) {
+            // Frames of the replay come from the worker thread; the controls are written on the
+            // UI thread, and the worker waits for it.
+            if (InvokeRequired) {
+                Invoke(new EcoPlayer.EcoPlayerEventHandler(m_EcoPlayer_EcoPlayerEvent), sender, e);
+                return;
+            }
             if (m_bInEcoPlayerEvent) {
                 Application.DoEvents();
                 return;
@@ -628,7 +637,7 @@ namespace PribeVo.eco.EcoPlayer {
         /// Without data, only the base refresh runs.
         /// </summary>
         public override void Refresh() {
-            MDSecoBase conf = MDSecoBase.GetInstance();
+            AlbeVioBase conf = AlbeVioBase.GetInstance();
 
             if (InvokeRequired) {
                 Invoke(new MethodInvoker(this.Refresh), null);
@@ -676,7 +685,7 @@ namespace PribeVo.eco.EcoPlayer {
         /// entry, Ranges becomes null.
         /// </summary>
         private void setRanges() {
-            MDSecoBase conf = MDSecoBase.GetInstance();
+            AlbeVioBase conf = AlbeVioBase.GetInstance();
 
             Collection<GaugeRange> rangeCol = new Collection<GaugeRange>();
             foreach (string name in conf.GetRegistryNames(@"EcoPlayer\Ranges")) {
@@ -706,9 +715,12 @@ namespace PribeVo.eco.EcoPlayer {
                 return (IEcoObject)m_EcoPlayer;
             }
             set {
-                // Only the field is replaced. Handlers attached in the constructor stay on the
-                // previous instance.
+                // The frame handlers attached in the constructor move to the new player.
+                m_EcoPlayer.EcoPlayerEvent -= new EcoPlayer.EcoPlayerEventHandler(m_EcoPlayer_EcoPlayerEvent);
+                m_EcoPlayer.EndEvent -= new RunWorkerCompletedEventHandler(m_EcoPlayer_EndEvent);
                 this.m_EcoPlayer = (EcoPlayer)value;
+                m_EcoPlayer.EcoPlayerEvent += new EcoPlayer.EcoPlayerEventHandler(m_EcoPlayer_EcoPlayerEvent);
+                m_EcoPlayer.EndEvent += new RunWorkerCompletedEventHandler(m_EcoPlayer_EndEvent);
             }
         }
         public event EventHandler InputChanged;
@@ -728,7 +740,7 @@ namespace PribeVo.eco.EcoPlayer {
         public void SetLanguage() {
             // The culture name comes from configuration. An unknown name throws
             // CultureNotFoundException.
-            CultureInfo newCulture = new System.Globalization.CultureInfo(MDSecoBase.GetInstance().Language);
+            CultureInfo newCulture = new System.Globalization.CultureInfo(AlbeVioBase.GetInstance().Language);
             // Only the UI culture of the calling thread changes. Resources are then reapplied to
             // the child controls.
             Thread.CurrentThread.CurrentUICulture = newCulture;

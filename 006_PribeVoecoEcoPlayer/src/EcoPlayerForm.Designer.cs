@@ -32,7 +32,7 @@ namespace PribeVo.eco.EcoPlayer
             ecoPlayer1.IsChanged = false;
             ecoPlayer1.IsDeleted = false;
             ecoPlayer1.PlayableObjects = ((System.Collections.ObjectModel.Collection<PribeVo.TaldaNo.IEcoPlayable>)(resources.GetObject("ecoPlayer1.PlayableObjects")));
-            ecoPlayer1.ShowAverageConsume = default(PribeVo.TaldaNo.MDSecoBase.OutputAverageConsumeTypes);
+            ecoPlayer1.ShowAverageConsume = default(PribeVo.eco.AlbeVioBase.OutputAverageConsumeTypes);
             ecoPlayer1.ShowCurrentConsume = false;
             ecoPlayer1.ShowGallons = false;
             ecoPlayer1.ShowMiles = false;
@@ -44,11 +44,8 @@ namespace PribeVo.eco.EcoPlayer
             this.ecoPlayerControl1.MaxEngineRounds = 5000F;
             this.ecoPlayerControl1.MaxSpeed = 240F;
             this.ecoPlayerControl1.Name = "ecoPlayerControl1";
-            this.ecoPlayerControl1.ShowAverageConsume = default(PribeVo.TaldaNo.MDSecoBase.OutputAverageConsumeTypes);
-            this.ecoPlayerControl1.ShowCurrentConsume = false;
             this.ecoPlayerControl1.ShowGallons = false;
             this.ecoPlayerControl1.ShowMiles = false;
-            this.ecoPlayerControl1.ShowRanges = true;
             this.ecoPlayerControl1.Size = new System.Drawing.Size(1030, 556);
             this.ecoPlayerControl1.TabIndex = 0;
             this.ecoPlayerControl1.Title = "Titel";

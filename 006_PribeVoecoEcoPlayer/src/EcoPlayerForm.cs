@@ -152,7 +152,7 @@ namespace PribeVo.eco.EcoPlayer
         //Save forms Location and size
         private void EcoPlayerForm_FormClosing(object sender, FormClosingEventArgs e)
         {
-            MDSecoBase myEcoBase = MDSecoBase.GetInstance();
+            AlbeVioBase myEcoBase = AlbeVioBase.GetInstance();
 
             // The control may already be null or disposed here, because the finalizer clears the
             // field. Stop comes before cancel.
@@ -169,7 +169,7 @@ namespace PribeVo.eco.EcoPlayer
         //Load forms size and position
         private void EcoPlayerForm_Load(object sender, EventArgs e)
         {
-            MDSecoBase myEcoBase = MDSecoBase.GetInstance();
+            AlbeVioBase myEcoBase = AlbeVioBase.GetInstance();
             myEcoBase.LoadWindowState("Player", this);
             // A window saved while minimized is reopened in Normal state so that it is visible.
             if (WindowState == FormWindowState.Minimized)

@@ -81,7 +81,7 @@ namespace PribeVo.eco.EcoPlayer
 
         public void SaveSettings()
         {
-            MDSecoBase myEcoBase = MDSecoBase.GetInstance();
+            AlbeVioBase myEcoBase = AlbeVioBase.GetInstance();
 
             if (rbAverageConsume.Checked)
             {
@@ -115,7 +115,7 @@ namespace PribeVo.eco.EcoPlayer
         
         public void LoadSettings()
         {
-            MDSecoBase myEcoBase = MDSecoBase.GetInstance();
+            AlbeVioBase myEcoBase = AlbeVioBase.GetInstance();
 
 
             // A missing value counts as "Average"; any other stored string selects current
@@ -175,11 +175,11 @@ namespace PribeVo.eco.EcoPlayer
 
         public void SetLanguage()
         {
-            CultureInfo myCultureInfo = new CultureInfo(MDSecoBase.GetInstance().Language);
+            CultureInfo myCultureInfo = new CultureInfo(AlbeVioBase.GetInstance().Language);
             // This changes the UI culture of the whole calling thread, not just of this control.
             Thread.CurrentThread.CurrentUICulture = myCultureInfo;
             System.ComponentModel.ComponentResourceManager resources = new ComponentResourceManager(typeof(PlayerOptions));
-            MDLibrary.WindowManager.SetNewLanguage(Controls, resources, myCultureInfo);
+            PribeVo.DravoTix.WindowManager.SetNewLanguage(Controls, resources, myCultureInfo);
         }
 
         #region IEcoUserControl Members
