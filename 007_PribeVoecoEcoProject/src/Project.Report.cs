@@ -15,7 +15,6 @@ using System.Drawing.Imaging;
 using System.Drawing;
 using System.IO;
 using HtmlAgilityPack;
-using HtmlRenderer;
 using PribeVo.TaldaNo;
 
 #else
@@ -339,8 +338,8 @@ namespace PribeVo.eco.EcoProject
             Ressources.EcoProjectReport.Culture = System.Threading.Thread.CurrentThread.CurrentUICulture;
 
             string text = "";
-            MDSecoBase ecoBase = MDSecoBase.GetInstance();
-            HtmlDocument htmlDoc = new HtmlDocument();            
+            AlbeVioBase ecoBase = AlbeVioBase.GetInstance();
+            HtmlAgilityPack.HtmlDocument htmlDoc = new HtmlAgilityPack.HtmlDocument();            
             
             if (!File.Exists(m_TemplatePath))
                 throw new FileNotFoundException();
@@ -583,9 +582,9 @@ namespace PribeVo.eco.EcoProject
                 string AvgEmission = ((Project.OutputAbsoluteEmission ? TripTotalEmission : (TripTotalEmission * 1000.0 / TripTotalDistance)) / instrCount).ToString("F" + Project.Precision) + (Project.OutputAbsoluteEmission ? Ressources.EcoProject.Kilo : (Project.OutputMiles ? Ressources.EcoProject.GrammPerMile : Ressources.EcoProject.GrammPerKilometer));
 
                 string AvgAvgConsume = (TripTotalAvgConsume / instrCount).ToString("F" + Project.Precision);
-                if (Project.OutputAverageConsume == MDSecoBase.OutputAverageConsumeTypes.AverageConsumePerDistance)
+                if (Project.OutputAverageConsume == AlbeVioBase.OutputAverageConsumeTypes.DistancePerVolume)
                     AvgAvgConsume += "<sup>" + (Project.OutputMiles ? Ressources.EcoProject.Miles : Ressources.EcoProject.Kilometers) + "</sup>/<sub>" + (Project.OutputGallons ? Ressources.EcoProject.Gallons : Ressources.EcoProject.Liters) + "</sub>";
-                else if (Project.OutputAverageConsume == MDSecoBase.OutputAverageConsumeTypes.AverageConsumePerHour)
+                else if (Project.OutputAverageConsume == AlbeVioBase.OutputAverageConsumeTypes.VolumePerHour)
                     AvgAvgConsume += "<sup>" + (Project.OutputGallons ? Ressources.EcoProject.Gallons : Ressources.EcoProject.Liters) + "</sup>/<sub>" + Ressources.EcoProject.Hour + "</sub>";
                 else
                     AvgAvgConsume += "<sup>" + (Project.OutputGallons ? Ressources.EcoProject.Gallons : Ressources.EcoProject.Liters) + "</sup>/<sub>100" + (Project.OutputMiles ? Ressources.EcoProject.Miles : Ressources.EcoProject.Kilometers) + "</sub>";
@@ -599,22 +598,22 @@ namespace PribeVo.eco.EcoProject
                     distPerYear *= 0.6213716864585876;
                 double hourPerYear = iHourPerYear;
                 double fuelUsage = (Trip1AvgConsume - Trip2AvgConsume) / 100.0 * distPerYear;
-                if (Project.OutputAverageConsume == MDSecoBase.OutputAverageConsumeTypes.AverageConsumePerHour)
+                if (Project.OutputAverageConsume == AlbeVioBase.OutputAverageConsumeTypes.VolumePerHour)
                     fuelUsage = (Trip1AvgConsume - Trip2AvgConsume) * hourPerYear;
                 double co2usage = Trip1AvgEmission - Trip2AvgEmission;
                 if (!Project.OutputAbsoluteEmission)
                 {
                     co2usage = (Trip1AvgEmission - Trip2AvgEmission) / 1000.0 * distPerYear;
-                    if (Project.OutputAverageConsume == MDSecoBase.OutputAverageConsumeTypes.AverageConsumePerHour)
+                    if (Project.OutputAverageConsume == AlbeVioBase.OutputAverageConsumeTypes.VolumePerHour)
                         co2usage = (Trip1AvgEmission - Trip2AvgEmission) * hourPerYear;
                 }
 
                 double AvgSavedConsume = avgConsume1 - avgConsume2;
                 double AvgSavedEmission = Trip1Emission - Trip2Emission;
                 string savedConsume = AvgSavedConsume.ToString("F" + Project.Precision);
-                if (Project.OutputAverageConsume == MDSecoBase.OutputAverageConsumeTypes.AverageConsumePerHour)
+                if (Project.OutputAverageConsume == AlbeVioBase.OutputAverageConsumeTypes.VolumePerHour)
                     savedConsume += "<sup>" + (Project.OutputGallons ? Ressources.EcoProject.Gallons : Ressources.EcoProject.Liters) + "</sup>/<sub>" + Ressources.EcoProject.Hour + "</sub>";
-                else if (Project.OutputAverageConsume == MDSecoBase.OutputAverageConsumeTypes.AverageConsumePerDistance)
+                else if (Project.OutputAverageConsume == AlbeVioBase.OutputAverageConsumeTypes.DistancePerVolume)
                     savedConsume += "<sup>" + (Project.OutputGallons ? Ressources.EcoProject.Gallons : Ressources.EcoProject.Liters) + "</sup>/<sub>" + (Project.OutputMiles ? Ressources.EcoProject.Miles : Ressources.EcoProject.Kilometers) + "</sub>";
                 else
                     savedConsume += "<sup>" + (Project.OutputGallons ? Ressources.EcoProject.Gallons : Ressources.EcoProject.Liters) + "</sup>/<sub>100" + (Project.OutputMiles ? Ressources.EcoProject.Miles : Ressources.EcoProject.Kilometers) + "</sub>";
@@ -740,7 +739,7 @@ namespace PribeVo.eco.EcoProject
                 {
                     //label
                     text = (string)ecoBase.GetRegistryValue("Project\\Print\\Keywords", "REDUCTIONPOTENTIALCONSUME_LABEL", Ressources.EcoProjectReport.REDUCTIONPOTENTIALCONSUME_LABEL);
-                    if (Project.OutputAverageConsume == MDSecoBase.OutputAverageConsumeTypes.AverageConsumePerHour)
+                    if (Project.OutputAverageConsume == AlbeVioBase.OutputAverageConsumeTypes.VolumePerHour)
                         text = string.Format(text, iHourPerYear, Ressources.EcoProject.Hour);
                     else
                         text = string.Format(text, iDistancePerYear, (ecoBase.OutputMiles ? Ressources.EcoProject.Miles : Ressources.EcoProject.Kilometers));
@@ -773,7 +772,7 @@ namespace PribeVo.eco.EcoProject
                 {
                     //label
                     text = (string)ecoBase.GetRegistryValue("Project\\Print\\Keywords", "REDUCTIONPOTENTIALEMISSION_LABEL", Ressources.EcoProjectReport.REDUCTIONPOTENTIALEMISSION_LABEL);
-                    if (Project.OutputAverageConsume == MDSecoBase.OutputAverageConsumeTypes.AverageConsumePerHour)
+                    if (Project.OutputAverageConsume == AlbeVioBase.OutputAverageConsumeTypes.VolumePerHour)
                         text = string.Format(text, iHourPerYear, Ressources.EcoProject.Hour);
                     else
                         text = string.Format(text, iDistancePerYear, (ecoBase.OutputMiles ? Ressources.EcoProject.Miles : Ressources.EcoProject.Kilometers));
@@ -869,11 +868,11 @@ namespace PribeVo.eco.EcoProject
                     SetHtmlNodeValue(newBodyNode, "[DRIVERNAME]", item.DriverName);
                     SetHtmlNodeValue(newBodyNode, "[DRIVERDISTANCE]", item.Distance1.ToString("F" + m_Project.Precision.ToString()) + "/" + item.Distance2.ToString("F" + m_Project.Precision.ToString()) + (m_Project.OutputMiles ? " miles" : " km"));
                     SetHtmlNodeValue(newBodyNode, "[DRIVERDURATION]", Formatting.FormatTimeSpan(item.Duration1, Project.TimeFormat) + "/" + Formatting.FormatTimeSpan(item.Duration2, Project.TimeFormat));
-                    if (Project.OutputAverageConsume == MDSecoBase.OutputAverageConsumeTypes.AverageConsumePerHour)
+                    if (Project.OutputAverageConsume == AlbeVioBase.OutputAverageConsumeTypes.VolumePerHour)
                         SetHtmlNodeValue(newBodyNode, "[DRIVERCONSUME]", (item.AvgConsume2 - item.AvgConsume1).ToString("F" + Project.Precision.ToString()) +
                             "<sup>" + (Project.OutputGallons ? Ressources.EcoProject.Gallons : Ressources.EcoProject.Liters) + "</sup>/<sub>" +
                             Ressources.EcoProject.Hour + "</sub>");
-                    else if (Project.OutputAverageConsume == MDSecoBase.OutputAverageConsumeTypes.AverageConsumePerDistance)
+                    else if (Project.OutputAverageConsume == AlbeVioBase.OutputAverageConsumeTypes.DistancePerVolume)
                         SetHtmlNodeValue(newBodyNode, "[DRIVERCONSUME]", (item.AvgConsume2 - item.AvgConsume1).ToString("F" + Project.Precision.ToString()) +
                             "<sup>" + (Project.OutputMiles ? Ressources.EcoProject.Miles : Ressources.EcoProject.Kilometers) + "</sup>/<sub>" +
                             (Project.OutputGallons ? Ressources.EcoProject.Gallons : Ressources.EcoProject.Liters) + "</sub>");
@@ -908,11 +907,11 @@ namespace PribeVo.eco.EcoProject
                     node = htmlDoc.GetElementbyId("SumCon");
                     if (node != null)
                     {
-                        if (Project.OutputAverageConsume == MDSecoBase.OutputAverageConsumeTypes.AverageConsumePerHour)
+                        if (Project.OutputAverageConsume == AlbeVioBase.OutputAverageConsumeTypes.VolumePerHour)
                             SetHtmlNodeValue(node, "[SUMCONSUME]", conSav.ToString("F" + Project.Precision.ToString()) +
                                 "<sup>" + (Project.OutputGallons ? Ressources.EcoProject.Gallons : Ressources.EcoProject.Liters) + "</sup>/<sub>" +
                                 Ressources.EcoProject.Hour + "</sub>");
-                        else if (Project.OutputAverageConsume == MDSecoBase.OutputAverageConsumeTypes.AverageConsumePerDistance)
+                        else if (Project.OutputAverageConsume == AlbeVioBase.OutputAverageConsumeTypes.DistancePerVolume)
                             SetHtmlNodeValue(node, "[SUMCONSUME]", conSav.ToString("F" + Project.Precision.ToString()) +
                                 "<sup>" + (Project.OutputMiles ? Ressources.EcoProject.Miles : Ressources.EcoProject.Kilometers) + "</sup>/<sub>" +
                                 (Project.OutputGallons ? Ressources.EcoProject.Gallons : Ressources.EcoProject.Liters) + "</sub>");
@@ -926,6 +925,8 @@ namespace PribeVo.eco.EcoProject
                     if (node != null)
                         SetHtmlNodeValue(node, "[SUMCONSUMESAVE]", ((float)((con2 - con1) / con1 * 100)).ToString("F" + Project.Precision.ToString()) + "%");
                 }
+                else if (node != null)
+                    node.Remove();
             }
             else
                 node.Remove();
@@ -992,7 +993,7 @@ namespace PribeVo.eco.EcoProject
 
             //creating the resulting memory stream
             MemoryStream memoryStream = new MemoryStream();
-            htmlDoc.Save(memoryStream);
+            htmlDoc.Save(memoryStream, System.Text.Encoding.UTF8);
             memoryStream.Seek(0, SeekOrigin.Begin);
 
             return memoryStream;
@@ -1066,7 +1067,7 @@ namespace PribeVo.eco.EcoProject
 
         public void LoadSettings()
         {
-            MDSecoBase ecoBase = MDSecoBase.GetInstance();
+            AlbeVioBase ecoBase = AlbeVioBase.GetInstance();
 
             bShowHeader = bool.Parse((string)ecoBase.GetRegistryValue("Project\\Print", "HeaderInfo", "true"));
             bCertImage = bool.Parse((string)ecoBase.GetRegistryValue("Project\\Print", "CertImage", "true"));
@@ -1098,7 +1099,7 @@ namespace PribeVo.eco.EcoProject
             this.PetrolPrice = (float)m_Project.PetrolPrice;
             bRanking = bool.Parse((string)ecoBase.GetRegistryValue("Project\\Print", "Ranking", "true"));
             bSumLine = bool.Parse((string)ecoBase.GetRegistryValue("Project\\Print", "SumLine", "true"));
-            m_TemplatePath = (string)ecoBase.GetRegistryValue("Project\\Print", "TemplateFile", "");
+            m_TemplatePath = (string)ecoBase.GetRegistryValue("Project\\Print", "TemplateFile", Path.Combine(Application.StartupPath, "Templates", "project.htm"));
             bSignLine = bool.Parse((string)ecoBase.GetRegistryValue("Project\\Print", "SignLine", "true"));
         }
 

@@ -16,7 +16,7 @@ using PribeVo.eco.EcoDataLib;
 using PribeVo.eco.EcoTrip;
 using PribeVo.eco.EcoVehicle;
 using PribeVo.TaldaNo;
-using PribeVo.TaldaNo.CarTypes;
+using static PribeVo.TaldaNo.CarTypes;
 using PribeVo.EcoFileLib;
 using System.Text.RegularExpressions;
 
@@ -61,7 +61,7 @@ namespace PribeVo.eco.EcoProject
 		private string m_FloatFormat = "F";
 		private bool m_OutputMiles = false;
 		private bool m_OutputGallons = false;
-		private MDSecoBase.OutputAverageConsumeTypes m_OutputAverageConsume;
+		private AlbeVioBase.OutputAverageConsumeTypes m_OutputAverageConsume;
 		private bool m_OutputAbsoluteEmission = false;
 		private bool m_Beautify = false;
 		private bool m_BeautifyFirstTrip = false;
@@ -134,10 +134,10 @@ namespace PribeVo.eco.EcoProject
 
 		/// <summary>
 		/// Builds the first-versus-second-trip comparison for every trainee, in the units chosen in
-		/// the global MDSecoBase settings rather than this project's own output options.
+		/// the global AlbeVioBase settings rather than this project's own output options.
 		/// </summary>
 		public RangeListItem[] GetRangeList() {
-			MDSecoBase ecoBase = MDSecoBase.GetInstance();
+			AlbeVioBase ecoBase = AlbeVioBase.GetInstance();
 
 			ArrayList list = new ArrayList();
 			foreach (KeyValuePair<string, Trainee> current in m_Personal.Trainees)
@@ -407,7 +407,7 @@ namespace PribeVo.eco.EcoProject
 			set { m_OutputGallons = value;}
 		}
 
-        public MDSecoBase.OutputAverageConsumeTypes OutputAverageConsume
+        public AlbeVioBase.OutputAverageConsumeTypes OutputAverageConsume
 		{
 			get { return m_OutputAverageConsume;}
 			set { m_OutputAverageConsume = value;}
@@ -432,7 +432,7 @@ namespace PribeVo.eco.EcoProject
 			set { m_BeautifyFirstTrip = value;}
 		}
 
-		/// <summary>Gets or sets the formatstring for time. <see cref="MDSecoBase.TimeFormat"/></summary>
+		/// <summary>Gets or sets the formatstring for time. <see cref="AlbeVioBase.TimeFormat"/></summary>
 		public string TimeFormat
 		{
 			get { return m_TimeFormat;}
@@ -586,11 +586,11 @@ namespace PribeVo.eco.EcoProject
         /// </summary>
         /// <param name="Location">New location.</param>
         /// <param name="StartTime">DateTime of the subproject begining.</param>
-		private void ChangeSaveParams(string Location, DateTime StartTime)
+		internal void ChangeSaveParams(string Location, DateTime StartTime)
 		{
 			// Renames the project folder and file after the descriptor, location or start time
 			// change; the user may retry or cancel each failing move.
-			MDSecoBase ecoBase = MDSecoBase.GetInstance();
+			AlbeVioBase ecoBase = AlbeVioBase.GetInstance();
 
 			string Path = GenerateDirectoryName(ecoBase.DataPath, ecoBase.TrainingsDescriptor, Location, StartTime);	
 			if (m_BaseDirectory != "" && m_BaseDirectory != Path && Directory.Exists(m_BaseDirectory)) 
@@ -663,7 +663,7 @@ namespace PribeVo.eco.EcoProject
 		/// </summary>
 		public bool SaveDriverFile(string filename, Trainee trainee, Trainer trainer)
 		{
-			MDSecoBase ecoBase = MDSecoBase.GetInstance();
+			AlbeVioBase ecoBase = AlbeVioBase.GetInstance();
 			EcoDriverFile card = new EcoDriverFile();
 			bool ret = false;
 			// At least one person is needed to write a card.
@@ -707,13 +707,13 @@ namespace PribeVo.eco.EcoProject
         /// <returns>True if succesfull.</returns>
         public bool ReadDriver(string[] Filenames)
         {
-            MDSecoBase ecoBase = MDSecoBase.GetInstance();
+            AlbeVioBase ecoBase = AlbeVioBase.GetInstance();
             bool ret = false;
             bool bProjectChanged = false;
 
             foreach (string filename in Filenames)
             {
-                Driver chipcard = new Driver();
+                EcoDriverFile chipcard = new EcoDriverFile();
                 FileStream fs = null;
                 bool repeat = true;
 
@@ -804,12 +804,12 @@ namespace PribeVo.eco.EcoProject
         /// <returns>True if succesfull.</returns>
         public bool ReadDatTrips(string[] Filenames)
         {
-            MDSecoBase ecoBase = MDSecoBase.GetInstance();
+            AlbeVioBase ecoBase = AlbeVioBase.GetInstance();
             bool ret = false;
 
             // Default target folder for imported trips; replaced by the temp folder when the
             // project has no file yet.
-            string Path = GenerateDirectoryName(ecoBase.DataPath, ecoBase.TrainingsDescriptor) + ecoBase.TripPath;
+            string Path = GenerateDirectoryName(ecoBase.DataPath, ecoBase.TrainingsDescriptor) + "\\" + ecoBase.TripPath;
             foreach (string filename in Filenames)
             {
                 Trip trip = new Trip();
@@ -995,7 +995,7 @@ namespace PribeVo.eco.EcoProject
         /// <returns>True if succesfull.</returns>
         public bool ReadEcoTrips(string[] Filenames, Trainee trainee, Trainer trainer, bool fromCard)
         {
-            MDSecoBase ecoBase = MDSecoBase.GetInstance();
+            AlbeVioBase ecoBase = AlbeVioBase.GetInstance();
             bool ret = false;
             bool added = false;
             string Path;
@@ -1291,7 +1291,7 @@ namespace PribeVo.eco.EcoProject
                                 catch { vehicle.Model = model.GetDefaultName(); }
                                 vehicle.Identifier = (int)trip.Header.Identifier[2];
                                 if (model.CodeDiesel == (int)trip.Header.Identifier[2]) vehicle.FuelType = FuelTypes.Diesel;
-                                else if (model.CodePetrol == (int)trip.Header.Identifier[2]) vehicle.FuelType = FuelTypes.Diesel;
+                                else if (model.CodePetrol == (int)trip.Header.Identifier[2]) vehicle.FuelType = FuelTypes.Petrol;
                                 vehicle.Description = desciption;
                                 vehicle.Device = trip.Header.Serial.ToString();
                             }
@@ -1419,7 +1419,7 @@ namespace PribeVo.eco.EcoProject
 
 		public bool Close()
 		{
-			MDSecoBase ecoBase = MDSecoBase.GetInstance();
+			AlbeVioBase ecoBase = AlbeVioBase.GetInstance();
 
 			CultureInfo customCulture = new CultureInfo(ecoBase.Language);
 			System.Threading.Thread.CurrentThread.CurrentUICulture  = customCulture;
@@ -1450,8 +1450,8 @@ namespace PribeVo.eco.EcoProject
 				{
 					// Discarding the project clears the backup name and flag, and setting the flag
 					// to false deletes the backup file.
-					m_BackupFilename = "";
 					IsChanged = false;
+					m_BackupFilename = "";
 				}
 			}
 
@@ -1768,7 +1768,7 @@ namespace PribeVo.eco.EcoProject
 			get { return base.IsChanged;} 
 			set 
 			{
-				MDSecoBase ecoBase = MDSecoBase.GetInstance();
+				AlbeVioBase ecoBase = AlbeVioBase.GetInstance();
 
                 // While a backup is being restored, the changed flag and the backup file are left
                 // untouched so the restore is not itself written as a new backup.
@@ -1982,16 +1982,16 @@ namespace PribeVo.eco.EcoProject
 		public override bool Load(string Filepath)
 		{
 			m_bIgnoreCheckSumError = false;
-			MDSecoBase ecoBase = MDSecoBase.GetInstance();
+			AlbeVioBase ecoBase = AlbeVioBase.GetInstance();
 
 			string[] buffer = new string[] {};
 						
-			EcoFile.ProgressEventArgs pea = new EcoFile.ProgressEventArgs(EcoFile.ProgressEventArgs.ProgressTypes.FileOperation, 0);
+			EcoFile.ProgressEventArgs pea = new EcoFile.ProgressEventArgs(EcoFile.ProgressEventArgs.ProgressTypes.Loading, 0);
 			if (Progress != null)
 			{
 				pea.ProgressMessage = "Loading... Settings";
 				pea.Percent = 0;
-				pea.ProgressType = EcoFile.ProgressEventArgs.ProgressTypes.Overall;
+				pea.ProgressType = EcoFile.ProgressEventArgs.ProgressTypes.Calculating;
 				Progress.Invoke(this, pea);
 			}
 			try 
@@ -2070,12 +2070,11 @@ namespace PribeVo.eco.EcoProject
                             m_OutputGallons = bool.Parse(actPair[1]);
                             break;
                         case "OutputDistancePerVolume":
-                            // Both keys set the same field, so the one stored later in the file
-                            // wins.
-                            m_OutputAverageConsume = (bool.Parse(actPair[1]) ? MDSecoBase.OutputAverageConsumeTypes.OnlyVolumePerDistance : MDSecoBase.OutputAverageConsumeTypes.None);
+                            m_OutputAverageConsume = (bool.Parse(actPair[1]) ? AlbeVioBase.OutputAverageConsumeTypes.DistancePerVolume : AlbeVioBase.OutputAverageConsumeTypes.Standard);
                             break;
                         case "OutputVolumePerHour":
-                            m_OutputAverageConsume = (bool.Parse(actPair[1]) ? MDSecoBase.OutputAverageConsumeTypes.OnlyDistancePerVolume : MDSecoBase.OutputAverageConsumeTypes.None);
+                            // Both keys set the same field: this one only when true, so it does not undo the first.
+                            if (bool.Parse(actPair[1])) m_OutputAverageConsume = AlbeVioBase.OutputAverageConsumeTypes.VolumePerHour;
                             break;
                         case "OutputAbsEmission":
                             m_OutputAbsoluteEmission = bool.Parse(actPair[1]);
@@ -2206,7 +2205,7 @@ namespace PribeVo.eco.EcoProject
 			{
 				pea.ProgressMessage = "Loading... Data";
 				pea.Percent = 50;
-				pea.ProgressType = EcoFile.ProgressEventArgs.ProgressTypes.Overall;
+				pea.ProgressType = EcoFile.ProgressEventArgs.ProgressTypes.Calculating;
 				Progress.Invoke(this, pea);
 			}
 
@@ -2254,7 +2253,7 @@ namespace PribeVo.eco.EcoProject
                         {
                             pea.ProgressMessage = System.IO.Path.GetFileName(filename);
                             pea.Percent = (int)(((decimal)successFiles / (decimal)count) * 100);
-                            pea.ProgressType = EcoFile.ProgressEventArgs.ProgressTypes.FileOperation;
+                            pea.ProgressType = EcoFile.ProgressEventArgs.ProgressTypes.Loading;
                             Progress.Invoke(this, pea);
                         }
                         switch (Path.GetExtension(filename).ToLower())
@@ -2278,7 +2277,7 @@ namespace PribeVo.eco.EcoProject
 						{
 						pea.ProgressMessage = System.IO.Path.GetFileName(filename);
 						pea.Percent = (int)(((decimal)successFiles / (decimal)count) * 100);
-						pea.ProgressType = EcoFile.ProgressEventArgs.ProgressTypes.FileOperation;
+						pea.ProgressType = EcoFile.ProgressEventArgs.ProgressTypes.Loading;
 						Progress.Invoke(this, pea);
 						}
 						switch (Path.GetExtension(filename).ToLower())
@@ -2347,7 +2346,7 @@ namespace PribeVo.eco.EcoProject
                     {
                         pea.ProgressMessage = System.IO.Path.GetFileName(filename);
                         pea.Percent = (int)(((decimal)successFiles / (decimal)count) * 100);
-                        pea.ProgressType = EcoFile.ProgressEventArgs.ProgressTypes.FileOperation;
+                        pea.ProgressType = EcoFile.ProgressEventArgs.ProgressTypes.Loading;
                         Progress.Invoke(this, pea);
                     }
                     if (tripInfo.Load(filename))
@@ -2368,7 +2367,7 @@ namespace PribeVo.eco.EcoProject
             if (Progress != null)
             {
                 pea.Percent = 100;
-                pea.ProgressType = EcoFile.ProgressEventArgs.ProgressTypes.Progressed;
+                pea.ProgressType = EcoFile.ProgressEventArgs.ProgressTypes.Ready;
                 Progress.Invoke(this, pea);
             }
 			// A freshly loaded project counts as unchanged, which also deletes any backup file.
@@ -2383,7 +2382,7 @@ namespace PribeVo.eco.EcoProject
 		/// </summary>
 		public override bool Save(string Filepath)
 		{
-            MDSecoBase ecoBase = MDSecoBase.GetInstance();
+            AlbeVioBase ecoBase = AlbeVioBase.GetInstance();
             bool retVal = true;
 			string subDir;
             string tripPath, driverPath, trainerPath, vehiclePath;
@@ -2450,8 +2449,8 @@ namespace PribeVo.eco.EcoProject
 																 "Location=" + Location,
                                                                  "OutputMiles=" + OutputMiles.ToString(),
                                                                  "OutputGallons=" + OutputGallons.ToString(),
-																 "OutputDistancePerVolume=" + (OutputAverageConsume == MDSecoBase.OutputAverageConsumeTypes.OnlyVolumePerDistance ? "true" : "false"),
-																 "OutputVolumePerHour=" + (OutputAverageConsume == MDSecoBase.OutputAverageConsumeTypes.OnlyDistancePerVolume ? "true" : "false"),
+																 "OutputDistancePerVolume=" + (OutputAverageConsume == AlbeVioBase.OutputAverageConsumeTypes.DistancePerVolume ? "true" : "false"),
+																 "OutputVolumePerHour=" + (OutputAverageConsume == AlbeVioBase.OutputAverageConsumeTypes.VolumePerHour ? "true" : "false"),
 																 "OutputAbsEmission=" + OutputAbsoluteEmission.ToString(),
 
 																 "OutputSaving=" + OutputSaving.ToString(),
@@ -2659,7 +2658,7 @@ namespace PribeVo.eco.EcoProject
 
 		public void LoadPrintSettings()
 		{
-			MDSecoBase ecoBase = MDSecoBase.GetInstance();
+			AlbeVioBase ecoBase = AlbeVioBase.GetInstance();
 
 			m_PrinterSettings = ecoBase.getPrinterSettings("Project\\Print");
 			m_PageSettings = ecoBase.getPageSettings("Project\\Page");
@@ -2668,7 +2667,7 @@ namespace PribeVo.eco.EcoProject
 
         public void SavePrintSettings()
 		{
-			MDSecoBase ecoBase = MDSecoBase.GetInstance();
+			AlbeVioBase ecoBase = AlbeVioBase.GetInstance();
 			ecoBase.setPrinterSettings("Project\\Print", m_PrinterSettings);
 			ecoBase.setPageSettings("Project\\Page", m_PageSettings);
 		}
@@ -2697,7 +2696,7 @@ namespace PribeVo.eco.EcoProject
 
         public void LoadSettings()
         {
-            MDSecoBase ecoBase = MDSecoBase.GetInstance();
+            AlbeVioBase ecoBase = AlbeVioBase.GetInstance();
     		m_OutputMiles = ecoBase.OutputMiles;
 	    	m_OutputGallons = ecoBase.OutputGallons;
 		    m_OutputSaving = ecoBase.OutputSaving;

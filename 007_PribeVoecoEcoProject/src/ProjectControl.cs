@@ -265,7 +265,7 @@ namespace PribeVo.eco.EcoProject
 		public void SetLanguage()
 		{
 			// Create a new component resource managaer
-   			System.Globalization.CultureInfo cultureInfo = new System.Globalization.CultureInfo(MDSecoBase.GetInstance().Language);
+   			System.Globalization.CultureInfo cultureInfo = new System.Globalization.CultureInfo(AlbeVioBase.GetInstance().Language);
 			// This changes the UI culture of the whole calling thread, not only this control.
 			System.Threading.Thread.CurrentThread.CurrentUICulture = cultureInfo;
 			// Resources are read from ProjectForm's resource set, not from this control's.

@@ -106,7 +106,7 @@ namespace PribeVo.eco.EcoProject
             m_lvColumnSorter = new ListViewColumnSorter();
             lvProjectExplorer.ListViewItemSorter = m_lvColumnSorter;
 
-            MDSecoBase mdbase = MDSecoBase.GetInstance();
+            AlbeVioBase mdbase = AlbeVioBase.GetInstance();
             if (Directory.Exists(mdbase.DataPath))
             {
                 m_FileListener = new FileSystemWatcher(mdbase.DataPath);
@@ -172,7 +172,7 @@ namespace PribeVo.eco.EcoProject
 
         public void ScanDataPath()
         {
-            MDSecoBase mdbase = MDSecoBase.GetInstance();
+            AlbeVioBase mdbase = AlbeVioBase.GetInstance();
             if (Directory.Exists(mdbase.DataPath))
             {
                 // The watcher is created here if the data folder did not exist when the form was
@@ -254,7 +254,7 @@ namespace PribeVo.eco.EcoProject
 
         private void ProjectExplorer_Load(object sender, EventArgs e)
         {
-            MDSecoBase mdbase = MDSecoBase.GetInstance();
+            AlbeVioBase mdbase = AlbeVioBase.GetInstance();
             // Window state and sort tags are read again here, using the values from the
             // constructor as fallbacks.
             mdbase.LoadWindowState("ProjectExplorer", this);
@@ -325,7 +325,7 @@ namespace PribeVo.eco.EcoProject
 
         private void ProjectExplorer_FormClosing(object sender, FormClosingEventArgs e)
         {
-            MDSecoBase mdbase = MDSecoBase.GetInstance();
+            AlbeVioBase mdbase = AlbeVioBase.GetInstance();
             mdbase.SaveWindowState("ProjectExplorer", this);
             // Sort and splitter settings are stored as strings under "ProjectExplorer". Load
             // parses them back the same way.
@@ -473,7 +473,7 @@ namespace PribeVo.eco.EcoProject
 
         public void SetLanguage()
         {
-            CultureInfo culture = new CultureInfo(MDSecoBase.GetInstance().Language);
+            CultureInfo culture = new CultureInfo(AlbeVioBase.GetInstance().Language);
             Thread.CurrentThread.CurrentUICulture = culture;
             ComponentResourceManager res = new ComponentResourceManager(typeof(ProjectExplorer));
             WindowManager.SetNewLanguage(Controls, res, culture);
@@ -492,11 +492,28 @@ namespace PribeVo.eco.EcoProject
         ImageList m_MyImageList = new ImageList();
         private IEcoObject m_BaseProject = null;
 
+        /// <summary>
+        /// The project of a list item: the open one, else loaded from the .tpr path in its Tag
+        /// (the item's Name holds the project key).
+        /// </summary>
+        private Project OpenedOrLoaded(ListViewItem item)
+        {
+            Project project;
+            if (!m_OpendProjects.TryGetValue(item.Name, out project))
+            {
+                project = new Project();
+                project.Load((string)item.Tag);
+            }
+            return project;
+        }
+
         private void tsbDelete_Click(object sender, EventArgs e)
         {
             // Nothing is deleted unless one of the lists was clicked since the last delete. The
             // field is cleared at the end, so each delete needs a fresh click.
             if (m_LastActiveControl == null) { return; }
+            // Taken before the question: closing the message box refreshes the list under Mono.
+            ListViewItem projectItem = lvProjectExplorer.SelectedItems.Count > 0 ? lvProjectExplorer.SelectedItems[0] : null;
             if (m_LastActiveControl.Name == "lvOverview")
             {
                 if (lvOverview.SelectedItems != null && lvOverview.SelectedItems.Count > 0)
@@ -505,9 +522,9 @@ namespace PribeVo.eco.EcoProject
                     if (MessageBox.Show(this, String.Format(Ressources.EcoProject.DeleteAnything, obj.ToString()), Ressources.EcoProject.QuestionCaption,
                         MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
                     {
-                        if (lvProjectExplorer.SelectedItems != null && lvProjectExplorer.SelectedItems.Count > 0)
+                        if (projectItem != null)
                         {
-                            Project proj = (Project)lvProjectExplorer.SelectedItems[0].Tag;
+                            Project proj = OpenedOrLoaded(projectItem);
                             // Only a project open in another window is marked changed, so its icon
                             // or save prompt reflects the removal.
                             if (m_OpendProjects.ContainsKey(proj.Key))
@@ -538,7 +555,7 @@ namespace PribeVo.eco.EcoProject
                     if (MessageBox.Show(this, Ressources.EcoProject.DeleteProjectRequest, Ressources.EcoProject.QuestionCaption,
                         MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
                     {
-                        Project proj = (Project)lvProjectExplorer.SelectedItems[0].Tag;
+                        Project proj = OpenedOrLoaded(projectItem);
                         if (m_OpendProjects.ContainsKey(proj.Key))
                         {
                             proj.IsChanged = true;

@@ -568,7 +568,7 @@ namespace PribeVo.eco.EcoProject {
 			this.tvProjectBrowser.PreventSelectionOutsideOfLevel = false;
 			this.tvProjectBrowser.Project = null;
 			this.tvProjectBrowser.SelectedNodes = ((System.Collections.ObjectModel.Collection<System.Windows.Forms.TreeNode>)(resources.GetObject("tvProjectBrowser.SelectedNodes")));
-			this.tvProjectBrowser.SelectedNodesChanged += new MDLibrary.TreeViewEx.TreeNodeExSelectedNodesEventHandler(this.tvProjectBrowser_SelectedNodesChanged);
+			this.tvProjectBrowser.SelectedNodesChanged += new PribeVo.DravoTix.TreeViewEx.TreeNodeExSelectedNodesEventHandler(this.tvProjectBrowser_SelectedNodesChanged);
 			((System.Windows.Forms.TreeView)(this.tvProjectBrowser)).AfterLabelEdit += new System.Windows.Forms.NodeLabelEditEventHandler(this.tvProjectBrowser_AfterLabelEdit);
 			((System.Windows.Forms.Control)(this.tvProjectBrowser)).KeyUp += new System.Windows.Forms.KeyEventHandler(this.tvProjectBrowser_KeyUp);
 			((System.Windows.Forms.Control)(this.tvProjectBrowser)).MouseClick += new System.Windows.Forms.MouseEventHandler(this.tvProjectBrowser_MouseClick);

@@ -47,7 +47,7 @@ namespace PribeVo.eco.EcoProject {
                     m_MyProject = value;
                     m_MyProject.Progress += new EcoFile.ProgressEventHandler(m_MyProject_Progress);
                     if (m_MyProject != null) {
-                        MDSecoBase b = MDSecoBase.GetInstance();
+                        AlbeVioBase b = AlbeVioBase.GetInstance();
 
 						this.Text = b.TrainingsDescriptor + " " + m_MyProject.Name + " (" + m_MyProject.Location + ")";
 
@@ -422,8 +422,8 @@ namespace PribeVo.eco.EcoProject {
 			if (showMenu) tvcmMain.Show(new Point(x,y));
 		}
 
-		private void tvProjectBrowser_SelectedNodesChanged(object sender, MDLibrary.TreeViewEx.TreeNodeSelectedNodesEventArgs e) {
-			MDSecoBase b = MDSecoBase.GetInstance();
+		private void tvProjectBrowser_SelectedNodesChanged(object sender, PribeVo.DravoTix.TreeViewEx.TreeNodeSelectedNodesEventArgs e) {
+			AlbeVioBase b = AlbeVioBase.GetInstance();
 
 			TreeNode selected = ((TreeView)tvProjectBrowser).SelectedNode;
 
@@ -524,7 +524,7 @@ namespace PribeVo.eco.EcoProject {
 		/// </summary>
 		private void ProjectForm_DateTimeChanged(object sender, TripControl.DateTimeChangedEventArgs e) {
 			if (sender is Trip) {
-				MDSecoBase b = MDSecoBase.GetInstance();
+				AlbeVioBase b = AlbeVioBase.GetInstance();
 				TripInformation tripInformation = m_MyProject.TripCollection.FindByTrip((Trip)sender);
 					if (((Trip)sender).Header.TripBegin != e.NewDateTime) {
 					((Trip)sender).Header.TripBegin = e.NewDateTime;
@@ -554,7 +554,7 @@ namespace PribeVo.eco.EcoProject {
 		}
 
 		private void acceptButton_Click(object sender, EventArgs e) {
-			MDSecoBase b = MDSecoBase.GetInstance();
+			AlbeVioBase b = AlbeVioBase.GetInstance();
 
 			if (sender is Button && ((Button)sender).Tag != null) {
 				TreeNode selectedNode = (TreeNode)pnlContent.Tag;
@@ -727,7 +727,7 @@ namespace PribeVo.eco.EcoProject {
 		/// not the collapsed tree-only width.
 		/// </summary>
 		private void ProjectForm_FormClosing(object sender, FormClosingEventArgs e) {
-            MDSecoBase b = MDSecoBase.GetInstance();
+            AlbeVioBase b = AlbeVioBase.GetInstance();
 
 			if (!m_bShowContent) {
 				this.Width = m_prevWidth;
@@ -751,7 +751,7 @@ namespace PribeVo.eco.EcoProject {
                 // Each line has the form "name=True" or "name=False".
                 settings[i++] = entry.Key + "=" + entry.Value.ToString();
             }
-            MDLibrary.Profiler.WriteSection("Treeview", settings, m_MyProject.BaseDirectory + "Settings.ini");
+            PribeVo.DravoTix.Profiler.WriteSection("Treeview", settings, m_MyProject.BaseDirectory + "Settings.ini");
             // Closed only after the tree state has been written.
             m_MyProject.Close();
 
@@ -870,7 +870,7 @@ namespace PribeVo.eco.EcoProject {
 			}
 		}
 
-        public MDSecoLib.IEcoObject BaseObject {
+        public PribeVo.TaldaNo.IEcoObject BaseObject {
             get { return this.Project; }
             set {
                 // The cast throws InvalidCastException for anything that is not a Project.
@@ -880,12 +880,12 @@ namespace PribeVo.eco.EcoProject {
         }
 
         public void SetLanguage() {
-            CultureInfo newLanguageCulture = new System.Globalization.CultureInfo(MDSecoBase.GetInstance().Language);
+            CultureInfo newLanguageCulture = new System.Globalization.CultureInfo(AlbeVioBase.GetInstance().Language);
             Thread.CurrentThread.CurrentUICulture = newLanguageCulture;
             ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(ProjectForm));
 
-            MDLibrary.WindowManager.SetNewLanguage(this.Controls, resources, newLanguageCulture);
-            MDLibrary.WindowManager.SetNewLanguage(tvcmMain.Items, resources, newLanguageCulture);
+            PribeVo.DravoTix.WindowManager.SetNewLanguage(this.Controls, resources, newLanguageCulture);
+            PribeVo.DravoTix.WindowManager.SetNewLanguage(tvcmMain.Items, resources, newLanguageCulture);
 
 			if (pnlContent.Controls.Count > 0 && (pnlContent.Controls[0]) is IEcoUserControl) {
 				((IEcoUserControl)pnlContent.Controls[0]).SetLanguage();
@@ -918,7 +918,7 @@ namespace PribeVo.eco.EcoProject {
 		}
 
 		private void ProjectForm_Load(object sender, EventArgs e) {
-            MDSecoBase b = MDSecoBase.GetInstance();
+            AlbeVioBase b = AlbeVioBase.GetInstance();
 
 			b.LoadWindowState("Project", this);
 
@@ -958,7 +958,7 @@ namespace PribeVo.eco.EcoProject {
 			if (((TreeView)tvProjectBrowser).SelectedNode != null && ((TreeView)tvProjectBrowser).SelectedNode.Tag is Trip) {
 				TripInformation tir = m_MyProject.TripCollection.FindByTrip((Trip)((TreeView)tvProjectBrowser).SelectedNode.Tag);
 				if (tir != null) {
-					MDSecoBase b = MDSecoBase.GetInstance();
+					AlbeVioBase b = AlbeVioBase.GetInstance();
 					// An empty language setting falls back to "de".
 					Thread.CurrentThread.CurrentUICulture = new CultureInfo(b.Language == "" ? "de" : b.Language);
 					SaveFileDialog f = new SaveFileDialog();
@@ -1001,7 +1001,7 @@ namespace PribeVo.eco.EcoProject {
 				
 
 				if (tir != null && tir.Length > 0) {
-					MDSecoBase b = MDSecoBase.GetInstance();
+					AlbeVioBase b = AlbeVioBase.GetInstance();
 					Thread.CurrentThread.CurrentUICulture = new CultureInfo(b.Language == "" ? "de" : b.Language);
 					SaveFileDialog f = new SaveFileDialog();
 					f.AddExtension = true;
@@ -1156,7 +1156,7 @@ namespace PribeVo.eco.EcoProject {
         /// this method.
         /// </summary>
         private void DeleteNode(TreeNode node) {
-            MDSecoBase b = MDSecoBase.GetInstance();
+            AlbeVioBase b = AlbeVioBase.GetInstance();
 
 			if (node != null) {
                 // A trainer or vehicle under a trip only loses its link to that trip. The entry

@@ -50,7 +50,7 @@ namespace PribeVo.eco.EcoProject
         // Konstruktor
         public ProjectReportForm()
         {
-            MDSecoBase ecoBase = MDSecoBase.GetInstance();
+            AlbeVioBase ecoBase = AlbeVioBase.GetInstance();
             // Ressourcen initialisieren
             m_PageSettings = ecoBase.Page;
             // Dieser Aufruf ist für den Windows Form-Designer erforderlich.
@@ -82,7 +82,7 @@ namespace PribeVo.eco.EcoProject
         public void SetLanguage()
         {
             // An unknown culture name in the setting throws CultureNotFoundException.
-            CultureInfo ci = new CultureInfo(MDSecoBase.GetInstance().Language);
+            CultureInfo ci = new CultureInfo(AlbeVioBase.GetInstance().Language);
             System.Threading.Thread.CurrentThread.CurrentUICulture = ci;
             ComponentResourceManager resources = new ComponentResourceManager(typeof(ProjectReportForm));
             WindowManager.SetNewLanguage(this.Controls, resources, ci);
@@ -95,7 +95,7 @@ namespace PribeVo.eco.EcoProject
             EcoProjectReport.Culture = System.Threading.Thread.CurrentThread.CurrentUICulture;
             this.Text = EcoProjectReport.OVERVIEW_TITLE;
             // The key must match the one used in FormClosing so the saved position is found again.
-            MDSecoBase.GetInstance().LoadWindowState("Project\\Report", this);
+            AlbeVioBase.GetInstance().LoadWindowState("Project\\Report", this);
             string htmlFormat = "<h3 style='color: Red; font-weight: bold;'>{0}</h3>";
             htmlFormat = new StreamReader(m_ProjectReport.FillTemplate()).ReadToEnd();
             htmlPanel.Text = htmlFormat;
@@ -208,13 +208,13 @@ namespace PribeVo.eco.EcoProject
         }
         private void tsmiPrinterSettings_Click(object sender, EventArgs e)
         {
-            MDSecoBase ecoBase = MDSecoBase.GetInstance();
+            AlbeVioBase ecoBase = AlbeVioBase.GetInstance();
             projectPageSetupDialog.PageSettings = m_PageSettings;
             projectPageSetupDialog.ShowDialog();
         }
         private void ProjectReportForm_FormClosing(object sender, FormClosingEventArgs e)
         {
-            MDSecoBase.GetInstance().SaveWindowState("Project\\Report", this);
+            AlbeVioBase.GetInstance().SaveWindowState("Project\\Report", this);
         }
         #endregion
         #region Vom Windows Form-Designer generierter Code

@@ -12,7 +12,7 @@ namespace PribeVo.eco.EcoProject
 {
     /// <summary>
     /// Options page for the printed project report. It reads and writes the keys under
-    /// Project\Print through MDSecoBase.
+    /// Project\Print through AlbeVioBase.
     /// </summary>
     public class ProjectReportOptions: UserControl, IEcoOption, IEcoUserControl
     {
@@ -81,7 +81,7 @@ namespace PribeVo.eco.EcoProject
         {
             // This changes the UI culture of the whole calling thread, so it affects all later
             // resource lookups on that thread, not just this page.
-            CultureInfo newCulture = new CultureInfo(MDSecoBase.GetInstance().Language);
+            CultureInfo newCulture = new CultureInfo(AlbeVioBase.GetInstance().Language);
             Thread.CurrentThread.CurrentUICulture = newCulture;
             ComponentResourceManager rm = new ComponentResourceManager(typeof(ProjectReportOptions));
             WindowManager.SetNewLanguage(this.Controls, rm, newCulture);
@@ -93,7 +93,7 @@ namespace PribeVo.eco.EcoProject
         /// </summary>
         public void SaveSettings()
         {
-            MDSecoBase eb = MDSecoBase.GetInstance();
+            AlbeVioBase eb = AlbeVioBase.GetInstance();
 
             eb.SetRegistryValue(@"Project\Print", "HeaderInfo", chkHeader.Checked.ToString());
             eb.SetRegistryValue(@"Project\Print", "CertImage", chkImageLikeCertificate.Checked.ToString());
@@ -166,7 +166,7 @@ namespace PribeVo.eco.EcoProject
         /// </summary>
         public void LoadSettings()
         {
-            MDSecoBase eb = MDSecoBase.GetInstance();
+            AlbeVioBase eb = AlbeVioBase.GetInstance();
 
             // Values are written by bool.ToString as "True" or "False", and bool.Parse accepts
             // these in any case. Any other text in the store throws FormatException and stops
@@ -227,7 +227,7 @@ namespace PribeVo.eco.EcoProject
             this.gbRankingOptions.Enabled = this.chkRanking.Checked;
 
             // The default template is Templates\project.htm below the program's startup folder.
-            txtTemplatePath.Text = (string)eb.GetRegistryValue(@"Project\Print", "TemplateFile", (Application.StartupPath + @"\Templates\project.htm"));
+            txtTemplatePath.Text = (string)eb.GetRegistryValue(@"Project\Print", "TemplateFile", Path.Combine(Application.StartupPath, "Templates", "project.htm"));
 
             chkSignLine.Checked = bool.Parse((string)eb.GetRegistryValue(@"Project\Print", "SignLine", "true"));
 
@@ -269,7 +269,7 @@ namespace PribeVo.eco.EcoProject
 
         private void btnOpenTemplatePath_Click(object sender, EventArgs e)
         {
-            MDSecoBase eb = MDSecoBase.GetInstance();
+            AlbeVioBase eb = AlbeVioBase.GetInstance();
 
             OpenFileDialog ofdlg = new OpenFileDialog();
             ofdlg.AddExtension = true;

@@ -70,7 +70,7 @@ namespace PribeVo.eco.EcoProject
                         // Each entry has the form "nodeKey=True" or "nodeKey=False". Node keys are
                         // the IEcoObject keys or folder names such as "trips", assigned in
                         // FillTreeView.
-                        List<string> sections = Profiler.GetSection("Treeview", m_MyProject.BaseDirectory + "Settings.ini");
+                        string[] sections = Profiler.GetSection("Treeview", m_MyProject.BaseDirectory + "Settings.ini");
 
                         foreach (string section in sections)
                         {
@@ -146,7 +146,7 @@ namespace PribeVo.eco.EcoProject
         /// <returns></returns>
         private TreeNode CreateEcoObjectNode(IEcoObject ecoObject)
         {
-            MDSecoBase instance = MDSecoBase.GetInstance();
+            AlbeVioBase instance = AlbeVioBase.GetInstance();
 
             TreeNode node = new TreeNode();
             node.Name = ecoObject.Key;
@@ -155,7 +155,7 @@ namespace PribeVo.eco.EcoProject
             if (ecoObject is Project)
             {
                 node.ImageKey = node.SelectedImageKey = "eco";
-                // Node text is always the descriptor from MDSecoBase, a space, then the object's
+                // Node text is always the descriptor from AlbeVioBase, a space, then the object's
                 // ToString().
                 node.Text = instance.TrainingsDescriptor + " " + ecoObject.ToString();
             }
@@ -314,7 +314,7 @@ namespace PribeVo.eco.EcoProject
 
             TreeNode dragedNode = this.DraggedNode;
 
-            MDSecoBase instance = MDSecoBase.GetInstance();
+            AlbeVioBase instance = AlbeVioBase.GetInstance();
             // Aligns the resource culture with the UI thread, so captions in the message boxes
             // below match the current language.
             PribeVo.eco.EcoProject.Ressources.EcoProject.Culture = System.Threading.Thread.CurrentThread.CurrentCulture;
@@ -1223,7 +1223,7 @@ namespace PribeVo.eco.EcoProject
         /// </summary>
         public void FillTreeView()
         {
-            MDSecoBase instance = MDSecoBase.GetInstance();
+            AlbeVioBase instance = AlbeVioBase.GetInstance();
             Collection<TreeNode> waitfortheend = new Collection<TreeNode>();
 
             // Layout is suspended while many nodes are added and resumed after the sorter is set.

@@ -24,7 +24,7 @@ namespace PribeVo.eco.EcoProject
 
         /// <summary>
         /// Zero in these three fields means the value is not set, and InitDataSet then takes the
-        /// defaults from the project or from MDSecoBase.
+        /// defaults from the project or from AlbeVioBase.
         /// </summary>
         private float m_ConsumePrice;
         private int m_DistancePerYear;
@@ -89,7 +89,7 @@ namespace PribeVo.eco.EcoProject
         /// </summary>
         public void InitDataSet()
         {
-            MDSecoBase secoBase = MDSecoBase.GetInstance();
+            AlbeVioBase secoBase = AlbeVioBase.GetInstance();
             if (m_FirstTrip != null && m_FirstTrip.Trip != null)
             {
                 if (m_SecondTrip != null && m_SecondTrip.Trip != null)
@@ -100,7 +100,7 @@ namespace PribeVo.eco.EcoProject
                     // OutputGallons both off means km and litres.
                     bool liter = !m_Project.OutputGallons;
                     bool kg = m_Project.OutputAbsoluteEmission;
-                    MDSecoBase.OutputAverageConsumeTypes averageConsume = m_Project.OutputAverageConsume;
+                    AlbeVioBase.OutputAverageConsumeTypes averageConsume = m_Project.OutputAverageConsume;
 
                     /* Set default units */
                     string speedText  = "h";
@@ -132,11 +132,11 @@ namespace PribeVo.eco.EcoProject
                         if (!kmph)  consumeUnit	= "gal./mil";
                     }
 
-                    // Consume shows distance per volume and FuelPerTripTime shows volume per hour.
-                    // Disabled keeps the per-distance unit chosen above.
+                    // DistancePerVolume shows distance per volume and VolumePerHour shows volume per hour.
+                    // Standard keeps the per-distance unit chosen above.
                     switch (averageConsume)
                     {
-                        case MDSecoBase.OutputAverageConsumeTypes.Consume:
+                        case AlbeVioBase.OutputAverageConsumeTypes.DistancePerVolume:
                             consumeUnit		= "km/l";
                             if (!kmph)
                             {
@@ -146,7 +146,7 @@ namespace PribeVo.eco.EcoProject
                             else if (!liter) consumeUnit	= "km/gal";
                             break;
 
-                        case MDSecoBase.OutputAverageConsumeTypes.FuelPerTripTime:
+                        case AlbeVioBase.OutputAverageConsumeTypes.VolumePerHour:
                             consumeUnit = "l/h";
                             if (!liter) consumeUnit = "gal./h";
                             break;
@@ -155,7 +155,7 @@ namespace PribeVo.eco.EcoProject
                     // Absolute emission output replaces any rate unit with "kg". Otherwise,
                     // per-hour mode uses "g/h".
                     if (kg) emissionUnit = "kg";
-                    else if (averageConsume == MDSecoBase.OutputAverageConsumeTypes.FuelPerTripTime) emissionUnit = "g/h";
+                    else if (averageConsume == AlbeVioBase.OutputAverageConsumeTypes.VolumePerHour) emissionUnit = "g/h";
 
                     string floatFormat = m_Project.FloatFormat;
                     string mfloatFormat = m_Project.MoreFloatFormat;
@@ -179,10 +179,10 @@ namespace PribeVo.eco.EcoProject
                     if (m_FirstTrip.Vehicle != null || m_SecondTrip.Vehicle != null)
                     {
                         j++;
-                        // The masked comparison is true only when all bits of NaturalGasPetrol are
+                        // The masked comparison is true only when all bits of Gas are
                         // set in FuelType.
-                        if ((m_FirstTrip.Vehicle != null && (m_FirstTrip.Vehicle.FuelType & CarTypes.FuelTypes.NaturalGasPetrol) == CarTypes.FuelTypes.NaturalGasPetrol) ||
-                            (m_SecondTrip.Vehicle != null && (m_SecondTrip.Vehicle.FuelType & CarTypes.FuelTypes.NaturalGasPetrol) == CarTypes.FuelTypes.NaturalGasPetrol)) j += 3;
+                        if ((m_FirstTrip.Vehicle != null && (m_FirstTrip.Vehicle.FuelType & CarTypes.FuelTypes.Gas) == CarTypes.FuelTypes.Gas) ||
+                            (m_SecondTrip.Vehicle != null && (m_SecondTrip.Vehicle.FuelType & CarTypes.FuelTypes.Gas) == CarTypes.FuelTypes.Gas)) j += 3;
                     }
 
                     // Slots stay null when no retarder was used or when the gas rows are not
@@ -314,10 +314,8 @@ namespace PribeVo.eco.EcoProject
                             CalculatePercent(m_FirstTrip.Trip.GetAbsoluteConsume(liter), m_SecondTrip.Trip.GetAbsoluteConsume(liter)) +
                             CalculatePercent(m_FirstTrip.Trip.GetCO2Emission(kg, kmph, firstfactor, averageConsume), m_SecondTrip.Trip.GetCO2Emission(kg, kmph, secondfactor, averageConsume))) / 3);
 
-                        // The average-consumption row takes the shared figure only when that
-                        // output is enabled. Otherwise the figure is computed again from the
-                        // absolute-consumption and CO2 rows only.
-                        if (averageConsume != MDSecoBase.OutputAverageConsumeTypes.Disabled) col[i].Percent = tmpPercent.ToString(percentFormat);
+                        // The average-consumption row always takes the shared figure.
+                        if (true) col[i].Percent = tmpPercent.ToString(percentFormat);
                         else tmpPercent = (float)((CalculatePercent(m_FirstTrip.Trip.GetAbsoluteConsume(liter), m_SecondTrip.Trip.GetAbsoluteConsume(liter)) +
                                 CalculatePercent(m_FirstTrip.Trip.GetCO2Emission(kg, kmph, firstfactor, averageConsume), m_SecondTrip.Trip.GetCO2Emission(kg, kmph, secondfactor, averageConsume))) / 3);
 
@@ -339,14 +337,13 @@ namespace PribeVo.eco.EcoProject
                             tmpAbsValue = (float)m_SecondTrip.Trip.GetAbsoluteConsume(liter) / (1f + tmpPercent);
                             tmpEmissionValue = (float)m_SecondTrip.Trip.GetCO2Emission(kg, kmph, secondfactor, averageConsume) / (1f + tmpPercent);
 
-                            // The average-consumption row is only rewritten when that output is
-                            // enabled. Its cells from the first pass stay as they are otherwise.
-                            if (averageConsume != MDSecoBase.OutputAverageConsumeTypes.Disabled) col[i].Value1 = tmpValue.ToString(floatFormat) + " " + consumeUnit;
+                            // The average-consumption row is rewritten too.
+                            if (true) col[i].Value1 = tmpValue.ToString(floatFormat) + " " + consumeUnit;
 
                             col[i + 1].Value1 = tmpAbsValue.ToString(floatFormat) + " " + absUnit;
                             col[i + 2].Value1 = tmpEmissionValue.ToString(floatFormat) + " " + emissionUnit;
 
-                            if (averageConsume != MDSecoBase.OutputAverageConsumeTypes.Disabled)
+                            if (true)
                             {
                                 difference = (m_SecondTrip.Trip.GetAverageConsume(kmph, liter, averageConsume) - tmpValue).ToString(floatFormat) + " " + consumeUnit;
                                 col[i].Difference = difference;
@@ -376,17 +373,17 @@ namespace PribeVo.eco.EcoProject
 
                     /* Add bivalent */
                     float firstNaturalGasFactor = secoBase.NaturalGasFactor;
-                    if (m_FirstTrip.Vehicle != null && (m_FirstTrip.Vehicle.FuelType & CarTypes.FuelTypes.NaturalGasPetrol) == CarTypes.FuelTypes.NaturalGasPetrol && m_FirstTrip.Vehicle.GasType == CarTypes.GasTypes.LiquefiedGas) firstNaturalGasFactor = secoBase.LiquefiedGasFactor;
+                    if (m_FirstTrip.Vehicle != null && (m_FirstTrip.Vehicle.FuelType & CarTypes.FuelTypes.Gas) == CarTypes.FuelTypes.Gas && m_FirstTrip.Vehicle.GasType == CarTypes.GasTypes.LiquefiedGas) firstNaturalGasFactor = secoBase.LiquefiedGasFactor;
 
                     float secondNaturalGasFactor = secoBase.NaturalGasFactor;
-                    if (m_SecondTrip.Vehicle != null && (m_SecondTrip.Vehicle.FuelType & CarTypes.FuelTypes.NaturalGasPetrol) == CarTypes.FuelTypes.NaturalGasPetrol && m_SecondTrip.Vehicle.GasType == CarTypes.GasTypes.LiquefiedGas) secondNaturalGasFactor = secoBase.LiquefiedGasFactor;
+                    if (m_SecondTrip.Vehicle != null && (m_SecondTrip.Vehicle.FuelType & CarTypes.FuelTypes.Gas) == CarTypes.FuelTypes.Gas && m_SecondTrip.Vehicle.GasType == CarTypes.GasTypes.LiquefiedGas) secondNaturalGasFactor = secoBase.LiquefiedGasFactor;
 
                     caption = "";
                     // Gas rows are built only when at least one side has a gas vehicle and that
                     // same side's file is EcoFile_V3. Otherwise the three reserved slots stay
                     // null.
-                    if ((m_FirstTrip.Trip.EcoFileBase is EcoFile_V3 && (m_FirstTrip.Vehicle != null && (m_FirstTrip.Vehicle.FuelType & CarTypes.FuelTypes.NaturalGasPetrol) == CarTypes.FuelTypes.NaturalGasPetrol)) ||
-                        (m_SecondTrip.Vehicle != null && (m_SecondTrip.Vehicle.FuelType & CarTypes.FuelTypes.NaturalGasPetrol) == CarTypes.FuelTypes.NaturalGasPetrol && m_SecondTrip.Trip.EcoFileBase is EcoFile_V3))
+                    if ((m_FirstTrip.Trip.EcoFileBase is EcoFile_V3 && (m_FirstTrip.Vehicle != null && (m_FirstTrip.Vehicle.FuelType & CarTypes.FuelTypes.Gas) == CarTypes.FuelTypes.Gas)) ||
+                        (m_SecondTrip.Vehicle != null && (m_SecondTrip.Vehicle.FuelType & CarTypes.FuelTypes.Gas) == CarTypes.FuelTypes.Gas && m_SecondTrip.Trip.EcoFileBase is EcoFile_V3))
                     {
                         string gasCaption;
                         string gas = "";
@@ -407,7 +404,7 @@ namespace PribeVo.eco.EcoProject
                         CarTypes.GasTypes firstGas = 0;
                         CarTypes.GasTypes secondGas = 0;
 
-                        if (m_FirstTrip.Vehicle != null && (m_FirstTrip.Vehicle.FuelType & CarTypes.FuelTypes.NaturalGasPetrol) == CarTypes.FuelTypes.NaturalGasPetrol)
+                        if (m_FirstTrip.Vehicle != null && (m_FirstTrip.Vehicle.FuelType & CarTypes.FuelTypes.Gas) == CarTypes.FuelTypes.Gas)
                         {
                             firstGas = m_FirstTrip.Vehicle.GasType;
                             firstGasAbsValue = (float)m_FirstTrip.Trip.GetAbsoluteConsumeGas(secoBase.WeightFactor);
@@ -417,7 +414,7 @@ namespace PribeVo.eco.EcoProject
                             firstGasEmissionValue = (float)m_FirstTrip.Trip.GetCO2EmissionGas(false, kmph, averageConsume, secoBase.WeightFactor, firstNaturalGasFactor);
                         }
 
-                        if (m_SecondTrip.Vehicle != null && (m_SecondTrip.Vehicle.FuelType & CarTypes.FuelTypes.NaturalGasPetrol) == CarTypes.FuelTypes.NaturalGasPetrol)
+                        if (m_SecondTrip.Vehicle != null && (m_SecondTrip.Vehicle.FuelType & CarTypes.FuelTypes.Gas) == CarTypes.FuelTypes.Gas)
                         {
                             secondGas = m_SecondTrip.Vehicle.GasType;
                             secondGasAbsValue = (float)m_SecondTrip.Trip.GetAbsoluteConsumeGas(secoBase.WeightFactor);
@@ -432,10 +429,10 @@ namespace PribeVo.eco.EcoProject
                         // side whose file is not EcoFile_V3.
                         firstValue = null;
                         secondValue = null;
-                        // The gas consumption unit is MDSecoBase.WeightUnit per hour, per 100 km
+                        // The gas consumption unit is AlbeVioBase.WeightUnit per hour, per 100 km
                         // or per 100 miles.
                         string tmpUnit = secoBase.WeightUnit.ToString() + "/";
-                        if (averageConsume == MDSecoBase.OutputAverageConsumeTypes.FuelPerTripTime) tmpUnit += "h";
+                        if (averageConsume == AlbeVioBase.OutputAverageConsumeTypes.VolumePerHour) tmpUnit += "h";
                         else if (kmph) tmpUnit += "100km";
                         else tmpUnit += "100miles";
                         if (m_FirstTrip.Trip.EcoFileBase is EcoFile_V3)
@@ -515,7 +512,7 @@ namespace PribeVo.eco.EcoProject
                         firstValue = null;
                         secondValue = null;
                         tmpUnit = "g/";
-                        if (averageConsume == MDSecoBase.OutputAverageConsumeTypes.FuelPerTripTime) tmpUnit += "h";
+                        if (averageConsume == AlbeVioBase.OutputAverageConsumeTypes.VolumePerHour) tmpUnit += "h";
                         else if (kmph) tmpUnit += "km";
                         else tmpUnit += "miles";
 
@@ -700,7 +697,7 @@ namespace PribeVo.eco.EcoProject
                         string fueltype = "";
                         lblMoney.Visible = lblMoneyValue.Visible = lblMoneyInfo.Visible = true;
                         // With the same fuel type on both sides, diesel takes the project's price
-                        // and any other type takes the petrol price from MDSecoBase. Different
+                        // and any other type takes the petrol price from AlbeVioBase. Different
                         // fuel types use the mean of the two, for example 1.40 and 1.60 give 1.50.
                         // Once the price is set it is kept across rebuilds and trip swaps, until
                         // the menu sets another.
@@ -722,10 +719,10 @@ namespace PribeVo.eco.EcoProject
 
                         int cardistyear = m_DistancePerYear;
                         string timeunit = distanceTT;
-                        // Disabled is passed so the saving starts from the per-distance average
+                        // Standard is passed so the saving starts from the per-distance average
                         // whatever the grid's averageConsume setting is.
-                        float consume1 = m_FirstTrip.Trip.GetAverageConsume(kmph, liter, MDSecoBase.OutputAverageConsumeTypes.Disabled);
-                        float consume2 = m_SecondTrip.Trip.GetAverageConsume(kmph, liter, MDSecoBase.OutputAverageConsumeTypes.Disabled);
+                        float consume1 = m_FirstTrip.Trip.GetAverageConsume(kmph, liter, AlbeVioBase.OutputAverageConsumeTypes.Standard);
+                        float consume2 = m_SecondTrip.Trip.GetAverageConsume(kmph, liter, AlbeVioBase.OutputAverageConsumeTypes.Standard);
                         // The division by 100 treats that average as per 100 distance units.
                         // Example: 8 and 6 l/100km over 15000 km give 2 / 100 * 15000 = 300 l,
                         // which at 1.50 per litre is 450. A positive result means the second trip
@@ -733,10 +730,10 @@ namespace PribeVo.eco.EcoProject
                         float consumsaving = (consume1 - consume2) / 100 * m_DistancePerYear;
                         // In per-hour mode the saving is hourly consumption times hours per year.
                         // The info text then names hours instead of distance.
-                        if (averageConsume == MDSecoBase.OutputAverageConsumeTypes.FuelPerTripTime)
+                        if (averageConsume == AlbeVioBase.OutputAverageConsumeTypes.VolumePerHour)
                         {
-                            consume1 = m_FirstTrip.Trip.GetAverageConsume(kmph, liter, MDSecoBase.OutputAverageConsumeTypes.FuelPerTripTime);
-                            consume2 = m_SecondTrip.Trip.GetAverageConsume(kmph, liter, MDSecoBase.OutputAverageConsumeTypes.FuelPerTripTime);
+                            consume1 = m_FirstTrip.Trip.GetAverageConsume(kmph, liter, AlbeVioBase.OutputAverageConsumeTypes.VolumePerHour);
+                            consume2 = m_SecondTrip.Trip.GetAverageConsume(kmph, liter, AlbeVioBase.OutputAverageConsumeTypes.VolumePerHour);
                             consumsaving = (consume1 - consume2) * m_HoursPerYear;
                             cardistyear = m_HoursPerYear;
                             timeunit = "h";
@@ -820,7 +817,7 @@ namespace PribeVo.eco.EcoProject
         /// </summary>
         public void SetLanguage()
         {
-            CultureInfo culture = new CultureInfo(MDSecoBase.GetInstance().Language);
+            CultureInfo culture = new CultureInfo(AlbeVioBase.GetInstance().Language);
             Thread.CurrentThread.CurrentUICulture = culture;
             ComponentResourceManager resources = new ComponentResourceManager(typeof(TripCompareControl));
 
@@ -1044,7 +1041,7 @@ namespace PribeVo.eco.EcoProject
             // 
             // tripCompareDataSetBindingSource
             // 
-            this.tripCompareDataSetBindingSource.DataSource = typeof(TripCompareDataSet);
+            this.tripCompareDataSetBindingSource.DataSource = typeof(TripCompareData);
             // 
             // tlpLayout
             // 

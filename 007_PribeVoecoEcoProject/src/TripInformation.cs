@@ -86,7 +86,7 @@ namespace PribeVo.eco.EcoProject
 	        get 
 	        {
 	            if (this.Trip.EcoFileBase is EcoFile_V3 && this.Vehicle != null &&
-                    ((Vehicle.FuelType & (FuelType.Diesel | FuelType.ETorque)) == (FuelType.Diesel | FuelType.ETorque)))
+                    ((Vehicle.FuelType & (CarTypes.FuelTypes.Diesel | CarTypes.FuelTypes.Electric)) == (CarTypes.FuelTypes.Diesel | CarTypes.FuelTypes.Electric)))
 	                return true;
 	            else return false;
 	        }
@@ -122,7 +122,7 @@ namespace PribeVo.eco.EcoProject
 				return true;
 			}
 			Project Project = TripInfos[0].Project;
-			MDSecoBase mdSecoBase = MDSecoBase.GetInstance();
+			AlbeVioBase mdSecoBase = AlbeVioBase.GetInstance();
 
 			string sBUnit;
 			string sSUnit;
@@ -171,17 +171,17 @@ namespace PribeVo.eco.EcoProject
 			// by the Trip.Convert* calls.
 			switch (Project.OutputAverageConsume) 
 			{
-				case MDSecoBase.OutputAverageConsumeTypes.LitresPer100Km:
+				case AlbeVioBase.OutputAverageConsumeTypes.DistancePerVolume:
 					sCUnit = (Project.OutputMiles ? "mil" : "km") + "/" + (Project.OutputGallons ? "gal" : "l"); 
 					sACUnit = (Project.OutputMiles ? "mil" : "km") + "/" + mdSecoBase.WeightUnit;
 					break;
 
-				case MDSecoBase.OutputAverageConsumeTypes.KilogramPer100Km:
+				case AlbeVioBase.OutputAverageConsumeTypes.Standard:
 					sCUnit = (Project.OutputGallons ? "gal" : "l") + "/100" + (Project.OutputMiles ? "mil" : "km");
 					sACUnit = mdSecoBase.WeightUnit + "/100" + (Project.OutputMiles ? "mil" : "km");
 					break;
 
-				case MDSecoBase.OutputAverageConsumeTypes.LitrePerTime:
+				case AlbeVioBase.OutputAverageConsumeTypes.VolumePerHour:
 					sCUnit = (Project.OutputGallons ? "gal" : "l") + "/h";
 					sACUnit = mdSecoBase.WeightUnit + "/h";
 					break;
@@ -506,7 +506,7 @@ namespace PribeVo.eco.EcoProject
 
 			StringBuilder fText = new StringBuilder();
 
-			MDSecoBase mdSecoBase = MDSecoBase.GetInstance();
+			AlbeVioBase mdSecoBase = AlbeVioBase.GetInstance();
 
 			string distUnit;
 			string speedUnit;
@@ -530,15 +530,15 @@ namespace PribeVo.eco.EcoProject
 
 			switch (Project.OutputAverageConsume) 
 			{
-				case MDSecoBase.OutputAverageConsumeTypes.LitresPer100Km:
+				case AlbeVioBase.OutputAverageConsumeTypes.DistancePerVolume:
 					avgConsumeUnit = (Project.OutputMiles ? "mil" : "km") + "/" + (Project.OutputGallons ? "gal" : "l"); 
 					break;
 
-				case MDSecoBase.OutputAverageConsumeTypes.KilogramPer100Km:
+				case AlbeVioBase.OutputAverageConsumeTypes.Standard:
 					avgConsumeUnit = (Project.OutputGallons ? "gal" : "l") + "/100" + (Project.OutputMiles ? "mil" : "km");
 					break;
 
-				case MDSecoBase.OutputAverageConsumeTypes.LitrePerTime:
+				case AlbeVioBase.OutputAverageConsumeTypes.VolumePerHour:
 					avgConsumeUnit = (Project.OutputGallons ? "gal" : "l") + "/h";
 					break;
 				default:
@@ -745,7 +745,7 @@ namespace PribeVo.eco.EcoProject
 				throw new ArgumentNullException("Project must be set to load TripInformation-File!");
 			}
 			
-			MDSecoBase mdSecoBase = MDSecoBase.GetInstance();
+			AlbeVioBase mdSecoBase = AlbeVioBase.GetInstance();
 			string[] lines = Profiler.GetSection("Trip", Filepath);
 			uint FirmwareVersion = 0;
 			uint DeviceSerial = 0;
@@ -974,7 +974,7 @@ namespace PribeVo.eco.EcoProject
 
 		public bool SaveAs(String Filename)
 		{
-			MDSecoBase MDSecoBase = MDSecoBase.GetInstance();
+			AlbeVioBase AlbeVioBase = AlbeVioBase.GetInstance();
 			
 			string firmwareIdent = "0";
 
@@ -1015,7 +1015,7 @@ namespace PribeVo.eco.EcoProject
 
 		public bool Save(String Filepath)
 		{
-			MDSecoBase MDSecoBase = MDSecoBase.GetInstance();
+			AlbeVioBase AlbeVioBase = AlbeVioBase.GetInstance();
 
 			string firmwareIdent = "0";
 
