@@ -22,7 +22,7 @@ namespace PribeVo.eco.EcoDataLib
 		
 		public DriverGroup()
 		{
-			MDSecoBase MyEco = MDSecoBase.GetInstance();
+			AlbeVioBase MyEco = AlbeVioBase.GetInstance();
 			
 			m_GroupName = MyEco.DriverGroupName;
 			m_Filename = "";
@@ -87,7 +87,7 @@ namespace PribeVo.eco.EcoDataLib
 			// MDSecoBase.DriverGroupName; otherwise it is silently ignored. Either way an empty
 			// name is never stored through this setter.
 			set {
-				MDSecoBase MyEco = MDSecoBase.GetInstance();
+				AlbeVioBase MyEco = AlbeVioBase.GetInstance();
 				if (value == null || value.Trim().Length == 0) {
 					if (m_GroupName != MyEco.DriverGroupName) {
 						throw new ArgumentException("Groupname cannot have zero length!");
@@ -207,9 +207,8 @@ namespace PribeVo.eco.EcoDataLib
 		/// </param>
 		public virtual bool Load(TextReader textreader)
 		{
-			// Counts unrecognised lines, such as the Type and Trainee# lines written by
-			// Save(Stream). The third one ends reading, and any unrecognised line makes the result
-			// false.
+			// Counts unrecognised lines, such as a Type line. The third one ends reading, and any
+			// unrecognised line makes the result false.
 			int TraineesFound = 0;
 			do {
 				string Line = textreader.ReadLine();
@@ -227,6 +226,8 @@ namespace PribeVo.eco.EcoDataLib
 				} else if (KeySplit[0] == "Name") {
 					// Goes through the GroupName setter, so an empty name can throw or be ignored.
 					GroupName = KeySplit[1];
+				} else if (KeySplit[0].StartsWith("Trainee#")) {
+					// The trainees are written by Save(Stream) and linked by their own records.
 				} else {
 					TraineesFound ++;
 				}
@@ -249,7 +250,7 @@ namespace PribeVo.eco.EcoDataLib
 		/// </param>
 		public virtual bool Save(string Filepath)
 		{
-			MDSecoBase MyEco = MDSecoBase.GetInstance();
+			AlbeVioBase MyEco = AlbeVioBase.GetInstance();
 			
 			string GroupFilename = Filepath + "\\Group.dgp";
 			
@@ -331,6 +332,19 @@ namespace PribeVo.eco.EcoDataLib
 			Group.GroupName = this.GroupName;
 			
 			return Group;
+		}
+		
+		/// <summary>
+		/// A driver group has no input form of its own; it is edited in the DriverGroupControl.
+		/// </summary>
+		public Form GetForm()
+		{
+			return null;
+		}
+		
+		public Form GetForm(Form Parent)
+		{
+			return null;
 		}
 		
 		#endregion

@@ -17,7 +17,8 @@ namespace PribeVo.eco.EcoDataLib
 		public bool IsBoss
 		{
 			get{return m_IsBoss;}
-			set{m_IsBoss = value;}
+			// Marks the object changed on every assignment, even when the value stays the same.
+			set{m_IsBoss = value; m_IsChanged = true;}
 		}
 
         private string m_Filename = "";
@@ -226,7 +227,7 @@ namespace PribeVo.eco.EcoDataLib
 		/// <summary>
 		/// Key is not copied here.
 		/// </summary>
-		public virtual MDSecoLib.IEcoObject Clone()
+		public virtual PribeVo.TaldaNo.IEcoObject Clone()
 		{
 			Trainer trainer = new Trainer();
 			trainer.Filename = this.Filename;

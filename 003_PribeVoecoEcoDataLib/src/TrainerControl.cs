@@ -85,7 +85,7 @@ namespace PribeVo.eco.EcoDataLib
         public void SetLanguage()
         {
             // get language string.
-            CultureInfo ci = new CultureInfo(MDSecoBase.GetInstance().Language);
+            CultureInfo ci = new CultureInfo(AlbeVioBase.GetInstance().Language);
 
             // set current thread ui culture.
             System.Threading.Thread.CurrentThread.CurrentUICulture = ci;

@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using PribeVo.TaldaNo;
-using PribeVo.MD.Data;
 
 namespace PribeVo.eco.EcoDataLib
 {

@@ -331,7 +331,7 @@ namespace PribeVo.eco.EcoVehicle
 		/// </summary>
 		private void VehicleControl_Load(object sender, System.EventArgs e)
 		{
-			MDSecoBase mBase = MDSecoBase.GetInstance();
+			AlbeVioBase mBase = AlbeVioBase.GetInstance();
 			if (mBase == null)
 				return;
 				
@@ -348,7 +348,7 @@ namespace PribeVo.eco.EcoVehicle
 				{
 					foreach (CarTypes.Manufacturer manufacturer in this.m_ManufacturerList)
 					{
-						this.cmbManufacturer.Items.Add(manufacturer);
+						if (!this.cmbManufacturer.Items.Contains(manufacturer)) this.cmbManufacturer.Items.Add(manufacturer);	// Refresh may have listed them already
 						if (this.m_MyVehicle != null)
 						{
 							// The vehicle's manufacturer text matches when it is one of the
@@ -388,7 +388,7 @@ namespace PribeVo.eco.EcoVehicle
 				// below.
 				if (this.m_MyVehicle == null)
 					this.m_MyVehicle = new Vehicle(this.txtDescription.Text);
-				MDSecoBase mBase = MDSecoBase.GetInstance();
+				AlbeVioBase mBase = AlbeVioBase.GetInstance();
 				CarTypes.Manufacturer man = (CarTypes.Manufacturer)cmbManufacturer.SelectedItem;
 					
 				cmbModels.Items.Clear();
@@ -475,15 +475,15 @@ namespace PribeVo.eco.EcoVehicle
 					this.txtDescription.Text = m_MyVehicle.Description;
 					this.cmbManufacturer.Text = m_MyVehicle.Manufacturer;
 					this.cmbModels.Text = m_MyVehicle.Model;
-					if ((m_MyVehicle.FuelType & CarTypes.FuelTypes.tDiesel) == CarTypes.FuelTypes.tDiesel)
+					if ((m_MyVehicle.FuelType & CarTypes.FuelTypes.Diesel) == CarTypes.FuelTypes.Diesel)
 					{
 						this.rbFuelDiesel.Checked = true;
 					}
-					if ((m_MyVehicle.FuelType & CarTypes.FuelTypes.tPetrol) == CarTypes.FuelTypes.tPetrol)
+					if ((m_MyVehicle.FuelType & CarTypes.FuelTypes.Petrol) == CarTypes.FuelTypes.Petrol)
 					{
 						this.rbFuelPetrol.Checked = true;
 					}
-					if ((m_MyVehicle.FuelType & CarTypes.FuelTypes.tBivalent) == CarTypes.FuelTypes.tBivalent)
+					if ((m_MyVehicle.FuelType & CarTypes.FuelTypes.Gas) == CarTypes.FuelTypes.Gas)
 					{
 						// Checking the box runs chkBivalent_CheckedChanged, which puts the first
 						// gas type into the list. The stored index must be set after it, or it
@@ -493,7 +493,7 @@ namespace PribeVo.eco.EcoVehicle
 					}
 					// Checking hybrid here unchecks bivalent through its handler, so a record
 					// holding both flags shows only hybrid.
-					if ((m_MyVehicle.FuelType & CarTypes.FuelTypes.tHybridElectric) == CarTypes.FuelTypes.tHybridElectric)
+					if ((m_MyVehicle.FuelType & CarTypes.FuelTypes.Electric) == CarTypes.FuelTypes.Electric)
 					{
 						this.chkHybridElektro.Checked = true;
 					}
@@ -533,12 +533,12 @@ namespace PribeVo.eco.EcoVehicle
 					fuelType = this.m_MyVehicle.FuelType;
 				}
 				if (this.rbFuelDiesel.Checked)
-					fuelType = CarTypes.FuelTypes.tDiesel;
+					fuelType = CarTypes.FuelTypes.Diesel;
 				if (this.rbFuelPetrol.Checked)
-					fuelType = CarTypes.FuelTypes.tPetrol;
+					fuelType = CarTypes.FuelTypes.Petrol;
 				if (this.chkBivalent.Checked)
 				{
-					fuelType |= CarTypes.FuelTypes.tBivalent;
+					fuelType |= CarTypes.FuelTypes.Gas;
 					// The list items must stay in the same order as the GasTypes numbering,
 					// because the selected index is cast straight to the enum. Without bivalent,
 					// gasType stays 0.
@@ -547,7 +547,7 @@ namespace PribeVo.eco.EcoVehicle
 				else
 				{
 					if (this.chkHybridElektro.Checked)
-						fuelType |= CarTypes.FuelTypes.tHybridElectric;
+						fuelType |= CarTypes.FuelTypes.Electric;
 				}
 				// The vehicle is marked IsChanged only when a value really differs. InputChanged
 				// below is raised in either case.
@@ -580,7 +580,7 @@ namespace PribeVo.eco.EcoVehicle
 
 		public void SetLanguage()
 		{
-			CultureInfo newCulture = new CultureInfo(MDSecoBase.GetInstance().Language);
+			CultureInfo newCulture = new CultureInfo(AlbeVioBase.GetInstance().Language);
 			// This changes the UI culture of the whole calling thread, not just this control. The
 			// Language value must be a valid culture name.
 			System.Threading.Thread.CurrentThread.CurrentUICulture = newCulture;
@@ -642,7 +642,7 @@ namespace PribeVo.eco.EcoVehicle
 			}
 			else
 			{
-				this.m_MyVehicle.GasType = CarTypes.GasTypes.None;
+				this.m_MyVehicle.GasType = CarTypes.GasTypes.Unknown;
 			}
 		}
 	}
