@@ -64,10 +64,10 @@ namespace PribeVo.eco.EcoView
         string m_MoreFloatFormat = "F";
         bool m_OutputAbsolutCO2;
         bool m_OutputLiter = true;
-        MDSecoBase.OutputAverageConsumeTypes m_OutputAverageConsume;
+        AlbeVioBase.OutputAverageConsumeTypes m_OutputAverageConsume;
         bool m_OutputKilometer = true;
         TripInformation[] m_Trips = new TripInformation[0];
-        private MDSecoBase m_mdsecobase = null;
+        private AlbeVioBase m_mdsecobase = null;
         private string m_Text = "";
 
         /// <summary>
@@ -189,7 +189,7 @@ namespace PribeVo.eco.EcoView
         {
             get 
             {
-                MDSecoBase mdSecoBase = MDSecoBase.GetInstance();
+                AlbeVioBase mdSecoBase = AlbeVioBase.GetInstance();
                 // Reading reloads the stored value from the registry each time, and it defaults to
                 // true. The cached field only mirrors the last read or write.
                 m_HideHeader = (bool)mdSecoBase.GetRegistryValue("Certificate\\PageSettings", "HideHeader", true);
@@ -198,7 +198,7 @@ namespace PribeVo.eco.EcoView
             set 
             { 
                 m_HideHeader = value;
-                MDSecoBase.GetInstance().SetRegistryValue("Certificate\\PageSettings", "HideHeader", value, RegistryValueKind.DWord);
+                AlbeVioBase.GetInstance().SetRegistryValue("Certificate\\PageSettings", "HideHeader", value, RegistryValueKind.DWord);
             }
         }
 
@@ -209,14 +209,14 @@ namespace PribeVo.eco.EcoView
         {
             get 
             {
-                MDSecoBase mdSecoBase = MDSecoBase.GetInstance();
+                AlbeVioBase mdSecoBase = AlbeVioBase.GetInstance();
                 m_HideFooter = (bool)mdSecoBase.GetRegistryValue("Certificate\\PageSettings", "HideFooter", true);
                 return m_HideFooter; 
             }
             set 
             { 
                 m_HideFooter = value;
-                MDSecoBase.GetInstance().SetRegistryValue("Certificate\\PageSettings", "HideFooter", value, RegistryValueKind.DWord);
+                AlbeVioBase.GetInstance().SetRegistryValue("Certificate\\PageSettings", "HideFooter", value, RegistryValueKind.DWord);
             }
         }
 
@@ -405,7 +405,7 @@ namespace PribeVo.eco.EcoView
         /// <summary>
         /// Gets or sets the kind of average consume output.
         /// </summary>
-        public MDSecoBase.OutputAverageConsumeTypes OutputAverageConsume
+        public AlbeVioBase.OutputAverageConsumeTypes OutputAverageConsume
         {
             get { return m_OutputAverageConsume; }
             set { m_OutputAverageConsume = value; }
@@ -673,7 +673,7 @@ namespace PribeVo.eco.EcoView
         /// </summary>
         public Certificate():base()
         {
-            m_mdsecobase = MDSecoBase.GetInstance();
+            m_mdsecobase = AlbeVioBase.GetInstance();
 
             // Lade Konfiguraion 
             LoadSettings();
@@ -715,7 +715,7 @@ namespace PribeVo.eco.EcoView
             }
             Resources.Culture = Thread.CurrentThread.CurrentUICulture;
 
-            MDSecoBase mdSecoBase = MDSecoBase.GetInstance();
+            AlbeVioBase mdSecoBase = AlbeVioBase.GetInstance();
 
             // Trips, driver, trainers and vehicles
             Trip trip1 = null;
@@ -760,7 +760,7 @@ namespace PribeVo.eco.EcoView
             // totalLiterCoverage shows distance per volume, with kilometers or miles crossed with
             // liters or gallons. totalLiterConsume shows volume per hour, and the gas unit becomes
             // weight per hour.
-            if (m_OutputAverageConsume == MDSecoBase.OutputAverageConsumeTypes.totalLiterCoverage)
+            if (m_OutputAverageConsume == AlbeVioBase.OutputAverageConsumeTypes.DistancePerVolume)
             {
                 avgConsumeUnit = Resources.KilometerPerLiter;
                 if (!m_OutputLiter)
@@ -779,7 +779,7 @@ namespace PribeVo.eco.EcoView
                     avgConsumeUnit = Resources.MilesPerLiter;
                 }
             }
-            else if (m_OutputAverageConsume == MDSecoBase.OutputAverageConsumeTypes.totalLiterConsume)
+            else if (m_OutputAverageConsume == AlbeVioBase.OutputAverageConsumeTypes.VolumePerHour)
             {
                 avgConsumeUnit = Resources.LiterPerHour;
                 avgGasUnit = mdSecoBase.WeightUnit + "/h";
@@ -803,7 +803,7 @@ namespace PribeVo.eco.EcoView
             {
                 co2Unit = Resources.Kilogramm;
             }
-            else if (m_OutputAverageConsume == MDSecoBase.OutputAverageConsumeTypes.totalLiterConsume)
+            else if (m_OutputAverageConsume == AlbeVioBase.OutputAverageConsumeTypes.VolumePerHour)
             {
                 co2Unit = Resources.GrammPerHour;
             }
@@ -906,8 +906,8 @@ namespace PribeVo.eco.EcoView
             }
 
             //PWFC
-            if((trip1.EcoFileBase is EcoFile_V3 && v1 != null && (v1.FuelType & MDSecoLib.CarTypes.FuelTypes.Gas) == MDSecoLib.CarTypes.FuelTypes.Gas) ||
-                (trip2.EcoFileBase is EcoFile_V3 && v2 != null && (v2.FuelType & MDSecoLib.CarTypes.FuelTypes.Gas) == MDSecoLib.CarTypes.FuelTypes.Gas))
+            if((trip1.EcoFileBase is EcoFile_V3 && v1 != null && (v1.FuelType & CarTypes.FuelTypes.Gas) == CarTypes.FuelTypes.Gas) ||
+                (trip2.EcoFileBase is EcoFile_V3 && v2 != null && (v2.FuelType & CarTypes.FuelTypes.Gas) == CarTypes.FuelTypes.Gas))
             {
                 cForm.SetValue("ALTAVGCONSUME_LABEL", (string)mdSecoBase.GetRegistryValue("Certificate\\Keywords", "ALTAVGCONSUME_LABEL", Resources.CertALTAVGCONSUME_LABEL));
                 cForm.SetValue("ALTABSCONSUME_LABEL", (string)mdSecoBase.GetRegistryValue("Certificate\\Keywords", "ALTABSCONSUME_LABEL", Resources.CertALTABSCONSUME_LABEL));
@@ -986,11 +986,11 @@ namespace PribeVo.eco.EcoView
             {
                 if (v1 != null)
                 {
-                    if ((v1.FuelType & MDSecoLib.CarTypes.FuelTypes.Petrol) == MDSecoLib.CarTypes.FuelTypes.Petrol)
+                    if ((v1.FuelType & CarTypes.FuelTypes.Petrol) == CarTypes.FuelTypes.Petrol)
                     {
                         v1Factor = mdSecoBase.PetrolFactor;
                     }
-                    if ((v1.FuelType & MDSecoLib.CarTypes.FuelTypes.Gas) == MDSecoLib.CarTypes.FuelTypes.Gas && v1.GasType == MDSecoLib.CarTypes.GasTypes.Liquefied)
+                    if ((v1.FuelType & CarTypes.FuelTypes.Gas) == CarTypes.FuelTypes.Gas && v1.GasType == CarTypes.GasTypes.LiquefiedGas)
                     {
                         v1Factor2 = mdSecoBase.LiquefiedGasFactor;
                     }
@@ -1025,14 +1025,14 @@ namespace PribeVo.eco.EcoView
                 }
 
                 // PWFC
-                if ((trip1.EcoFileBase is EcoFile_V3 && v1 != null && (v1.FuelType & MDSecoLib.CarTypes.FuelTypes.Gas) == MDSecoLib.CarTypes.FuelTypes.Gas))
+                if ((trip1.EcoFileBase is EcoFile_V3 && v1 != null && (v1.FuelType & CarTypes.FuelTypes.Gas) == CarTypes.FuelTypes.Gas))
                 {
                     string gasType = "";
-                    if (v1.GasType == MDSecoLib.CarTypes.GasTypes.Natural)
+                    if (v1.GasType == CarTypes.GasTypes.NaturalGas)
                     {
                         gasType = " " + Resources.NaturalGas;
                     }
-                    else if (v1.GasType == MDSecoLib.CarTypes.GasTypes.Liquefied)
+                    else if (v1.GasType == CarTypes.GasTypes.LiquefiedGas)
                     {
                         gasType = " " + Resources.LiquefiedGas;
                     }
@@ -1082,11 +1082,11 @@ namespace PribeVo.eco.EcoView
             {                
                 if (v2 != null)
                 {
-                    if ((v2.FuelType & MDSecoLib.CarTypes.FuelTypes.Petrol) == MDSecoLib.CarTypes.FuelTypes.Petrol)
+                    if ((v2.FuelType & CarTypes.FuelTypes.Petrol) == CarTypes.FuelTypes.Petrol)
                     {
                         v2Factor = mdSecoBase.PetrolFactor;
                     }
-                    if ((v2.FuelType & MDSecoLib.CarTypes.FuelTypes.Gas) == MDSecoLib.CarTypes.FuelTypes.Gas && v2.GasType == MDSecoLib.CarTypes.GasTypes.Liquefied)
+                    if ((v2.FuelType & CarTypes.FuelTypes.Gas) == CarTypes.FuelTypes.Gas && v2.GasType == CarTypes.GasTypes.LiquefiedGas)
                     {
                         v2Factor2 = mdSecoBase.LiquefiedGasFactor;
                     }
@@ -1122,14 +1122,14 @@ namespace PribeVo.eco.EcoView
                 }
 
                 // PWFC
-                if ((trip2.EcoFileBase is EcoFile_V3 && v2 != null && (v2.FuelType & MDSecoLib.CarTypes.FuelTypes.Gas) == MDSecoLib.CarTypes.FuelTypes.Gas))
+                if ((trip2.EcoFileBase is EcoFile_V3 && v2 != null && (v2.FuelType & CarTypes.FuelTypes.Gas) == CarTypes.FuelTypes.Gas))
                 {
                     string gasType = "";
-                    if (v2.GasType == MDSecoLib.CarTypes.GasTypes.Natural)
+                    if (v2.GasType == CarTypes.GasTypes.NaturalGas)
                     {
                         gasType = " " + Resources.NaturalGas;
                     }
-                    else if (v2.GasType == MDSecoLib.CarTypes.GasTypes.Liquefied)
+                    else if (v2.GasType == CarTypes.GasTypes.LiquefiedGas)
                     {
                         gasType = " " + Resources.LiquefiedGas;
                     }
@@ -1256,7 +1256,7 @@ namespace PribeVo.eco.EcoView
                         // divides by 3, which scales the factor down. Example: 0.06 and 0.09 give
                         // 0.05.
                         float factor = (tfavgconsume + tfabsconsume + tfco2) / 3;
-                        if(m_OutputAverageConsume != MDSecoBase.OutputAverageConsumeTypes.totalKilometerCoverage)
+                        if(m_OutputAverageConsume != AlbeVioBase.OutputAverageConsumeTypes.Standard)
                         {
                             // In this branch the factor mixes the gas absolute percentage with the
                             // fuel CO2 percentage co2Percent, not the gas one.
@@ -1275,7 +1275,7 @@ namespace PribeVo.eco.EcoView
                             float Abs = trip2.GetAbsoluteConsumeGas(mdSecoBase.WeightFactor) / (1 + factor);
                             float CO2 = trip2.GetCO2EmissionGas(m_OutputAbsolutCO2, m_OutputKilometer, m_OutputAverageConsume, mdSecoBase.WeightFactor, v2Factor2) / (1 + factor);
 
-                            if (m_OutputAverageConsume == MDSecoBase.OutputAverageConsumeTypes.totalKilometerCoverage)
+                            if (m_OutputAverageConsume == AlbeVioBase.OutputAverageConsumeTypes.Standard)
                             {
                                 cForm.SetValue("ALTAVGCONSUME_VALUE1", Avg.ToString(FloatFormat) + " " + avgConsumeUnit);
                             }
@@ -1284,7 +1284,7 @@ namespace PribeVo.eco.EcoView
                             cForm.SetValue("ALTABSCONSUME_VALUE1", Abs.ToString(FloatFormat) + " " + volumeUnit);
                             cForm.SetValue("ALTCO2_VALUE1", CO2.ToString(FloatFormat) + " " + co2Unit);
 
-                            if (m_OutputAverageConsume == MDSecoBase.OutputAverageConsumeTypes.totalKilometerCoverage)
+                            if (m_OutputAverageConsume == AlbeVioBase.OutputAverageConsumeTypes.Standard)
                             {
                                 f = trip2.GetAverageConsumeGas(m_OutputKilometer, mdSecoBase.WeightFactor, m_OutputAverageConsume) - Avg;
                                 cForm.SetValue("ALTAVGCONSUME_DIFF", f.ToString(FloatFormat) + " " + avgConsumeUnit);
@@ -1322,7 +1322,7 @@ namespace PribeVo.eco.EcoView
                     // Same averaging as the gas factor: three fuel percentages in
                     // totalKilometerCoverage mode, otherwise two terms divided by 3.
                     float factor = (avgConsumePercent + absConsumePercent + co2Percent) / 3;
-                    if (m_OutputAverageConsume != MDSecoBase.OutputAverageConsumeTypes.totalKilometerCoverage)
+                    if (m_OutputAverageConsume != AlbeVioBase.OutputAverageConsumeTypes.Standard)
                     {
                         factor = (absConsumePercent + co2Percent) / 3;
                     }
@@ -1338,14 +1338,14 @@ namespace PribeVo.eco.EcoView
                         float Abs = trip2.GetAbsoluteConsume(m_OutputLiter) / (1 + factor);
                         float CO2 = trip2.GetCO2Emission(m_OutputAbsolutCO2, m_OutputKilometer, v2Factor, m_OutputAverageConsume) / (1 + factor);
 
-                        if (m_OutputAverageConsume == MDSecoBase.OutputAverageConsumeTypes.totalKilometerCoverage)
+                        if (m_OutputAverageConsume == AlbeVioBase.OutputAverageConsumeTypes.Standard)
                         {
                             cForm.SetValue("AVGCONSUME_VALUE1", Avg.ToString(FloatFormat) + " " + avgConsumeUnit);
                         }
                         cForm.SetValue("ABSCONSUME_VALUE1", Abs.ToString(FloatFormat) + " " + volumeUnit);
                         cForm.SetValue("CO2_VALUE1", CO2.ToString(FloatFormat) + " " + co2Unit);
 
-                        if (m_OutputAverageConsume == MDSecoBase.OutputAverageConsumeTypes.totalKilometerCoverage)
+                        if (m_OutputAverageConsume == AlbeVioBase.OutputAverageConsumeTypes.Standard)
                         {
                             f = trip2.GetAverageConsume(m_OutputKilometer, m_OutputLiter, m_OutputAverageConsume) - Avg;
                             cForm.SetValue("AVGCONSUME_DIFF", f.ToString(FloatFormat) + " " + avgConsumeUnit);
@@ -1440,7 +1440,7 @@ namespace PribeVo.eco.EcoView
                         // vehicles the Diesel price set above stays.
                         if (v1.FuelType == v2.FuelType)
                         {
-                            if (v1.FuelType == MDSecoLib.CarTypes.FuelTypes.Diesel)
+                            if (v1.FuelType == CarTypes.FuelTypes.Diesel)
                             {
                                 price = m_PricePerVolumeDiesel;
                                 fuelType = Resources.DieselLabel;
@@ -1459,17 +1459,17 @@ namespace PribeVo.eco.EcoView
                     }
                     // Both consumptions are always taken per distance here, whatever the display
                     // mode, because the saving formula divides by 100 distance units.
-                    float consume1 = trip1.GetAverageConsume(m_OutputKilometer, m_OutputLiter, MDSecoBase.OutputAverageConsumeTypes.totalKilometerCoverage);
-                    float consume2 = trip2.GetAverageConsume(m_OutputKilometer, m_OutputLiter, MDSecoBase.OutputAverageConsumeTypes.totalKilometerCoverage);
+                    float consume1 = trip1.GetAverageConsume(m_OutputKilometer, m_OutputLiter, AlbeVioBase.OutputAverageConsumeTypes.Standard);
+                    float consume2 = trip2.GetAverageConsume(m_OutputKilometer, m_OutputLiter, AlbeVioBase.OutputAverageConsumeTypes.Standard);
                     // Projected yearly saving from the per-100 consumption difference. Despite
                     // their names, hourPerY holds DistancePerYear and distPerY holds HourPerYear,
                     // so here the yearly distance is used. Example: 9.5 and 8.0 per 100 over 20000
                     // per year at 1.50 gives (1.5 / 100 * 20000) * 1.50 = 450.
                     float value = ((consume1 - consume2) / 100f * hourPerY) * price;
-                    if (m_OutputAverageConsume == MDSecoBase.OutputAverageConsumeTypes.totalLiterConsume)
+                    if (m_OutputAverageConsume == AlbeVioBase.OutputAverageConsumeTypes.VolumePerHour)
                     {
-                        float consume3 = trip1.GetAverageConsume(m_OutputKilometer, m_OutputLiter, MDSecoBase.OutputAverageConsumeTypes.totalLiterConsume);
-                        consume2 = trip2.GetAverageConsume(m_OutputKilometer, m_OutputLiter, MDSecoBase.OutputAverageConsumeTypes.totalLiterConsume);
+                        float consume3 = trip1.GetAverageConsume(m_OutputKilometer, m_OutputLiter, AlbeVioBase.OutputAverageConsumeTypes.VolumePerHour);
+                        consume2 = trip2.GetAverageConsume(m_OutputKilometer, m_OutputLiter, AlbeVioBase.OutputAverageConsumeTypes.VolumePerHour);
                         // In per-hour mode the consumption difference is multiplied by the yearly
                         // hours (HourPerYear, held in distPerY). Example: 3.2 and 2.8 per hour
                         // over 1000 hours at 1.50 gives 0.4 * 1000 * 1.50 = 600.
@@ -1483,7 +1483,7 @@ namespace PribeVo.eco.EcoView
                     {
                         hint = Keywords["CONSUMESAVING_HINT"];
                     }
-                    if (m_OutputAverageConsume == MDSecoBase.OutputAverageConsumeTypes.totalLiterConsume)
+                    if (m_OutputAverageConsume == AlbeVioBase.OutputAverageConsumeTypes.VolumePerHour)
                     {
                         // The hint is a composite format string: {0} is the yearly amount, {1} its
                         // unit, {2} the price as currency, {3} the volume unit and {4} the fuel
@@ -1711,7 +1711,7 @@ namespace PribeVo.eco.EcoView
         /// </summary>
         public void LoadSettings()
         {
-            MDSecoBase mdSecoBase = MDSecoBase.GetInstance();
+            AlbeVioBase mdSecoBase = AlbeVioBase.GetInstance();
             // Load printer settings
             LoadPrintSettings();
 
@@ -1723,7 +1723,7 @@ namespace PribeVo.eco.EcoView
             m_CustomLogoLayout = (LogoImageLayout)Enum.Parse(typeof(LogoImageLayout), customLayout);
 
             // load template file
-            m_TemplateFile = (string)mdSecoBase.GetRegistryValue("Certificate", "Template", Resources.TemplateFile);
+            m_TemplateFile = (string)mdSecoBase.GetRegistryValue("Certificate", "Template", Path.Combine(Application.StartupPath, Resources.TemplateFile));
 
             // load keywords
             string[] keywords = m_mdsecobase.GetRegistryNames("Certificate\\Keywords");
@@ -1840,7 +1840,7 @@ namespace PribeVo.eco.EcoView
         /// </summary>
         public void LoadPrintSettings()
         {
-            MDSecoBase mdSecoBase = MDSecoBase.GetInstance();
+            AlbeVioBase mdSecoBase = AlbeVioBase.GetInstance();
             m_PrinterSettings = mdSecoBase.getPrinterSettings("Certificate\\Print");
             m_PageSettings = mdSecoBase.getPageSettings("Certificate\\Page");
             m_PageSettings.PrinterSettings = m_PrinterSettings;
@@ -1851,7 +1851,7 @@ namespace PribeVo.eco.EcoView
         /// </summary>
         public void SavePrintSettings()
         {
-            MDSecoBase mdSecoBase = MDSecoBase.GetInstance();
+            AlbeVioBase mdSecoBase = AlbeVioBase.GetInstance();
             mdSecoBase.setPrinterSettings("Certificate\\Print", m_PrinterSettings);
             mdSecoBase.setPageSettings("Certificate\\Page", m_PageSettings);
         }

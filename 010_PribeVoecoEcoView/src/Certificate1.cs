@@ -39,7 +39,7 @@ namespace PribeVo.eco.EcoView
                 return m_Trip;
             }
         }
-        private MDSecoBase m_mdsecobase;
+        private AlbeVioBase m_mdsecobase;
         private string m_TemplateFile = "";
         /// <summary>
         /// Constructor to create the Certificate1 object containing all relevent data to create the certificate documents
@@ -49,7 +49,7 @@ namespace PribeVo.eco.EcoView
 
             // LoadSettings runs in the constructor so that the template path is known before the
             // first SetValues call.
-            m_mdsecobase = MDSecoBase.GetInstance();
+            m_mdsecobase = AlbeVioBase.GetInstance();
             LoadSettings();
         }
         /// <summary>
@@ -74,7 +74,7 @@ namespace PribeVo.eco.EcoView
                 }
                 cForm = m_CertificateForm;
             }
-            MDSecoBase mdsecobase = MDSecoBase.GetInstance();
+            AlbeVioBase mdsecobase = AlbeVioBase.GetInstance();
             eco.EcoTrip.Trip trip = null;
             eco.EcoDataLib.Trainee trainee = null;
             eco.EcoDataLib.Trainer trainer = null;
@@ -101,7 +101,7 @@ namespace PribeVo.eco.EcoView
             string EngineRounds = Resources.Rounds;
             string AverageConsumUnit = Resources.LitersPer100Kilometer;
             string AbsoluteConsumeUnit = Resources.Liters;
-            // Gas consumption is given by weight, using the unit configured in MDSecoBase, and is
+            // Gas consumption is given by weight, using the unit configured in AlbeVioBase, and is
             // never converted to gallons.
             string AverageConsumUnitGas = mdsecobase.WeightUnit + "/100" + Resources.Kilometers;
             string CO2Emission = Resources.GrammPerKilometer;
@@ -112,7 +112,7 @@ namespace PribeVo.eco.EcoView
                 // Picks the CO2 factor for the liquid fuel: the diesel factor is the default and
                 // is replaced by the petrol factor only when the vehicle's fuel-type flags include
                 // MotorGasoil. With no vehicle the diesel factor stays in use.
-                if ((vehicle.FuelType & PribeVo.TaldaNo.CarTypes.CarFuelTypes.MotorGasoil) == PribeVo.TaldaNo.CarTypes.CarFuelTypes.MotorGasoil)
+                if ((vehicle.FuelType & PribeVo.TaldaNo.CarTypes.FuelTypes.Petrol) == PribeVo.TaldaNo.CarTypes.FuelTypes.Petrol)
                 {
                     factor = mdsecobase.PetrolFactor;
                 }
@@ -120,8 +120,8 @@ namespace PribeVo.eco.EcoView
                 // the vehicle has the EnergyGas flag and its gas type is Liquefied. Both tests are
                 // bitwise flag checks, so a vehicle flagged for both liquid fuel and gas gets both
                 // factors set.
-                if (((vehicle.FuelType & PribeVo.TaldaNo.CarTypes.CarFuelTypes.EnergyGas) == PribeVo.TaldaNo.CarTypes.CarFuelTypes.EnergyGas)
-                    && (vehicle.GasType == PribeVo.TaldaNo.CarTypes.GasTypes.Liquefied))
+                if (((vehicle.FuelType & PribeVo.TaldaNo.CarTypes.FuelTypes.Gas) == PribeVo.TaldaNo.CarTypes.FuelTypes.Gas)
+                    && (vehicle.GasType == PribeVo.TaldaNo.CarTypes.GasTypes.LiquefiedGas))
                 {
                     gasfactor = mdsecobase.LiquefiedGasFactor;
                 }
@@ -153,7 +153,7 @@ namespace PribeVo.eco.EcoView
             // the order matters. The liter/gallon and kilometer/mile choices made earlier only
             // decide the default per-100 label. For example, OutputLiter false and OutputKilometer
             // false in Distance mode ends up as miles per gallon.
-            if (OutputAverageConsume == MDSecoBase.OutputAverageConsumeTypes.Distance)
+            if (OutputAverageConsume == AlbeVioBase.OutputAverageConsumeTypes.DistancePerVolume)
             {
                 AverageConsumUnit = Resources.KilometerPerLiter;
                 if (!OutputLiter)
@@ -175,7 +175,7 @@ namespace PribeVo.eco.EcoView
                     }
                 }
             }
-            else if (OutputAverageConsume == MDSecoBase.OutputAverageConsumeTypes.Time)
+            else if (OutputAverageConsume == AlbeVioBase.OutputAverageConsumeTypes.VolumePerHour)
             {
                 AverageConsumUnit = Resources.LiterPerHour;
                 AverageConsumUnitGas = mdsecobase.WeightUnit + "/h";
@@ -192,7 +192,7 @@ namespace PribeVo.eco.EcoView
                 CO2Emission = Resources.Kilogramm;
             }
             else
-                if (OutputAverageConsume == MDSecoBase.OutputAverageConsumeTypes.Time)
+                if (OutputAverageConsume == AlbeVioBase.OutputAverageConsumeTypes.VolumePerHour)
                 {
                     CO2Emission = Resources.GrammPerHour;
                 }
@@ -277,7 +277,7 @@ namespace PribeVo.eco.EcoView
             // values further down, so labels and values stay paired. Passing null here leaves the
             // placeholder for the template to handle.
             if (((trip.EcoFileBase) is PribeVo.EcoFileLib.EcoFile_V3) &&
-                (vehicle != null) && ((vehicle.FuelType & PribeVo.TaldaNo.CarTypes.CarFuelTypes.EnergyGas) == PribeVo.TaldaNo.CarTypes.CarFuelTypes.EnergyGas))
+                (vehicle != null) && ((vehicle.FuelType & PribeVo.TaldaNo.CarTypes.FuelTypes.Gas) == PribeVo.TaldaNo.CarTypes.FuelTypes.Gas))
             {
                 cForm.SetValue("ALTAVGCONSUME_LABEL", (string)mdsecobase.GetRegistryValue(@"Certificate\Keywords", "ALTAVGCONSUME_LABEL", Resources.CertALTAVGCONSUME_LABEL));
                 cForm.SetValue("ALTABSCONSUME_LABEL", (string)mdsecobase.GetRegistryValue(@"Certificate\Keywords", "ALTABSCONSUME_LABEL", Resources.CertALTABSCONSUME_LABEL));
@@ -309,7 +309,7 @@ namespace PribeVo.eco.EcoView
                 cForm.SetValue("START_VALUE1", trip.Header.TripBegin.ToShortDateString() + " " + trip.Header.TripBegin.ToShortTimeString());
                 // Duration is formatted with TimeFormat, and the "h" suffix is always appended
                 // whatever that format produces.
-                cForm.SetValue("DURATION_VALUE1", MDLibrary.Formatting.FormatTimeSpan(trip.GetDuration(), TimeFormat) + DurationExtension);
+                cForm.SetValue("DURATION_VALUE1", Formatting.FormatTimeSpan(trip.GetDuration(), TimeFormat) + DurationExtension);
                 cForm.SetValue("DISTANCE_VALUE1", trip.GetDistance(OutputKilometer).ToString(FloatFormat) + DistanceUnit);
                 cForm.SetValue("ROLLING_VALUE1", trip.GetRollingDistance(OutputKilometer).ToString(FloatFormat) + DistanceUnit);
                 cForm.SetValue("CUTOFF_VALUE1", trip.GetShutdownDistance(OutputKilometer).ToString(FloatFormat) + DistanceUnit);
@@ -344,17 +344,17 @@ namespace PribeVo.eco.EcoView
                 // Same condition as the ALT labels above. Keep the two in step, or a label appears
                 // without its value or the reverse.
                 if (((trip.EcoFileBase) is PribeVo.EcoFileLib.EcoFile_V3) &&
-                    (vehicle != null) && ((vehicle.FuelType & PribeVo.TaldaNo.CarTypes.CarFuelTypes.EnergyGas) == PribeVo.TaldaNo.CarTypes.CarFuelTypes.EnergyGas))
+                    (vehicle != null) && ((vehicle.FuelType & PribeVo.TaldaNo.CarTypes.FuelTypes.Gas) == PribeVo.TaldaNo.CarTypes.FuelTypes.Gas))
                 {
                     string GasType = "";
                     // Any gas type other than Natural or Liquefied gets no suffix, and the unit
                     // stands alone.
-                    if (vehicle.GasType == PribeVo.TaldaNo.CarTypes.GasTypes.Natural)
+                    if (vehicle.GasType == PribeVo.TaldaNo.CarTypes.GasTypes.NaturalGas)
                     {
                         GasType = " " + Resources.NaturalGas;
                     }
                     else
-                        if (vehicle.GasType == PribeVo.TaldaNo.CarTypes.GasTypes.Liquefied)
+                        if (vehicle.GasType == PribeVo.TaldaNo.CarTypes.GasTypes.LiquefiedGas)
                     {
                         GasType = " " + Resources.LiquefiedGas;
                     }
@@ -451,10 +451,10 @@ namespace PribeVo.eco.EcoView
         public new void LoadSettings()
         {
            // Loads the base settings first; then the single-trip template path is read from
-           // Certificate\SingleTemplate, and the bundled template name is the default.
+           // Certificate\SingleTemplate, and the bundled single-trip template is the default.
            base.LoadSettings();
-            MDSecoBase mdsecobase = MDSecoBase.GetInstance();
-            m_TemplateFile = (string)mdsecobase.GetRegistryValue("Certificate", "SingleTemplate", Resources.TemplateFile);
+            AlbeVioBase mdsecobase = AlbeVioBase.GetInstance();
+            m_TemplateFile = (string)mdsecobase.GetRegistryValue("Certificate", "SingleTemplate", System.IO.Path.Combine(Application.StartupPath, mdsecobase.TemplatePath, "certificate1.html"));
         }
     }
 }

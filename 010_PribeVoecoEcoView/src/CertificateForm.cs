@@ -1,7 +1,7 @@
 namespace PribeVo.eco.EcoView
 {
-    using MDLibrary;
-    using MDSecoLib;
+    using PribeVo.DravoTix;
+    using PribeVo.TaldaNo;
     using PribeVo.eco.EcoView.Properties;
     using System;
     using System.Collections.Generic;
@@ -16,7 +16,6 @@ namespace PribeVo.eco.EcoView
     using System.Text;
     using System.Threading;
     using System.Windows.Forms;
-    using TheArtOfDev.HtmlRenderer.Core.Entities;
     using TheArtOfDev.HtmlRenderer.WinForms;
 
     /// <summary>
@@ -176,12 +175,12 @@ namespace PribeVo.eco.EcoView
         {
             // The same "Certificate" key is used when loading the window state, so both must stay
             // equal.
-            MDSecoBase.GetInstance().SaveWindowState("Certificate", this);
+            AlbeVioBase.GetInstance().SaveWindowState("Certificate", this);
         }
 
         private void CertificateForm_Load(object sender, EventArgs e)
         {
-            MDSecoBase.GetInstance().LoadWindowState("Certificate", this);
+            AlbeVioBase.GetInstance().LoadWindowState("Certificate", this);
             // FillTemplate returns the stream rewound to its start.
             StreamReader reader = new StreamReader(this.FillTemplate());
             this.htmlPanel.Text = reader.ReadToEnd();
@@ -205,7 +204,7 @@ namespace PribeVo.eco.EcoView
         {
             MemoryStream stream = new MemoryStream();
             StreamWriter writer = new StreamWriter(stream);
-            MDSecoBase instance = MDSecoBase.GetInstance();
+            AlbeVioBase instance = AlbeVioBase.GetInstance();
             CultureInfo culture = new CultureInfo(instance.Language);
             // The UI culture is set before Resources.CertFOOTER and the message texts are read, so
             // they come in the configured language. Language must be a valid culture name or
@@ -450,7 +449,7 @@ namespace PribeVo.eco.EcoView
         /// </summary>
         private string LoadStyleSettings4(string keyword, ref string tagName)
         {
-            MDSecoBase instance = MDSecoBase.GetInstance();
+            AlbeVioBase instance = AlbeVioBase.GetInstance();
             string sKey = @"Settings\Certificate\CSS\";
             string str = instance.GetRegistryValue(sKey + keyword, "Tag", "").ToString();
             tagName = ((str.Length > 0) && !str.Equals(tagName)) ? str : tagName;
@@ -492,7 +491,7 @@ namespace PribeVo.eco.EcoView
 
         public string ReadCertificateTemplateFile()
         {
-            MDSecoBase obj2 = MDSecoBase.GetInstance();
+            AlbeVioBase obj2 = AlbeVioBase.GetInstance();
             Thread.CurrentThread.CurrentUICulture = new CultureInfo(obj2.Language);
             string str = Resources.CertFOOTER;
             this.m_Certificate.SetValues(this);
@@ -542,7 +541,7 @@ namespace PribeVo.eco.EcoView
             }
             catch (Exception exception)
             {
-                CultureInfo culture = new CultureInfo(MDSecoBase.GetInstance().Language);
+                CultureInfo culture = new CultureInfo(AlbeVioBase.GetInstance().Language);
                 Thread.CurrentThread.CurrentUICulture = culture;
                 MessageBox.Show(exception.Message, "Error drawing HTML on Image!", MessageBoxButtons.OK, MessageBoxIcon.Hand);
             }
@@ -557,7 +556,7 @@ namespace PribeVo.eco.EcoView
 
         public void SetLanguage()
         {
-            CultureInfo culture = new CultureInfo(MDSecoBase.GetInstance().Language);
+            CultureInfo culture = new CultureInfo(AlbeVioBase.GetInstance().Language);
             Thread.CurrentThread.CurrentUICulture = culture;
             ComponentResourceManager resourceManager = new ComponentResourceManager(typeof(CertificateForm));
             WindowManager.SetNewLanguage(Controls, resourceManager, culture);
@@ -582,11 +581,24 @@ namespace PribeVo.eco.EcoView
 
         public PrintDocument Preview(PageSettings PageSettings)
         {
+            // As GraphForm.Preview: the certificate's own print document and page handler are shown
+            // in a modal preview dialog, and null is returned.
+            PrintDocument document = new PrintDocument();
+            if (PageSettings != null)
+            {
+                document.DefaultPageSettings = PageSettings;
+                document.PrinterSettings = PageSettings.PrinterSettings;
+            }
+            document.PrintPage += new PrintPageEventHandler(this.pd_PrintPage);
+            PrintPreviewDialog dialog = new PrintPreviewDialog();
+            dialog.Document = document;
+            dialog.ShowDialog(this);
             return null;
         }
 
         public void ShowPrintPreviewDialog()
         {
+            this.Preview(this.m_Certificate.PageSettings);
         }
 
         /// <summary>

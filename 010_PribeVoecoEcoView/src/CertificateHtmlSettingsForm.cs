@@ -69,7 +69,7 @@ namespace PribeVo.eco.EcoView
 
         private void CertificateHtmlSettingsForm_Load(object sender, EventArgs e)
         {
-            MDSecoBase mdBase = MDSecoBase.GetInstance();
+            AlbeVioBase mdBase = AlbeVioBase.GetInstance();
 
             string tag = "div";
 
@@ -288,7 +288,7 @@ namespace PribeVo.eco.EcoView
 
         private void btnOK_Click(object sender, EventArgs e)
         {
-            MDSecoBase mdBase = MDSecoBase.GetInstance();
+            AlbeVioBase mdBase = AlbeVioBase.GetInstance();
 
             // Only options that are set are written, so clearing an option does not remove a value
             // stored earlier.

@@ -79,7 +79,7 @@ namespace PribeVo.eco.EcoView
         // saves settings to the default location in registry
         public void SaveSettings()
         {
-            MDSecoBase mdSecoBase = MDSecoBase.GetInstance();
+            AlbeVioBase mdSecoBase = AlbeVioBase.GetInstance();
             // The checkboxes mean "print", while the certificate stores "hide", so each value is
             // inverted.
             m_CertificateForm.Certificate.HideFooter = ! chkPrintFooter.Checked;
@@ -96,7 +96,7 @@ namespace PribeVo.eco.EcoView
         // loads settings from the default location in registry.
         public void LoadSettings()
         {
-            MDSecoBase mdSecoBase = MDSecoBase.GetInstance();
+            AlbeVioBase mdSecoBase = AlbeVioBase.GetInstance();
             chkPrintFooter.Checked = !m_CertificateForm.Certificate.HideFooter;
             chkPrintHeader.Checked = !m_CertificateForm.Certificate.HideHeader;
             txtCustomImagePath.Text = Certificate.CustomLogoImagePath;  
@@ -205,7 +205,7 @@ namespace PribeVo.eco.EcoView
                 // for the first existing file. Later paths keep whatever layout is current.
                 if (m_CustomLogoPosition == Certificate.LogoImageLayout.None)
                 {
-                    Certificate.CustomLogoLayout = m_CustomLogoPosition = Certificate.LogoImageLayout.Default;
+                    Certificate.CustomLogoLayout = m_CustomLogoPosition = Certificate.LogoImageLayout.TopRight;
 
                 }
                 certPgSettings.Refresh();

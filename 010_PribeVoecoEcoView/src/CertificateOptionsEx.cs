@@ -35,7 +35,7 @@ namespace PribeVo.eco.EcoView
 
 			private void CertificateOptionsEx_Load(object sender, System.EventArgs e)
 			{
-				MDSecoBase mdSecoBase = MDSecoBase.GetInstance();
+				AlbeVioBase mdSecoBase = AlbeVioBase.GetInstance();
 				txtTemplateFile.Text = (string)mdSecoBase.GetRegistryValue("Certificate", "Template", "");
                 txtTemplateFileSingle.Text = (string)mdSecoBase.GetRegistryValue("Certificate", "SingleTemplate", "");
 				// A missing or empty stored path opens the file picker at once. Both pickers can
@@ -53,7 +53,7 @@ namespace PribeVo.eco.EcoView
             // click OK
 			private void btnOK_Click(object sender, System.EventArgs e)
 			{
-				MDSecoBase mdSecoBase = MDSecoBase.GetInstance();
+				AlbeVioBase mdSecoBase = AlbeVioBase.GetInstance();
 				// Only the combined template path goes to the certificate; the single path is kept
 				// only in the registry.
 				m_Certificate.TemplateFile = txtTemplateFile.Text;
@@ -139,7 +139,7 @@ namespace PribeVo.eco.EcoView
 			//********************************************************************************
 			private void btnTemplateFile_Click(object sender, System.EventArgs e)
 			{
-				MDSecoBase mdSecoBase = MDSecoBase.GetInstance();
+				AlbeVioBase mdSecoBase = AlbeVioBase.GetInstance();
 				OpenFileDialog openFileDialog = new OpenFileDialog();
 				string initialTemplateCertPath = System.IO.Path.GetDirectoryName(System.Windows.Forms.Application.ExecutablePath) + "\\" + mdSecoBase.TemplatePath;
 
@@ -382,7 +382,7 @@ namespace PribeVo.eco.EcoView
             //********************************************************************************
             private void btnTemplateFileSingle_Click(object sender, System.EventArgs e)
             {
-                MDSecoBase mdSecoBase = MDSecoBase.GetInstance();
+                AlbeVioBase mdSecoBase = AlbeVioBase.GetInstance();
                 OpenFileDialog openFileDialog = new OpenFileDialog();
                 string initialTemplateCertPath = System.IO.Path.GetDirectoryName(System.Windows.Forms.Application.ExecutablePath) + "\\" + mdSecoBase.TemplatePath;
 

@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.Drawing.Printing;
 using System.Windows.Forms;
-using PribeVo.EcoTrip;
 
 namespace PribeVo.eco.EcoView
 {

@@ -1,0 +1,202 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Globalization;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using AlbeVio.Tests.Report;
+using PribeVo.eco;
+using PribeVo.eco.EcoDataLib;
+using PribeVo.eco.EcoProject;
+using PribeVo.eco.EcoView;
+using Xunit;
+
+namespace AlbeVio.Tests.View
+{
+    /// <summary>Certificates (issue 11): two-trip and single-trip, switch, refresh, CSV export, print, options.</summary>
+    [Collection("Settings")]
+    public class CertificateTests
+    {
+        static readonly string Templates = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Templates");
+
+        /// <summary>Settings the certificates read, set to the shipped templates and no custom logo or keyword texts.</summary>
+        static void ResetSettings()
+        {
+            AlbeVioBase eb = AlbeVioBase.GetInstance();
+            eb.SetRegistryValue("Certificate", "Template", Path.Combine(Templates, "certificate.html"));
+            eb.SetRegistryValue("Certificate", "SingleTemplate", Path.Combine(Templates, "certificate1.html"));
+            eb.SetRegistryValue("Certificate", "CustomImage", "");
+            eb.SetRegistryValue("Certificate", "CustomImageLayout", "TopRight");
+            eb.SetRegistryValue("Certificate", "HideMDLogo", "False");
+            foreach (string name in eb.GetRegistryNames(@"Certificate\Keywords"))
+                eb.DeleteRegistryKey(@"Certificate\Keywords", name);
+            eb.DeleteRegistryKey(@"Settings\Certificate\CSS\TITLE", "Font-Weight");
+        }
+
+        static TripInformation[] FirstTraineeTrips(Project project)
+        {
+            Trainee anna = new List<Trainee>(project.Personal.Trainees.Values)[0];
+            return project.TripCollection.FindByTrainee(anna, true);
+        }
+
+        static string Shown(CertificateForm form)
+        {
+            return ((Control)typeof(CertificateForm).GetField("htmlPanel", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form)).Text;
+        }
+
+        static CertificateForm Open(Certificate cert)
+        {
+            CertificateForm form = (CertificateForm)cert.GetForm();
+            form.Show();
+            return form;
+        }
+
+        static string L(float v) { return v.ToString("F2") + " " + "l/100km"; }
+
+        [Fact]
+        public void TwoTrips_ShowsNameBothTripsDifferencePercentAndSaving()
+        {
+            ResetSettings();
+            Project project = ReportSamples.MakeProject(ReportSamples.TempDir());
+            Certificate cert = new Certificate();
+            cert.Trips = FirstTraineeTrips(project);
+            cert.OutputConsumeSaving = true;
+            cert.PricePerVolumeDiesel = 1.5f;
+            cert.DistancePerYear = 20000;
+            cert.CurrencyCulture = new CultureInfo("de-DE");
+
+            using (CertificateForm form = Open(cert))
+            {
+                string html = Shown(form);
+                Assert.Contains("Alpha Anna", html);
+                Assert.Contains(">" + L(9f) + "<", html);
+                Assert.Contains(">" + L(7.5f) + "<", html);
+                Assert.Contains(">" + L(-1.5f) + "<", html);
+                Assert.Contains((-1.5 / 9).ToString("P2"), html);
+                Assert.Contains("450,00 €", html);   // 1.5 l/100km * 20000 km * 1.50
+                Assert.Contains("bei 20000 km pro Jahr", html);
+                Assert.DoesNotMatch(@"\[[A-Z_0-9]+\]", html);
+            }
+        }
+
+        [Fact]
+        public void SingleTrip_UsesTheSingleTripTemplate()
+        {
+            ResetSettings();
+            Project project = ReportSamples.MakeProject(ReportSamples.TempDir());
+            Certificate1 cert = new Certificate1();
+            cert.Trip = FirstTraineeTrips(project)[0];
+
+            using (CertificateForm form = Open(cert))
+            {
+                string html = Shown(form);
+                Assert.Contains("Alpha Anna", html);
+                Assert.Contains(">" + L(9f) + "<", html);
+                Assert.DoesNotContain(L(7.5f), html);
+                Assert.DoesNotContain("2. Fahrt", html);
+                Assert.DoesNotMatch(@"\[[A-Z_0-9]+\]", html);
+            }
+        }
+
+        [Fact]
+        public void SwitchRefreshExport_SwapsTheColumnsAndWritesBothTrips()
+        {
+            ResetSettings();
+            Project project = ReportSamples.MakeProject(ReportSamples.TempDir());
+            Certificate cert = new Certificate();
+            cert.Trips = FirstTraineeTrips(project);
+            using (CertificateForm form = Open(cert))
+            {
+                string before = Shown(form);
+                Assert.True(before.IndexOf(L(9f)) < before.IndexOf(L(7.5f)));
+
+                cert.SwitchTrips();
+                string after = Shown(form);
+                Assert.True(after.IndexOf(L(7.5f)) < after.IndexOf(L(9f)));
+                Assert.Contains(">" + L(1.5f) + "<", after);
+                Assert.Equal(1, cert.Trips[0].Index);
+
+                AlbeVioBase.GetInstance().SetRegistryValue(@"Certificate\Keywords", "TITLE", "Refreshed");
+                cert.LoadSettings();
+                form.Refresh();
+                Assert.Contains("Refreshed", Shown(form));
+
+                string csv = Path.Combine(ReportSamples.TempDir(), "trips.csv");
+                Assert.True(cert.Export(csv, cert.Trips, ";"));
+                string[] lines = File.ReadAllLines(csv);
+                Assert.Equal(3, lines.Length);
+                Assert.Contains("\"" + 7.5.ToString() + "\"", lines[1]);   // the switched order: 2nd trip first
+                Assert.Contains("\"" + 9.ToString() + "\"", lines[2]);
+            }
+            ResetSettings();
+        }
+
+        [Fact]
+        public void Print_DrawsTheCertificateOntoThePage()
+        {
+            ResetSettings();
+            Project project = ReportSamples.MakeProject(ReportSamples.TempDir());
+            Certificate cert = new Certificate();
+            cert.Trips = FirstTraineeTrips(project);
+            using (CertificateForm form = (CertificateForm)cert.GetForm())
+            {
+                Bitmap[] pages = ReportSamples.PrintPages(form, new System.Drawing.Printing.PageSettings());
+                Assert.Single(pages);
+                Assert.True(ReportSamples.Ink(pages[0]) > 1000);
+            }
+        }
+
+        [Fact]
+        public void Options_KeywordTextStyleTemplateAndLogoChangeTheNextCertificate()
+        {
+            ResetSettings();
+            string dir = ReportSamples.TempDir();
+            Project project = ReportSamples.MakeProject(dir);
+            AlbeVioBase eb = AlbeVioBase.GetInstance();
+            string logo = Path.Combine(dir, "logo.png");
+            using (Bitmap b = new Bitmap(8, 8)) b.Save(logo);
+            string template = Path.Combine(dir, "own.html");
+            File.WriteAllText(template, File.ReadAllText(Path.Combine(Templates, "certificate.html")).Replace("<h1 id=\"Title\">", "<p>Own template</p><h1 id=\"Title\">"));
+
+            eb.SetRegistryValue(@"Certificate\Keywords", "TITLE", "Urkunde");
+            eb.SetRegistryValue(@"Settings\Certificate\CSS\TITLE", "Font-Weight", "bold");
+            eb.SetRegistryValue("Certificate", "Template", template);
+            using (CertificateOptions options = (CertificateOptions)Certificate.GetOptionControl())
+            {
+                options.Controls.Find("txtCustomImagePath", true)[0].Text = logo;
+                ((CheckBox)options.Controls.Find("chkPrintHeader", true)[0]).Checked = true;
+                ((CheckBox)options.Controls.Find("chkPrintFooter", true)[0]).Checked = false;
+                Certificate.CustomLogoLayout = Certificate.LogoImageLayout.BottomLeft;
+                options.SaveSettings();
+            }
+            Assert.Equal("BottomLeft", eb.GetRegistryValue("Certificate", "CustomImageLayout", ""));
+
+            Certificate cert = new Certificate();
+            Assert.False(cert.HideHeader);
+            Assert.True(cert.HideFooter);
+            cert.Trips = FirstTraineeTrips(project);
+            using (CertificateForm form = Open(cert))
+            {
+                string html = Shown(form);
+                Assert.Contains("Own template", html);
+                Assert.Matches("<h1 id=\"Title\" style=\"font-weight: bold;\">Urkunde</h1>", html);
+                Assert.Matches("id=\"bottomImgLeft\"><img src='" + logo.Replace("\\", "\\\\").Replace(".", "\\.") + "'", html);
+            }
+            Certificate.CustomLogoImagePath = "";
+            ResetSettings();
+        }
+
+        [Fact]
+        public void Trips_AcceptsExactlyTwo()
+        {
+            ResetSettings();
+            Project project = ReportSamples.MakeProject(ReportSamples.TempDir());
+            TripInformation[] two = FirstTraineeTrips(project);
+            Certificate cert = new Certificate();
+            Assert.Throws<ArgumentException>(() => cert.Trips = new[] { two[0] });
+            Assert.Throws<ArgumentException>(() => cert.Trips = new[] { two[0], two[1], two[0] });
+            cert.Trips = two;
+        }
+    }
+}
