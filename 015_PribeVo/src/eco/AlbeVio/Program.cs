@@ -5,9 +5,10 @@ using log4net;
 using log4net.Config;
 using PribeVo.eco.EcoProject;
 using PribeVo.Resources;
-using PribeVo.AlbeVioLib;
+using PribeVo.TaldaNo;
 using System.Threading;
 using System.Diagnostics;
+using System.Runtime.ExceptionServices;
 
 namespace PribeVo.eco.AlbeVio
 {
@@ -41,6 +42,9 @@ namespace PribeVo.eco.AlbeVio
             // debugger instead of showing the error dialog.
             if (Debugger.IsAttached == false)
             {
+                // Mono answers an exception of the message loop with its own dialog and ignores
+                // SetUnhandledExceptionMode; passing it on lets it leave Application.Run below.
+                Application.ThreadException += delegate(object sender, ThreadExceptionEventArgs e) { ExceptionDispatchInfo.Capture(e.Exception).Throw(); };
                 try
                 {
                     Application.Run(m_MainForm);

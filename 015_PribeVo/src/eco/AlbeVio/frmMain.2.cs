@@ -10,13 +10,13 @@ using System.Windows.Forms;
 using PribeVo.eco.EcoProject;
 
 using PribeVo.eco.EcoDataLib;
-using PribeVo.eco.EcoFileLib;
+using PribeVo.EcoFileLib;
 using PribeVo.eco.EcoGraph;
 using PribeVo.eco.EcoView;
 using PribeVo.eco.EcoVehicle;
 
 using PribeVo.DravoTix;
-using PribeVo.AlbeVioLib;
+using PribeVo.TaldaNo;
 using PribeVo.PlugInSystem;
 
 
@@ -436,7 +436,7 @@ namespace PribeVo.eco.AlbeVio
 
         private void AddControl(IPlugIn plugInCtrl)
         {
-            Form frmChild = new frmChild();
+            Form frmChild = new AlbeVio.frmChild();
 
             // Configure plugin caption
             frmChild.Text = plugInCtrl.PlugInName + " " + plugInCtrl.Version.ToString();
@@ -672,7 +672,7 @@ namespace PribeVo.eco.AlbeVio
                             CurrentProject = GetProject();
                         }
                         // read the ecochip file for the current project
-                        if (CurrentProject != null && paths.Length > 0) {
+                        if (CurrentProject != null && tripPaths.Length > 0) {
                             // Driver files are read again when none was taken from the card, so
                             // trips can be linked to a trainee.
                             if (CurrentProject.LastChipCardDriver == null) {

@@ -2,7 +2,7 @@ using System;
 using System.Text;
 using System.Windows.Forms;
 using PribeVo;
-using PribeVo.AlbeVioLib;
+using PribeVo.TaldaNo;
 using PribeVo.DravoTix;
 using System.Threading;
 using System.Globalization;
@@ -80,8 +80,8 @@ namespace PribeVo.eco.AlbeVio
                     {
                         // Both average-consumption boxes are set from the single enum value.
                         // otNoOutput leaves both unchecked.
-                        Options.CheckStateOutputDistanceToVolume = CurrentProject.OutputAverageConsume == AlbeVioBase.OutputAverageConsumeTypes.otVolumePerDistance ? CheckState.Checked : CheckState.Unchecked;
-                        Options.CheckStateOutputVolumePerHour = CurrentProject.OutputAverageConsume == AlbeVioBase.OutputAverageConsumeTypes.otVolumePerTime ? CheckState.Checked : CheckState.Unchecked;
+                        Options.CheckStateOutputDistanceToVolume = CurrentProject.OutputAverageConsume == AlbeVioBase.OutputAverageConsumeTypes.DistancePerVolume ? CheckState.Checked : CheckState.Unchecked;
+                        Options.CheckStateOutputVolumePerHour = CurrentProject.OutputAverageConsume == AlbeVioBase.OutputAverageConsumeTypes.VolumePerHour ? CheckState.Checked : CheckState.Unchecked;
                         IsChanged = true;
                     }
 
@@ -279,15 +279,15 @@ namespace PribeVo.eco.AlbeVio
                 {
                     if (((frmOptions)sender).CheckStateOutputDistanceToVolume == CheckState.Checked)
                     {
-                        CurrentProject.OutputAverageConsume = AlbeVioBase.OutputAverageConsumeTypes.otVolumePerDistance;
+                        CurrentProject.OutputAverageConsume = AlbeVioBase.OutputAverageConsumeTypes.DistancePerVolume;
                     }
                     else if (((frmOptions)sender).CheckStateOutputVolumePerHour == CheckState.Checked)
                     {
-                        CurrentProject.OutputAverageConsume = AlbeVioBase.OutputAverageConsumeTypes.otVolumePerTime;
+                        CurrentProject.OutputAverageConsume = AlbeVioBase.OutputAverageConsumeTypes.VolumePerHour;
                     }
                     else
                     {
-                        CurrentProject.OutputAverageConsume = AlbeVioBase.OutputAverageConsumeTypes.otNoOutput;
+                        CurrentProject.OutputAverageConsume = AlbeVioBase.OutputAverageConsumeTypes.Standard;
                     }
                     CurrentProject.IsChanged = true;
                 }

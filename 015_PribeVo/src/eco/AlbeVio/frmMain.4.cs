@@ -19,7 +19,7 @@ namespace PribeVo.eco.AlbeVio
     using PribeVo.eco.EcoView;
     using PribeVo.EcoFileLib;
     using PribeVo.DravoTix;
-    using PribeVo.AlbeVioLib;
+    using PribeVo.TaldaNo;
     using PribeVo.Properties;
     using PribeVo.Resources;
 
@@ -628,7 +628,7 @@ namespace PribeVo.eco.AlbeVio
 
         private void newProject_Progress(object sender, EcoFile.ProgressEventArgs e)
         {
-            if (e.ProgressType == EcoFile.ProgressEventArgs.ProgressTypes.file)
+            if (e.ProgressType == EcoFile.ProgressEventArgs.ProgressTypes.Loading)
             {
                 if (this.frmProgress != null)
                 {

@@ -17,7 +17,7 @@ using PribeVo.Properties;
 using PribeVo;
 using PribeVo.eco.EcoGraph;
 using PribeVo.eco.EcoDataLib;
-using PribeVo.eco.EcoFileLib;
+using PribeVo.EcoFileLib;
 using PribeVo.eco.EcoProject;
 using PribeVo.DravoTix;
 using PribeVo.TaldaNo;
@@ -47,7 +47,7 @@ namespace PribeVo.eco.AlbeVio
         /// will be assigned to <see cref="CurrentProject"/>
         private EcoProject.Project GetProject()
         {
-            MDSecoBase basis = MDSecoBase.GetInstance();              
+            AlbeVioBase basis = AlbeVioBase.GetInstance();              
             EcoProject.Project ret = null;
 
             // With AutoGenerateProject set, a project is created from the default name and
@@ -67,8 +67,8 @@ namespace PribeVo.eco.AlbeVio
                 // project is set up directly below, without asking first.
                 if (pdg.CountAvailableProjects > 0)
                 {
-                    pdg.Message = Resources.MDSeco_Strings.CreateProjectQuestion;
-                    pdg.Text = Resources.MDSeco_Strings.HintCaption;
+                    pdg.Message = Resources.AlbeVio_Strings.CreateProjectQuestion;
+                    pdg.Text = Resources.AlbeVio_Strings.HintCaption;
                     switch (pdg.ShowDialog())
                     {
                         case DialogResult.Cancel:
@@ -147,12 +147,12 @@ namespace PribeVo.eco.AlbeVio
         {                        
             // The configured path must be set before GetPossiblePaths, because the path search
             // starts from it.
-            Chipcard.ChipCardPath = MDSecoBase.GetInstance().ChipcardPath;
-            Chipcard.GetPossiblePaths();
+            Chipcard.ChipCardPath = AlbeVioBase.GetInstance().ChipcardPath;
+            scanPaths = Chipcard.GetPossiblePaths();
             Chipcard.Scan(scanPaths);
             // The status bar icon is changed only when a card is found; it is never reset here
             // when no card is present.
-            if (Chipcard.ChipcardState == PribeVo.DravoTix.Chipcard.ChipCardState.CardFound)
+            if (Chipcard.ChipcardState == PribeVo.DravoTix.Chipcard.ChipCardStates.ChipFound)
                 this.tsslblSDCard.Image = PribeVo.Properties.Resources.ico_scarddlg00021;
             String[] fTrips = Chipcard.Scan(scanPaths, "tra");
             String[] fDriver = Chipcard.Scan(scanPaths, "idn");
@@ -174,8 +174,8 @@ namespace PribeVo.eco.AlbeVio
                 }
                 else
                 {
-                    MessageBox.Show(this, Resources.MDSeco_Strings.CantLoadWOProject + " " +
-                        Resources.MDSeco_Strings.NothingRead, Resources.MDSeco_Strings.WarningCaption,
+                    MessageBox.Show(this, Resources.AlbeVio_Strings.CantLoadWOProject + " " +
+                        Resources.AlbeVio_Strings.NothingRead, Resources.AlbeVio_Strings.WarningCaption,
                         MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     Text = Application.ProductName + " " +
                         Assembly.GetExecutingAssembly().GetName().Version.ToString();
@@ -199,8 +199,8 @@ namespace PribeVo.eco.AlbeVio
                 }
                 else
                 {
-                    MessageBox.Show(this, Resources.MDSeco_Strings.CantLoadWOProject + " " +
-                        Resources.MDSeco_Strings.NothingRead, Resources.MDSeco_Strings.WarningCaption,
+                    MessageBox.Show(this, Resources.AlbeVio_Strings.CantLoadWOProject + " " +
+                        Resources.AlbeVio_Strings.NothingRead, Resources.AlbeVio_Strings.WarningCaption,
                         MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     Text = Application.ProductName + " " +
                         Assembly.GetExecutingAssembly().GetName().Version.ToString();
@@ -211,7 +211,7 @@ namespace PribeVo.eco.AlbeVio
             {
                 // This hint depends only on trip files. When driver files were read but no trip
                 // files were found, it still says nothing was read.
-                MessageBox.Show(this, Resources.MDSeco_Strings.NothingRead, Resources.MDSeco_Strings.HintCaption,
+                MessageBox.Show(this, Resources.AlbeVio_Strings.NothingRead, Resources.AlbeVio_Strings.HintCaption,
                     MessageBoxButtons.OK, MessageBoxIcon.Information);                    
             }
             if (ActiveMdiChild is PribeVo.eco.EcoProject.ProjectForm)
@@ -233,7 +233,7 @@ namespace PribeVo.eco.AlbeVio
         {
             // The culture is set first, so that all messages shown while files are opened use the
             // configured language.
-            Resources.MDSeco_Strings.Culture = new CultureInfo(MDSecoBase.GetInstance().Language);
+            Resources.AlbeVio_Strings.Culture = new CultureInfo(AlbeVioBase.GetInstance().Language);
             //
             // If there is a project file, open it - otherwise use the current project
             // or create one (GetProject).
@@ -349,8 +349,8 @@ namespace PribeVo.eco.AlbeVio
             }
             else
             {
-                MessageBox.Show(this, Resources.MDSeco_Strings.CantLoadWOProject + " " +
-                    Resources.MDSeco_Strings.NothingRead, Resources.MDSeco_Strings.WarningCaption,
+                MessageBox.Show(this, Resources.AlbeVio_Strings.CantLoadWOProject + " " +
+                    Resources.AlbeVio_Strings.NothingRead, Resources.AlbeVio_Strings.WarningCaption,
                     MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 Text = Application.ProductName + " " +
                     Assembly.GetExecutingAssembly().GetName().Version.ToString();
@@ -364,7 +364,7 @@ namespace PribeVo.eco.AlbeVio
 
         private void tsmiOpen_Click(object sender, EventArgs e)
         {
-            MDSecoBase basis = MDSecoBase.GetInstance();
+            AlbeVioBase basis = AlbeVioBase.GetInstance();
             OpenFileDialog ofd = new OpenFileDialog();
             ofd.AddExtension = true;
             // AutoUpgradeEnabled is set through reflection, so the code still runs on frameworks
@@ -376,11 +376,11 @@ namespace PribeVo.eco.AlbeVio
             ofd.CheckPathExists = true;
             ofd.DefaultExt = "tpr";
             ofd.FileName = "";
-            ofd.Filter = Resources.MDSeco_Strings.OpenFileFilter;
+            ofd.Filter = Resources.AlbeVio_Strings.OpenFileFilter;
             ofd.InitialDirectory = (string)basis.GetRegistryValue("Settings", "LastOpenDirectory", basis.DataPath);
             ofd.Multiselect = true;
             ofd.RestoreDirectory = true;
-            ofd.Title = Resources.MDSeco_Strings.OpenFileDialogTitle;
+            ofd.Title = Resources.AlbeVio_Strings.OpenFileDialogTitle;
             if (ofd.ShowDialog(this) == DialogResult.OK)
             {
                 // The directory of the first selected file is stored for the next open dialog. The
@@ -480,9 +480,9 @@ namespace PribeVo.eco.AlbeVio
 
         private void tsmiTruncateChipcard_Click(object sender, EventArgs e)
         {
-            MDSecoBase basis = MDSecoBase.GetInstance();
-            if (MessageBox.Show(this, Resources.MDSeco_Strings.EmptyChipCardRequest,
-                Resources.MDSeco_Strings.QuestionCaption, MessageBoxButtons.OKCancel, MessageBoxIcon.Question) ==
+            AlbeVioBase basis = AlbeVioBase.GetInstance();
+            if (MessageBox.Show(this, Resources.AlbeVio_Strings.EmptyChipCardRequest,
+                Resources.AlbeVio_Strings.QuestionCaption, MessageBoxButtons.OKCancel, MessageBoxIcon.Question) ==
                 DialogResult.OK)
             {
                 // Every file in the chip card directory is deleted, whatever its type.
@@ -557,7 +557,7 @@ namespace PribeVo.eco.AlbeVio
 
         private void tsmiVehicleNew_Click(object sender, EventArgs e)
         {
-            MDSecoBase basis = MDSecoBase.GetInstance();
+            AlbeVioBase basis = AlbeVioBase.GetInstance();
             if (CurrentProject == null)
             {
                 CurrentProject = GetProject();
@@ -678,7 +678,7 @@ namespace PribeVo.eco.AlbeVio
                         frmChild.BaseObject = CurrentProject;
                         // When the trip has no vehicle, the fuel type falls back to Any.
                         frmChild.FuelType = (CarTypes.FuelTypes)((ti.Vehicle != null) ?
-                            (int)ti.Vehicle.FuelType : (int)CarTypes.FuelTypes.Any);
+                            (int)ti.Vehicle.FuelType : (int)CarTypes.FuelTypes.Unknown);
                         frmChild.Trip = curTrip;
                         frmChild.Title = ((ti.Trainee != null) ? ti.Trainee.NameLastFirst + ": " : "") +
                             curTrip.Header.TripBegin.ToShortDateString() + " " + curTrip.Header.TripBegin.ToShortTimeString();
@@ -689,14 +689,14 @@ namespace PribeVo.eco.AlbeVio
                     }
                     else
                     {
-                        MessageBox.Show(this, Resources.MDSeco_Strings.TripNoData,
-                            Resources.MDSeco_Strings.HintCaption, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                        MessageBox.Show(this, Resources.AlbeVio_Strings.TripNoData,
+                            Resources.AlbeVio_Strings.HintCaption, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     }
                 }
                 else
                 {
-                    MessageBox.Show(this, Resources.MDSeco_Strings.NoTripSelectedForReplay,
-                        Resources.MDSeco_Strings.HintCaption, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    MessageBox.Show(this, Resources.AlbeVio_Strings.NoTripSelectedForReplay,
+                        Resources.AlbeVio_Strings.HintCaption, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 }
             }
         }
@@ -709,7 +709,7 @@ namespace PribeVo.eco.AlbeVio
             {
                 // Only drops carrying an IEcoObject that is a Trip are accepted. Any other object
                 // in that format is dropped and the search goes on through the remaining formats.
-                if (fs == "PribeVo.MDSecoLib.IEcoObject")
+                if (fs == typeof(IEcoObject).FullName)
                 {
                     tripObj = e.Data.GetData(typeof(IEcoObject));
                     if ((tripObj != null) && (tripObj is Trip))

@@ -3,15 +3,14 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 
 using PribeVo.eco.EcoDataLib;
-using PribeVo.eco.EcoFileLib;
+using PribeVo.EcoFileLib;
 using PribeVo.eco.EcoProject;
 using PribeVo.eco.EcoTrip;
 using PribeVo.eco.EcoView;
 using PribeVo.eco.AlbeVio;
 using PribeVo.DravoTix;
-using PribeVo.AlbeVioLib;
+using PribeVo.TaldaNo;
 using PribeVo.Resources;
-using PribeVo.Tools;
 
 namespace PribeVo.eco.AlbeVio
 {
@@ -19,19 +18,8 @@ namespace PribeVo.eco.AlbeVio
 	/// Main window; holds the project that certificate printing reads its trainees, trips and
 	/// output settings from.
 	/// </summary>
-	public class frmMain : System.Windows.Forms.Form
+	public partial class frmMain : System.Windows.Forms.Form
 	{
-        private Project m_CurrentProject;
-
-        public Project CurrentProject
-        {
-            get { return m_CurrentProject; }
-            set { m_CurrentProject = value; }
-        }
-
-        private System.ComponentModel.IContainer components;
-        private System.Drawing.Printing.PageSettings m_PageSettings;
-
         /// <summary>
         /// Prints one certificate per chosen trainee straight to the printer: a comparison for
         /// several trips, a single-trip one otherwise.
@@ -48,7 +36,7 @@ namespace PribeVo.eco.AlbeVio
                 // selection.
                 if (m_CurrentProject.Personal.Trainees != null && m_CurrentProject.Personal.Trainees.Count > 0)
                 {
-                    List<Trainee> trainees = ((ProjectForm)(((AlbeVioLib.EcoObject)m_CurrentProject).GetForm())).GetSelectedTrainees();
+                    List<Trainee> trainees = ((ProjectForm)(((EcoObject)m_CurrentProject).GetForm())).GetSelectedTrainees();
                     frmCertificateDrivers frm = new frmCertificateDrivers();
                     frm.Project = m_CurrentProject;
                     frm.SelectedTrainees = trainees.ToArray();
@@ -101,7 +89,7 @@ namespace PribeVo.eco.AlbeVio
                                 try
                                 {
                                     cert.Trips = trips;
-                                    ((CertificateForm)(((AlbeVioLib.EcoObject)cert).GetForm(this))).PrintDirect(useSystemPageSettings ? m_PageSettings : cert.PageSettings);
+                                    ((CertificateForm)(((EcoObject)cert).GetForm(this))).PrintDirect(useSystemPageSettings ? m_PageSettings : cert.PageSettings);
                                 }
                                 catch
                                 {
@@ -140,7 +128,7 @@ namespace PribeVo.eco.AlbeVio
                                 try
                                 {
                                     cert.Trip = trips[0];
-                                    ((CertificateForm)(((AlbeVioLib.EcoObject)cert).GetForm(this))).PrintDirect(useSystemPageSettings ? m_PageSettings : cert.PageSettings);
+                                    ((CertificateForm)(((EcoObject)cert).GetForm(this))).PrintDirect(useSystemPageSettings ? m_PageSettings : cert.PageSettings);
                                 }
                                 catch
                                 {

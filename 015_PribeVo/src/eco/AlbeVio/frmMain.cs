@@ -13,8 +13,7 @@ using System.Drawing.Drawing2D;
 using Microsoft.Win32;
 using PribeVo.PlugInSystem;
 using PribeVo.eco.EcoPlayer;
-using PribeVo.Utilities.FileSystem;
-using PribeVo.AlbeVioLib;
+using PribeVo.TaldaNo;
 using PribeVo.DravoTix;
 using PribeVo.Resources;
 using PribeVo.eco.EcoDataLib;
@@ -23,7 +22,7 @@ using PribeVo.eco.EcoProject;
 using PribeVo.eco.EcoTrip;
 using PribeVo.eco.EcoVehicle;
 using PribeVo.eco.EcoGraph;
-using PribeVo.eco.EcoFileLib;
+using PribeVo.EcoFileLib;
 
 namespace PribeVo.eco.AlbeVio
 {
@@ -173,7 +172,7 @@ namespace PribeVo.eco.AlbeVio
 
 		System.Collections.Generic.List<string> m_RecentFiles = new System.Collections.Generic.List<string>();
 		int m_RecentFilesMax = 8;
-		string[] scanPaths = MDLibrary.Chipcard.GetPossiblePaths();
+		string[] scanPaths = PribeVo.DravoTix.Chipcard.GetPossiblePaths();
 		MdiClient m_MdiClientArea;
 		private System.Drawing.Printing.PrinterSettings m_PrinterSettings = new System.Drawing.Printing.PrinterSettings();
 		private System.Drawing.Printing.PageSettings m_PageSettings = new System.Drawing.Printing.PageSettings();
@@ -187,6 +186,13 @@ namespace PribeVo.eco.AlbeVio
 
 		private bool m_HideHeader = true;
 		private bool m_HideFooter = true;
+		// Identity of the chip card read last (Chipcard.GetUniqueID); a card is imported once.
+		private string ChipCardID = "";
+		// The default printer saved by ReplaceDefaultPrinter, and whether it is swapped out.
+		private string DefPrinter = null;
+		private bool DP_Replaced = false;
+		// At most this many child windows are listed in the window menu.
+		private int m_MaxWindowsInMenu = 10;
 
 		public event EventHandler CurrentProjectChanged;
 

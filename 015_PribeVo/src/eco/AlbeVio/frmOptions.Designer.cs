@@ -401,7 +401,7 @@ namespace PribeVo.eco.AlbeVio
 			this.tlpProjectOptions.Controls.Add(this.tlpReductionTimeValue, 0, 9);
 			this.tlpProjectOptions.Controls.Add(this.chkBeautify, 0, 7);
 			this.tlpProjectOptions.Controls.Add(this.lblTimeFormat, 0, 5);
-			this.tlpProjectOptions.Controls.Add(this.cmbTimeFormat, 1, 5);
+			this.tlpProjectOptions.Controls.Add(this.cmbTimeFormat, 2, 5);
 			this.tlpProjectOptions.Controls.Add(this.lblPrecision, 3, 5);
 			this.tlpProjectOptions.Controls.Add(this.nudPrecision, 4, 5);
 			this.tlpProjectOptions.Controls.Add(this.chkBeautifyFirstTrip, 1, 8);

@@ -13,7 +13,7 @@ using PribeVo;
 using PribeVo.PlugInSystem;
 using PribeVo.eco.EcoProject;
 using PribeVo.eco.EcoGraph;
-using PribeVo.AlbeVioLib;
+using PribeVo.TaldaNo;
 using PribeVo.DravoTix;
 using PribeVo.Resources;
 
@@ -336,15 +336,15 @@ namespace PribeVo.eco.AlbeVio
 				// Any other value leaves the designer default, rbOutputConsumeStandard checked.
 				switch (baseInst.OutputAverageConsume)
 				{
-					case AlbeVioBase.OutputAverageConsumeTypes.Classic:
+					case AlbeVioBase.OutputAverageConsumeTypes.Standard:
 						rbOutputDistanceToVolume.Checked = rbOutputConsumePerHour.Checked = false;
 						rbOutputConsumeStandard.Checked = true;
 						break;
-					case AlbeVioBase.OutputAverageConsumeTypes.DistanceToVolume:
+					case AlbeVioBase.OutputAverageConsumeTypes.DistancePerVolume:
 						rbOutputConsumePerHour.Checked = rbOutputConsumeStandard.Checked = false;
 						rbOutputDistanceToVolume.Checked = true;
 						break;
-					case AlbeVioBase.OutputAverageConsumeTypes.PerHour:
+					case AlbeVioBase.OutputAverageConsumeTypes.VolumePerHour:
 						rbOutputDistanceToVolume.Checked = rbOutputConsumeStandard.Checked = false;
 						rbOutputConsumePerHour.Checked = true;
 						break;
@@ -797,7 +797,7 @@ namespace PribeVo.eco.AlbeVio
 						string[] newPrintProjectGraphics = { "", "" };
 						if (cmbPrint2ndYAxis.SelectedItem != null)
 						{
-							if ((GraphForm.YAxisValueTypes)((ComboBoxItem)cmbPrint2ndYAxis.SelectedItem).Key != GraphForm.YAxisValueTypes.none)
+							if ((GraphForm.YAxisValueTypes)((ComboBoxItem)cmbPrint2ndYAxis.SelectedItem).Key != GraphForm.YAxisValueTypes.None)
 							{
 								newPrintProjectGraphics = new string[3];
 								newPrintProjectGraphics[2] = ((GraphForm.YAxisValueTypes)((ComboBoxItem)cmbPrint2ndYAxis.SelectedItem).Key).ToString();
@@ -871,15 +871,15 @@ namespace PribeVo.eco.AlbeVio
                 // stored.
                 if (rbOutputDistanceToVolume.Checked)
                 {
-                    baseInst.OutputAverageConsume = AlbeVioBase.OutputAverageConsumeTypes.DistanceToVolume;
+                    baseInst.OutputAverageConsume = AlbeVioBase.OutputAverageConsumeTypes.DistancePerVolume;
                 }
                 else if (rbOutputConsumePerHour.Checked)
                 {
-                    baseInst.OutputAverageConsume = AlbeVioBase.OutputAverageConsumeTypes.PerHour;
+                    baseInst.OutputAverageConsume = AlbeVioBase.OutputAverageConsumeTypes.VolumePerHour;
                 }
                 else
                 {
-                    baseInst.OutputAverageConsume = AlbeVioBase.OutputAverageConsumeTypes.Classic;
+                    baseInst.OutputAverageConsume = AlbeVioBase.OutputAverageConsumeTypes.Standard;
                 }
 
 				baseInst.TimeFormat = cmbTimeFormat.Text;
