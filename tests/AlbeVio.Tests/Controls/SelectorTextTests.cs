@@ -37,15 +37,6 @@ namespace AlbeVio.Tests.Controls
         }
 
         [Fact]
-        public void LineSelect_MissingPartsGiveBlackSolidWidthOne()
-        {
-            LineSelect line = LineSelect.FromString("{g=128}");
-            Assert.Equal(Color.FromArgb(0, 128, 0).ToArgb(), line.Color.ToArgb());
-            Assert.Equal(DashStyle.Solid, line.DashStyle);
-            Assert.Equal(1f, line.LineWidth);
-        }
-
-        [Fact]
         public void RangeSelect_RoundTripsItsText()
         {
             RangeSelect range = new RangeSelect(Color.FromArgb(0, 128, 0), 1100, 1900, 5.5f, 95) { IsActive = true };

@@ -676,7 +676,7 @@ namespace PribeVo.eco.AlbeVio
                             frmChild = new EcoPlayerForm();
                         frmChild.MdiParent = this;
                         frmChild.BaseObject = CurrentProject;
-                        // When the trip has no vehicle, the fuel type falls back to Any.
+                        // When the trip has no vehicle, the fuel type falls back to Unknown.
                         frmChild.FuelType = (CarTypes.FuelTypes)((ti.Vehicle != null) ?
                             (int)ti.Vehicle.FuelType : (int)CarTypes.FuelTypes.Unknown);
                         frmChild.Trip = curTrip;

@@ -146,9 +146,7 @@ namespace PribeVo.eco
      
         private String m_RegistryPath = "Software\\QuameRen Technology\\AlbeVio\\";
         private String dataPath, currentUser;
-        // One connection per thread: the instance is shared, and each call opens and closes it.
-        [ThreadStatic]
-        private static SQLiteConnection m_dbConnection;
+        private SQLiteConnection m_dbConnection;
         
         public String RegistryPath
         {
