@@ -155,6 +155,31 @@ namespace AlbeVio.Tests.App
         }
 
         [Fact]
+        public void NewDriverFromTheMenuMarksASavedProjectChangedAndShowsIt()
+        {
+            Project p = SavedProject("Course", settings.DataPath);
+            p.IsChanged = false;
+            List<string> seen = new List<string>();
+            using (frmMain main = new frmMain(new string[0]))
+            using (Timer t = Answer(seen, f =>
+            {
+                if (!(f is TraineeInputForm) || ((TextBox)f.Controls.Find("txtLastname", true)[0]).Text.Length > 0) return f is TraineeInputForm;
+                ((TextBox)f.Controls.Find("txtForename", true)[0]).Text = "Ivo";
+                ((TextBox)f.Controls.Find("txtLastname", true)[0]).Text = "Kalns";
+                f.BeginInvoke((MethodInvoker)delegate { ((Button)f.Controls.Find("btnOK", true)[0]).PerformClick(); });
+                return true;
+            }))
+            {
+                main.CurrentProject = p;
+                Click(main, "tsmiDriverNew");
+                Assert.True(p.IsChanged);
+                TreeView tree = (TreeView)((Form)p.GetForm(main)).Controls.Find("tvProjectBrowser", true)[0];
+                Assert.Contains(tree.Nodes.Cast<TreeNode>().SelectMany(n => n.Nodes.Cast<TreeNode>().Concat(n.Nodes.Cast<TreeNode>().SelectMany(c => c.Nodes.Cast<TreeNode>()))), n => n.Text.Contains("Kalns"));
+            }
+            Assert.Empty(seen);
+        }
+
+        [Fact]
         public void OptionsAcceptedAreSavedAndAppliedToTheOpenProject()
         {
             settings.OutputMiles = false;

@@ -511,6 +511,7 @@ namespace PribeVo.eco.AlbeVio
                         // Dictionary.Add throws if a trainee with the same key already exists in
                         // the project.
                         CurrentProject.Personal.Trainees.Add(dr.Key, dr);
+                        CurrentProject.IsChanged = true;
                         Form ff = ((Project)CurrentProject).GetForm(this);
                         ((ProjectForm)ff).Refresh();
                         if (CurrentProject.IsNewWindow)
@@ -541,6 +542,7 @@ namespace PribeVo.eco.AlbeVio
                         Trainer tr = ((TrainerInputForm)ftmp).Trainer;
                         // As with trainees, a trainer whose key already exists makes Add throw.
                         CurrentProject.Personal.Trainer.Add(tr.Key, tr);
+                        CurrentProject.IsChanged = true;
                         Form ff = ((Project)CurrentProject).GetForm(this);
                         ((ProjectForm)ff).Refresh();
                         if (CurrentProject.IsNewWindow)
@@ -580,6 +582,7 @@ namespace PribeVo.eco.AlbeVio
                     {
                         Vehicle v = fvi.Vehicle;
                         CurrentProject.Vehicles.Add(v);
+                        CurrentProject.IsChanged = true;
                         Form ff = ((Project) CurrentProject).GetForm(this);
                         ((ProjectForm) ff).Refresh();
                         if (CurrentProject.IsNewWindow)
