@@ -689,15 +689,16 @@ namespace PribeVo.eco.EcoView
             if (dialog.ShowDialog(this) == DialogResult.OK)
             {
                 bool flag = false;
+                var trips = (this.m_Certificate is Certificate1) ? new[] { ((Certificate1)this.m_Certificate).Trip } : this.m_Certificate.Trips;
                 // The first filter entry exports with ';' and every other entry with ','.
                 // FilterIndex counts from 1.
                 if (dialog.FilterIndex == 1)
                 {
-                    flag = this.m_Certificate.Export(dialog.FileName, this.m_Certificate.Trips, ";");
+                    flag = this.m_Certificate.Export(dialog.FileName, trips, ";");
                 }
                 else
                 {
-                    flag = this.m_Certificate.Export(dialog.FileName, this.m_Certificate.Trips, ",");
+                    flag = this.m_Certificate.Export(dialog.FileName, trips, ",");
                 }
                 if (flag)
                 {

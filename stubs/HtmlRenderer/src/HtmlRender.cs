@@ -14,10 +14,18 @@ namespace TheArtOfDev.HtmlRenderer.WinForms
     /// <summary>Measures an HTML page and draws its text onto an image.</summary>
     public static class HtmlRender
     {
-        /// <summary>Size of the page's text; never smaller than 1x1.</summary>
+        /// <summary>
+        /// Size of the page's text as RenderToImage draws it, in whole pixels; never smaller than 1x1.
+        /// It is measured on an image's graphics, not on <paramref name="g"/>: a printer's graphics measures
+        /// text smaller than the image is drawn, and the last rows would be cut off.
+        /// </summary>
         public static SizeF Measure(Graphics g, string html, float maxWidth = 0)
         {
-            return HtmlTextLayout.Parse(html).Measure(g, maxWidth);
+            using (Bitmap image = new Bitmap(1, 1))
+            using (Graphics imageGraphics = Graphics.FromImage(image))
+            {
+                return HtmlTextLayout.Parse(html).Measure(imageGraphics, maxWidth);
+            }
         }
 
         /// <summary>An image of exactly <paramref name="size"/>, filled with the background, the page's text drawn from 0,0.</summary>
@@ -146,7 +154,7 @@ namespace TheArtOfDev.HtmlRenderer.WinForms
             return new Font(FontFamily.GenericSansSerif, 10f * line.Scale, line.Bold ? FontStyle.Bold : FontStyle.Regular, GraphicsUnit.Point);
         }
 
-        /// <summary>Natural width (no wrapping) unless maxWidth is given, and the height at that width.</summary>
+        /// <summary>Natural width (no wrapping) unless maxWidth is given, and the height at that width, both rounded up.</summary>
         public SizeF Measure(Graphics g, float maxWidth)
         {
             float width = 0;
@@ -162,7 +170,8 @@ namespace TheArtOfDev.HtmlRenderer.WinForms
             }
             if (maxWidth > 0 && width > maxWidth)
                 width = maxWidth;
-            float height = Draw(g, PointF.Empty, width, false);
+            width = (float)Math.Ceiling(width);
+            float height = (float)Math.Ceiling(Draw(g, PointF.Empty, width, false));
             return new SizeF(Math.Max(1f, width), Math.Max(1f, height));
         }
 

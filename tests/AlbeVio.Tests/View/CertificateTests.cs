@@ -3,13 +3,18 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Globalization;
 using System.IO;
+using System.Drawing.Printing;
+using System.Linq;
 using System.Reflection;
+using System.Runtime.InteropServices;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using AlbeVio.Tests.Report;
 using PribeVo.eco;
 using PribeVo.eco.EcoDataLib;
 using PribeVo.eco.EcoProject;
 using PribeVo.eco.EcoView;
+using TheArtOfDev.HtmlRenderer.WinForms;
 using Xunit;
 
 namespace AlbeVio.Tests.View
@@ -144,6 +149,73 @@ namespace AlbeVio.Tests.View
                 Bitmap[] pages = ReportSamples.PrintPages(form, new System.Drawing.Printing.PageSettings());
                 Assert.Single(pages);
                 Assert.True(ReportSamples.Ink(pages[0]) > 1000);
+            }
+        }
+
+        [Fact]
+        public void SingleTripExport_WritesTheHeaderAndItsTripLine()
+        {
+            ResetSettings();
+            string csv = Path.Combine(ReportSamples.TempDir(), "single.csv");
+            Project project = ReportSamples.MakeProject(ReportSamples.TempDir());
+            Certificate1 cert = new Certificate1();
+            cert.Trip = FirstTraineeTrips(project)[0];
+            using (CertificateForm form = Open(cert))
+            using (Timer t = new Timer { Interval = 200 })
+            {
+                // Mono's save dialog gets the file name and Save; the message that follows is closed.
+                t.Tick += delegate
+                {
+                    foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible).ToArray())
+                    {
+                        Button save = All(f).OfType<Button>().FirstOrDefault(b => b.Text == "Save");
+                        if (save == null) { f.Close(); continue; }
+                        All(f).First(c => c.GetType() == typeof(ComboBox) && ((ComboBox)c).DropDownStyle == ComboBoxStyle.DropDown).Text = csv;
+                        save.PerformClick();
+                    }
+                };
+                t.Start();
+                ((ToolStripMenuItem)typeof(CertificateForm).GetField("tsmiExport", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form)).PerformClick();
+            }
+            string[] lines = File.ReadAllLines(csv);
+            Assert.Equal(2, lines.Length);
+            Assert.Contains("\"" + 9.ToString() + "\"", lines[1]);
+        }
+
+        static IEnumerable<Control> All(Control c)
+        {
+            foreach (Control x in c.Controls) { yield return x; foreach (Control y in All(x)) yield return y; }
+        }
+
+        [DllImport("gdiplus", CharSet = CharSet.Ansi)]
+        static extern int GdipGetPostScriptGraphicsContext(string file, int width, int height, double dpiX, double dpiY, ref IntPtr graphics);
+
+        [Fact]
+        public void PrintedOnAPrinterPage_TheImageHoldsTheLastRow()
+        {
+            ResetSettings();
+            Project project = ReportSamples.MakeProject(ReportSamples.TempDir());
+            Certificate cert = new Certificate();
+            cert.Trips = FirstTraineeTrips(project);
+            string file = Path.Combine(ReportSamples.TempDir(), "page.ps");
+            using (CertificateForm form = Open(cert))
+            {
+                // A printer's page as Mono prints it: a PostScript A4 page at 200 dpi (no printer needed).
+                IntPtr page = IntPtr.Zero;
+                Assert.Equal(0, GdipGetPostScriptGraphicsContext(file, 595, 841, 200, 200, ref page));
+                using (Graphics g = Graphics.FromHdc(page))
+                {
+                    PrintPageEventArgs e = new PrintPageEventArgs(g, new Rectangle(100, 100, 627, 969), new Rectangle(0, 0, 827, 1169), new PageSettings());
+                    typeof(CertificateForm).GetMethod("pd_PrintPage", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { new PrintDocument(), e });
+                }
+                int printedHeight = int.Parse(Regex.Match(File.ReadAllText(file), @"/Height (\d+)").Groups[1].Value);
+
+                // The same page drawn without bounds: its lowest inked row lies inside the printed image.
+                using (Bitmap whole = (Bitmap)HtmlRender.RenderToImage(Shown(form), new Size(2000, 2000), Color.White))
+                {
+                    int lowest = Enumerable.Range(0, whole.Height).Last(y => Enumerable.Range(0, whole.Width).Any(x => whole.GetPixel(x, y).R < 200));
+                    Assert.True(lowest < printedHeight, "last inked row " + lowest + ", printed image " + printedHeight + " rows");
+                }
             }
         }
 
