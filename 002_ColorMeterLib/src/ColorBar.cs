@@ -342,10 +342,10 @@ namespace ColorMeterLib
         public float Value {
             get { return this.m_Value; }
             set {
-                // Outside the designer no setter repaints. At run time the caller must Invalidate
-                // or Refresh after changing Value or any other property.
+                // Outside the designer a new value invalidates the bar, so that it repaints; after
+                // any other property the caller must Invalidate or Refresh.
                 this.m_Value = value;
-                if (this.DesignMode) this.Refresh();
+                if (this.DesignMode) this.Refresh(); else this.Invalidate();
             }
         }
 

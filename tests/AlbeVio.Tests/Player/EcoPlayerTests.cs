@@ -88,6 +88,23 @@ namespace AlbeVio.Tests.Player
         }
 
         [Fact]
+        public void Replay_SetToAnotherTime_TheColourBarsRepaint()
+        {
+            using (EcoPlayerForm form = Open(m_Trip1))
+            {
+                Engine(form).Set(10240);
+                Pump(() => false, 300);
+                var painted = new System.Collections.Generic.HashSet<string>();
+                foreach (string bar in new[] { "cbConsume", "cbAcceleration" })
+                    Field<ColorMeterLib.ColorBar>(form.EcoPlayer, bar).Paint += delegate { painted.Add(bar); };
+
+                Engine(form).Set(20480);
+                Pump(() => painted.Count == 2, 2000);
+                Assert.Equal(2, painted.Count);
+            }
+        }
+
+        [Fact]
         public void PlayerBar_ButtonsActOnce_PauseHolds_ReversePlayStopsAtStart()
         {
             using (EcoPlayerForm form = Open(m_Trip1))
