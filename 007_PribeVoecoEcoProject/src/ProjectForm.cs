@@ -1359,6 +1359,7 @@ namespace PribeVo.eco.EcoProject {
                         ((DriverGroup)node.Tag).IsDeleted = true;
                         ((DriverGroup)node.Tag).Trainees.Clear();
                         m_MyProject.DeletableFiles.Add(((DriverGroup)node.Tag).Filename);
+                        m_MyProject.DriverGroups.Remove((DriverGroup)node.Tag);
                         m_MyProject.IsChanged = true;
                         node.Remove();
                         Refresh();

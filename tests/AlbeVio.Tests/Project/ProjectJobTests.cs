@@ -354,6 +354,39 @@ namespace AlbeVio.Tests.Projects
         }
 
         [Fact]
+        public void ProjectWindow_DeletedDriverGroups_StayDeletedAfterSaveAndLoad()
+        {
+            var p = SavedProject();
+            ProjectForm pf = (ProjectForm)p.GetForm(main);
+            main.Show(); pf.Show(); Wait(300);
+            try
+            {
+                TreeView tree = Field<TreeView>(pf, "tvProjectBrowser");
+                ToolStripButton newGroup = Field<ToolStripButton>(pf, "tsbDriverGroup");
+                for (int i = 0; i < 4; i++) newGroup.PerformClick();
+                DriverGroup[] groups = p.DriverGroups.ToArray();
+                // members as a drop onto the group sets them: Anna in the 2nd group, Bert in the 3rd
+                Trainee[] people = p.Personal.Trainees.Values.OrderBy(x => x.Forename).ToArray();
+                for (int i = 0; i < 2; i++) { groups[i + 1].Trainees.Add(people[i]); people[i].Group = groups[i + 1]; }
+                MethodInfo delete = typeof(ProjectForm).GetMethod("DeleteNode", BindingFlags.Instance | BindingFlags.NonPublic);
+                // the empty group, then the members' question answered Yes, then No
+                string[] answers = { null, "Yes", "No" };
+                for (int i = 0; i < 3; i++)
+                {
+                    Timer t = Answer(f => ClickButton(f, answers[i]));
+                    delete.Invoke(pf, new object[] { tree.Nodes[0].Nodes[groups[i].Key] });
+                    t.Stop();
+                    Assert.False(tree.Nodes[0].Nodes.ContainsKey(groups[i].Key));
+                }
+                Assert.True(p.Save(settings.DataPath));
+                var q = new PribeVo.eco.EcoProject.Project();
+                Assert.True(q.Load(p.Filename));
+                Assert.Equal(groups[3].Key, q.DriverGroups.Single().Key);
+            }
+            finally { p.IsChanged = false; pf.Dispose(); }
+        }
+
+        [Fact]
         public void Export_CsvAndDat_HoldTheTripValues()
         {
             var p = WithTrips();
