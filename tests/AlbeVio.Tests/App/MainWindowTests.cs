@@ -35,7 +35,7 @@ namespace AlbeVio.Tests.App
         public MainWindowTests()
         {
             Directory.CreateDirectory(Path.Combine(dir, "data"));
-            stored = settings.GetRegistryNames(settings.RegistryPath);
+            stored = settings.GetRegistryNames(settings.RegistryPath.TrimEnd('\\'));   // the store keeps the base path without its last backslash
             foreach (string name in keep) saved[name] = typeof(AlbeVioBase).GetProperty(name).GetValue(settings, null);
             settings.DataPath = Path.Combine(dir, "data");
             settings.ChipcardPath = "";

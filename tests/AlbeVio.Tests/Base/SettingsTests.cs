@@ -8,19 +8,12 @@ using Xunit;
 namespace AlbeVio.Tests.Base
 {
     /// <summary>
-    /// Settings kept by AlbeVioBase in its SQLite file (under the user's application data).
+    /// Settings kept by AlbeVioBase in its SQLite file (the test run's own, see TestRun).
     /// Each test puts back what it changed.
     /// </summary>
     public class SettingsTests
     {
-        private static string DbFile
-        {
-            get
-            {
-                return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData),
-                    "QuameRen Technology", "ProgramSettings.sqlite");
-            }
-        }
+        private static readonly string DbFile = TestRun.SettingsFile;
 
         [Fact]
         public void SettingIsReadBackAndStaysInTheDatabaseFile()

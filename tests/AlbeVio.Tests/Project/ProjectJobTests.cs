@@ -35,7 +35,7 @@ namespace AlbeVio.Tests.Projects
 
         public ProjectJobTests()
         {
-            stored = settings.GetRegistryNames(settings.RegistryPath);
+            stored = settings.GetRegistryNames(settings.RegistryPath.TrimEnd('\\'));   // the store keeps the base path without its last backslash
             foreach (string name in keep) saved[name] = typeof(AlbeVioBase).GetProperty(name).GetValue(settings, null);
             Directory.CreateDirectory(Path.Combine(dir, "data"));
             Directory.CreateDirectory(Path.Combine(dir, "card"));

@@ -130,7 +130,7 @@ namespace AlbeVio.Tests.Report
 
         public static string TempDir()
         {
-            string dir = Path.Combine(Path.GetTempPath(), "albevio_g_" + Guid.NewGuid().ToString("N"));
+            string dir = Path.Combine(TestRun.Folder, "albevio_g_" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(dir);
             return dir;
         }
