@@ -1,9 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Drawing.Printing;
 using System.Globalization;
 using System.IO;
-using System.Drawing.Printing;
 using System.Linq;
 using System.Reflection;
 using System.Runtime.InteropServices;
@@ -168,9 +168,9 @@ namespace AlbeVio.Tests.View
                 {
                     foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible).ToArray())
                     {
-                        Button save = All(f).OfType<Button>().FirstOrDefault(b => b.Text == "Save");
+                        Button save = f.Controls.OfType<Button>().FirstOrDefault(b => b.Text == "Save");
                         if (save == null) { f.Close(); continue; }
-                        All(f).First(c => c.GetType() == typeof(ComboBox) && ((ComboBox)c).DropDownStyle == ComboBoxStyle.DropDown).Text = csv;
+                        f.Controls.OfType<ComboBox>().First(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown).Text = csv;
                         save.PerformClick();
                     }
                 };
@@ -180,11 +180,6 @@ namespace AlbeVio.Tests.View
             string[] lines = File.ReadAllLines(csv);
             Assert.Equal(2, lines.Length);
             Assert.Contains("\"" + 9.ToString() + "\"", lines[1]);
-        }
-
-        static IEnumerable<Control> All(Control c)
-        {
-            foreach (Control x in c.Controls) { yield return x; foreach (Control y in All(x)) yield return y; }
         }
 
         [DllImport("gdiplus", CharSet = CharSet.Ansi)]
