@@ -1338,14 +1338,15 @@ namespace PribeVo.eco.EcoProject {
                                 Ressources.EcoProject.QuestionCaption,
                                 MessageBoxButtons.YesNoCancel,
                                 MessageBoxIcon.Question);
-                            // "Yes" marks the members as deleted and queues their files. "No" only
-                            // ungroups them. Cancel skips just this member handling: the group
+                            // "Yes" deletes the members from the project and queues their files. "No"
+                            // only ungroups them. Cancel skips just this member handling: the group
                             // itself is still deleted by the lines after this block.
                             if (result == DialogResult.Yes) {
                                 foreach (Trainee trn in ((DriverGroup)node.Tag).Trainees) {
                                     trn.Group = null;
                                     trn.IsDeleted = true;
                                     m_MyProject.DeletableFiles.Add(trn.Filename);
+                                    m_MyProject.Personal.Trainees.Remove(trn.Key);
                                 }
                                 node.Nodes.Clear();
                             }

@@ -382,6 +382,8 @@ namespace AlbeVio.Tests.Projects
                 var q = new PribeVo.eco.EcoProject.Project();
                 Assert.True(q.Load(p.Filename));
                 Assert.Equal(groups[3].Key, q.DriverGroups.Single().Key);
+                // Anna went with her group (Yes), Bert was only ungrouped (No)
+                Assert.Equal(new[] { people[1].Forename }, q.Personal.Trainees.Values.Select(x => x.Forename).ToArray());
             }
             finally { p.IsChanged = false; pf.Dispose(); }
         }
