@@ -149,7 +149,7 @@ namespace RangeSelector
             // pbLineWidth
             // 
             resources.ApplyResources(this.pbLineWidth, "pbLineWidth");
-            this.pbLineWidth.Image = global::RangeSelector.Properties.Resources.RangeWidth;
+            this.pbLineWidth.Image = global::RangeSelector.Properties.Resource.RangeWidth;
             this.pbLineWidth.Name = "pbLineWidth";
             this.pbLineWidth.TabStop = false;
             this.ttRangeSelect.SetToolTip(this.pbLineWidth, resources.GetString("pbLineWidth.ToolTip"));
@@ -157,7 +157,7 @@ namespace RangeSelector
             // pbLineRadiant
             // 
             resources.ApplyResources(this.pbLineRadiant, "pbLineRadiant");
-            this.pbLineRadiant.Image = global::RangeSelector.Properties.Resources.RangeDiameter;
+            this.pbLineRadiant.Image = global::RangeSelector.Properties.Resource.RangeDiameter;
             this.pbLineRadiant.Name = "pbLineRadiant";
             this.pbLineRadiant.TabStop = false;
             this.ttRangeSelect.SetToolTip(this.pbLineRadiant, resources.GetString("pbLineRadiant.ToolTip"));

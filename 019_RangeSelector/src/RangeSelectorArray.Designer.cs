@@ -64,7 +64,7 @@ namespace RangeSelector
             // btnCleanUp
             // 
             resources.ApplyResources(this.btnCleanUp, "btnCleanUp");
-            this.btnCleanUp.Image = global::RangeSelector.Properties.Resources.clean32x32;
+            this.btnCleanUp.Image = global::RangeSelector.Properties.Resource.clean32x32;
             this.btnCleanUp.Name = "btnCleanUp";
             this.ttRangeSelectorArray.SetToolTip(this.btnCleanUp, resources.GetString("btnCleanUp.ToolTip"));
             this.btnCleanUp.UseVisualStyleBackColor = true;
