@@ -90,6 +90,9 @@ namespace ColorBarsLib
             m_Values.Clear();
             m_Labels.Clear();
             m_Colors.Clear(); 
+            m_TextPos.Clear();
+            m_BarLayout.Clear();
+            m_ValuePos.Clear();
         }
         [Description("Sets a value at specified index")]
         public void SetValue(int index, float value)
