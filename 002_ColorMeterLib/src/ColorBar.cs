@@ -958,28 +958,20 @@ namespace ColorMeterLib
                 {
                     Rectangle visibleBarPart = new Rectangle(0, 0, 0, 0);
 
-                    // When the range excludes zero, the span takes a fixed starting position
-                    // instead of the pixel of zero.
+                    // When the range excludes zero, the span starts at the pixel of the range end
+                    // nearest zero instead of the pixel of zero.
+                    float nullValue = 0;
                     int realNullPosition = Value2Pixel(0);
 
                     if (this.m_MinValue > 0 && this.m_MaxValue > 0 || this.m_MinValue < 0 && this.m_MaxValue < 0)
                     {
-                        realNullPosition = 0;
-
-                        if (this.m_ScaleDirection == ValueDirections.HighToLow)
-                        {
-                            realNullPosition = this.m_BarRectangle.Width;
-                        }
-
-                        if (this.m_GradientMode == LinearGradientMode.Vertical)
-                        {
-                            realNullPosition = this.m_BarRectangle.Height;
-                        }
+                        nullValue = this.m_MinValue > 0 ? this.m_MinValue : this.m_MaxValue;
+                        realNullPosition = Value2Pixel(nullValue);
                     }
 
-                    // This is a signed length from zero. Normalize turns a value below zero into a
-                    // positive-width rectangle reaching back toward the zero position.
-                    int valuePixel = Value2Pixel(this.m_Value, false);
+                    // This is a signed length from the starting value. Normalize turns a value
+                    // below it into a positive-width rectangle reaching back toward that position.
+                    int valuePixel = Value2Pixel(this.m_Value - nullValue, false);
 
                     visibleBarPart = Normalize(new Rectangle(realNullPosition, this.m_BarRectangle.Y, valuePixel, this.m_BarRectangle.Height));
 
@@ -1111,7 +1103,7 @@ namespace ColorMeterLib
                     }
                     if (this.m_GradientMode == LinearGradientMode.Vertical)
                     {
-                        valueLine = new Rectangle(this.m_BarRectangle.Right + 1, MarkerPixelValue, this.m_BarRectangle.Right + this.m_ScaleLength + 2, 2);
+                        valueLine = new Rectangle(this.m_BarRectangle.Right + 1, MarkerPixelValue, this.m_ScaleLength + 1, 2);
                         pp1 = new Point(this.m_BarRectangle.Right + 2, MarkerPixelValue);
                         pp2 = new Point(this.m_BarRectangle.Right + this.m_ScaleLength, MarkerPixelValue);
                         if (this.m_ScaleAlignment == ScaleAlignments.BottomLeft)
@@ -1300,7 +1292,7 @@ namespace ColorMeterLib
         /// </summary>
         private void CalculateBar()
         {
-            this.m_BarRectangle = new Rectangle(this.Padding.Left, this.Padding.Right, this.Width - this.Padding.Right - 1, this.Height - this.Padding.Bottom - 1);
+            this.m_BarRectangle = new Rectangle(this.Padding.Left, this.Padding.Top, this.Width - this.Padding.Left - this.Padding.Right - 1, this.Height - this.Padding.Top - this.Padding.Bottom - 1);
             SizeF maxSize = new SizeF(0, 0);
             SizeF minSize = new SizeF(0, 0);
             int heightMaxLabel = 0;
