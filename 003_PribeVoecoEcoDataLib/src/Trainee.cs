@@ -225,18 +225,18 @@ namespace PribeVo.eco.EcoDataLib
 			IsChanged = Profiler.WriteSection("Trainee", new string[] {"Key=" + this.Key, "AddOn=" + this.AddOn, "Forename=" + this.Forename, "Lastname=" + this.Lastname}, MyFilename);
 			
 			if (m_Group != null) {
-				IsChanged = Profiler.WriteSection("Group", "Filename=" + Path.GetFileName(m_Group.Filename), MyFilename);
+				IsChanged &= Profiler.WriteSection("Group", "Filename=" + Path.GetFileName(m_Group.Filename), MyFilename);
 			} else {
-				IsChanged = Profiler.RemoveSection("Group", MyFilename);
+				IsChanged &= Profiler.RemoveSection("Group", MyFilename);
 			}
 			
-			// Only the result of the Group section write or remove decides whether m_Filename is
-			// updated; the method returns true in every case that reaches the end.
+			// Both the Trainee and the Group section results decide whether m_Filename is
+			// updated and what the method returns.
 			if (IsChanged == true) {
 				m_Filename = MyFilename;
 			}
 			
-			return true;
+			return IsChanged;
 		}
 		
 		/// <summary>
