@@ -93,7 +93,7 @@ namespace PribeVo.eco.EcoDataLib
 		public Form GetForm(Form Parent)
 		{
 			TraineeInputForm MyForm = (TraineeInputForm)GetForm();
-			MyForm.Parent = (Control)Parent;
+			MyForm.Owner = Parent;
 			
 			return MyForm;
 		}

@@ -97,7 +97,7 @@ namespace PribeVo.eco.EcoDataLib
         {
             // Reuses GetForm() so BaseObject is already set before the parent is assigned.
             TrainerInputForm inputform = (TrainerInputForm)this.GetForm();
-            inputform.Parent = Parent;
+            inputform.Owner = Parent;
             return inputform;
         }
 
@@ -135,8 +135,8 @@ namespace PribeVo.eco.EcoDataLib
 		/// </summary>
 		public virtual bool Load(TextReader textreader)
 		{
-			// Counts consecutive lines whose name is unrecognised, including the leading
-			// "Type=Trainer" line; reading stops after three of them, and any non-zero count makes
+			// Counts consecutive lines whose name is unrecognised; the leading "Type=Trainer" line
+			// is accepted; reading stops after three of them, and any non-zero count makes
 			// the load report failure.
 			int n = 0;
 			do
@@ -161,7 +161,7 @@ namespace PribeVo.eco.EcoDataLib
 					this.Lastname = parts[1];
 				else if (parts[0] == "IsBoss")
 					this.IsBoss = Convert.ToBoolean(parts[1]);
-                else
+                else if (parts[0] != "Type")
                     n++;
             } while (n < 3);
 			if (n != 0)
