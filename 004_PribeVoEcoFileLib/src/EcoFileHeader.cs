@@ -268,9 +268,18 @@ namespace PribeVo.EcoFileLib
 		{
 			try
 			{
-				// A short read is not detected here; Read returns true even when fewer than Length
-				// bytes were available.
-				stream.Read(Buffer, 0, Buffer.Length);
+				// Reads until Length bytes are in the buffer; returns false when the stream ends
+				// before that.
+				int total = 0;
+				int n;
+				while (total < Buffer.Length && (n = stream.Read(Buffer, total, Buffer.Length - total)) > 0)
+				{
+					total += n;
+				}
+				if (total < Buffer.Length)
+				{
+					return false;
+				}
 			}
 			catch(EndOfStreamException)
 			{
