@@ -92,6 +92,20 @@ namespace AlbeVio.Tests.Graph
         }
 
         [Fact]
+        public void LineChart_AverageConsumptionInMiles_IsPer100Miles()
+        {
+            SetAxes("Time", "AverageConsumption", "None");
+            m_Project.OutputMiles = true;
+            m_Project.OutputAverageConsume = AlbeVioBase.OutputAverageConsumeTypes.Standard;
+            using (GraphForm form = OpenGraph())
+            {
+                GraphPane pane = Field<ZedGraphControl>(form, "zgControl").GraphPane;
+                // Sample 10 of trip 1: 9 l/100 km are 9 / 0.6213717 l/100 mi.
+                Assert.Equal(9 / 0.6213717, pane.CurveList[0].Points[10].Y, 2);
+            }
+        }
+
+        [Fact]
         public void PieAndBars_DrawFromGearTimesAndTripFigures()
         {
             using (GraphForm form = OpenGraph())

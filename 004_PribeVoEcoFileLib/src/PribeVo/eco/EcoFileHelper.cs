@@ -14,8 +14,7 @@ namespace PribeVo.eco
     {
         /// <summary>
         /// Litres to imperial gallons. For example, 10 litres becomes about 2.2 gallons. It is
-        /// applied as a plain factor, so a per-kilometre value multiplied by it and by
-        /// MILESCONVERSION does not give a per-mile figure.
+        /// applied as a plain factor.
         /// </summary>
         private const float GALLONCONVERSION = 0.21996923f;
         /// <summary>
@@ -579,11 +578,11 @@ namespace PribeVo.eco
                 min *= (decimal)GALLONCONVERSION;
                 max *= (decimal)GALLONCONVERSION;
             }
-            // Both factors multiply the same value when both flags are set.
+            // Both factors apply to the same value when both flags are set.
             if (inMiles)
             {
-                min *= (decimal)MILESCONVERSION;
-                max *= (decimal)MILESCONVERSION;
+                min /= (decimal)MILESCONVERSION;
+                max /= (decimal)MILESCONVERSION;
             }
             return new float[] { (float)min, (float)max };
         }
@@ -611,8 +610,8 @@ namespace PribeVo.eco
                 max *= (decimal)WeightFactor;
                 if (inMiles)
                 {
-                    min *= (decimal)MILESCONVERSION;
-                    max *= (decimal)MILESCONVERSION;
+                    min /= (decimal)MILESCONVERSION;
+                    max /= (decimal)MILESCONVERSION;
                 }
             }
             return new float[] { (float)min, (float)max };
@@ -639,7 +638,7 @@ namespace PribeVo.eco
 
                 if (inMiles)
                 {
-                    overall *= MILESCONVERSION;
+                    overall /= MILESCONVERSION;
                 }
                 for (int i = 0; i < data.Length; i++)
                 {
@@ -675,7 +674,7 @@ namespace PribeVo.eco
                 }
                 if (inMiles)
                 {
-                    avgCons *= MILESCONVERSION;
+                    avgCons /= MILESCONVERSION;
                 }
                 data[i++] = avgCons;
             }
@@ -697,10 +696,10 @@ namespace PribeVo.eco
                         avgConsGas = ((EcoFileData_V3)d).AverageGasConsumption;
                         if (inMiles)
                         {
-                            avgConsGas *= MILESCONVERSION;
+                            avgConsGas /= MILESCONVERSION;
                         }
-                        // The order of the miles and weight multiplications does not change the
-                        // product.
+                        // The order of the miles and weight factors does not change the
+                        // result.
                         avgConsGas *= WeightFactor;
                     }
                     data[i++] = avgConsGas;
@@ -720,7 +719,7 @@ namespace PribeVo.eco
 
                 if (inMiles)
                 {
-                    overall *= MILESCONVERSION;
+                    overall /= MILESCONVERSION;
                 }
                 overall *= WeightFactor;
 
