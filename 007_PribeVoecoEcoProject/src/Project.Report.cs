@@ -367,7 +367,7 @@ namespace PribeVo.eco.EcoProject
                     img.Attributes["height"].Value = test_img.Height.ToString() + "px";
                 }
             }
-            else node.Remove();
+            else if (node != null) node.Remove();
 
             //setting header informations
             if (bShowHeader)
@@ -415,12 +415,12 @@ namespace PribeVo.eco.EcoProject
                 text = (string)ecoBase.GetRegistryValue("Project\\Print\\Keywords", "OVERVIEW_TITLE", Ressources.EcoProjectReport.OVERVIEW_TITLE);
                 if (text.Trim().Length > 0)
                     SetHtmlNodeValue(node, "[OVERVIEW_TITLE]", text);
-                else node.Remove();
+                else if (node != null) node.Remove();
             }
             else
             {
                 node = htmlDoc.GetElementbyId("Header");
-                node.Remove();
+                if (node != null) node.Remove();
             }
 
             //setting overview informations
@@ -577,9 +577,9 @@ namespace PribeVo.eco.EcoProject
                 instrCount = driverCount + innerCount;
 
                 string AvgDistance = (TripTotalDistance / instrCount).ToString("F" + Project.Precision) + (Project.OutputMiles ? Ressources.EcoProject.Miles : Ressources.EcoProject.Kilometers);
-                string AvgDuration = Formatting.FormatTimeSpan(new TimeSpan(TripTotalDuration.Ticks / instrCount), Project.TimeFormat);
+                string AvgDuration = Formatting.FormatTimeSpan(new TimeSpan(instrCount > 0 ? TripTotalDuration.Ticks / instrCount : 0), Project.TimeFormat);
                 string AvgConsume = (TripTotalConsumeAbsolut / instrCount).ToString("F" + Project.Precision) + (Project.OutputGallons ? Ressources.EcoProject.Gallons : Ressources.EcoProject.Liters);
-                string AvgEmission = ((Project.OutputAbsoluteEmission ? TripTotalEmission : (TripTotalEmission * 1000.0 / TripTotalDistance)) / instrCount).ToString("F" + Project.Precision) + (Project.OutputAbsoluteEmission ? Ressources.EcoProject.Kilo : (Project.OutputMiles ? Ressources.EcoProject.GrammPerMile : Ressources.EcoProject.GrammPerKilometer));
+                string AvgEmission = (Project.OutputAbsoluteEmission ? (TripTotalEmission / instrCount) : (TripTotalEmission * 1000.0 / TripTotalDistance)).ToString("F" + Project.Precision) + (Project.OutputAbsoluteEmission ? Ressources.EcoProject.Kilo : (Project.OutputMiles ? Ressources.EcoProject.GrammPerMile : Ressources.EcoProject.GrammPerKilometer));
 
                 string AvgAvgConsume = (TripTotalAvgConsume / instrCount).ToString("F" + Project.Precision);
                 if (Project.OutputAverageConsume == AlbeVioBase.OutputAverageConsumeTypes.DistancePerVolume)
@@ -785,7 +785,7 @@ namespace PribeVo.eco.EcoProject
                 else if (node != null)
                     node.Remove();
             }
-            else
+            else if (node != null)
                 node.Remove();
 
             //setting Rangelist
@@ -800,7 +800,7 @@ namespace PribeVo.eco.EcoProject
                         breakNode = htmlDoc.CreateElement("div");
                         breakNode.Attributes.Add("id", "page-break");
                         breakNode.Attributes.Add("class", "page-break");
-                        htmlDoc.DocumentNode.InsertBefore(breakNode, pageBreakNode);
+                        pageBreakNode.ParentNode.InsertBefore(breakNode, pageBreakNode);
                     }
                 }
             }
@@ -928,7 +928,7 @@ namespace PribeVo.eco.EcoProject
                 else if (node != null)
                     node.Remove();
             }
-            else
+            else if (node != null)
                 node.Remove();
 
             //setting the signing line
@@ -955,7 +955,7 @@ namespace PribeVo.eco.EcoProject
                 }
                 SetHtmlNodeValue(node, "[INSTRUCTOR]", text);
             }
-            else
+            else if (node != null)
                 node.Remove();
 
             //setting footer

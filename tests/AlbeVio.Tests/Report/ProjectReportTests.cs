@@ -41,6 +41,8 @@ namespace AlbeVio.Tests.Report
         public void Preview_FillsTheShippedTemplateWithProjectTraineesAndConsumption()
         {
             Project project = ReportSamples.MakeProject(ReportSamples.TempDir());
+            foreach (TripInformation ti in project.TripCollection)
+                ti.Trip.Data[ti.Trip.Data.Count - 1].Emission = 1f;
             ProjectReport report = NewReport(project);
 
             string html = Html(report);
@@ -51,6 +53,7 @@ namespace AlbeVio.Tests.Report
             Assert.Contains("-1.50<sup>", html);    // 9.0 -> 7.5 l/100km
             Assert.Contains("-12.50%", html);       // 8.0 -> 7.0 l/100km
             Assert.Contains("450,00 €", html);      // 1.25 l/100km * 15000 km * 1.20, euro sign kept
+            Assert.Contains(">420.17 g/km<", html);  // 4 kg CO2 over 4 trips of 2.38 km
             Assert.DoesNotMatch(@"\[[A-Z_]+\]", html);
 
             using (ProjectReportForm form = new ProjectReportForm())
@@ -130,6 +133,22 @@ namespace AlbeVio.Tests.Report
             report.LoadSettings();
             Assert.Equal(shown, report.TemplatePath);
             Assert.Equal(Path.Combine(Application.StartupPath, "Templates", "project.htm"), shown);
+        }
+
+        [Fact]
+        public void Analyse_WithoutATraineeWithTwoTrips_StillFillsTheReport()
+        {
+            string dir = ReportSamples.TempDir();
+            Project project = new Project();
+            project.Name = "Short Course";
+            PribeVo.eco.EcoDataLib.Trainee anna = new PribeVo.eco.EcoDataLib.Trainee("Anna", "Alpha");
+            project.Personal.Trainees.Add(anna.Key, anna);
+            ReportSamples.AddTrip(project, anna, null, null, ReportSamples.WriteTrip(dir, "one.tra", 60, 50, 8f, new System.DateTime(2024, 5, 6, 9, 0, 0)), 1);
+
+            string html = Html(NewReport(project));
+
+            Assert.Contains("Alpha Anna", html);
+            Assert.Contains("AvgDurationLine", html);
         }
     }
 }
