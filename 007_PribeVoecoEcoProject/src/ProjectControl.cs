@@ -139,7 +139,7 @@ namespace PribeVo.eco.EcoProject
 		private void txtLocation_Leave(object sender, System.EventArgs e)
 		{
 			// Notify parent that a text field has been changed
-			if(InputChanged != null && txtLocation.Text != m_Project.Location)
+			if(InputChanged != null && m_Project != null && txtLocation.Text != m_Project.Location)
 				InputChanged(this, new EventArgs());
 		}
 
@@ -149,7 +149,7 @@ namespace PribeVo.eco.EcoProject
 		private void txtProjectName_Leave(object sender, System.EventArgs e)
 		{
 			// Notify parent that a text field has been changed
-			if(InputChanged != null && txtProjectName.Text != m_Project.Name)
+			if(InputChanged != null && m_Project != null && txtProjectName.Text != m_Project.Name)
 				InputChanged(this, new EventArgs());
 		}
 
@@ -159,7 +159,7 @@ namespace PribeVo.eco.EcoProject
 		private void dtpStartDateTime_Leave(object sender, System.EventArgs e)
 		{
 			// Notify parent that a field has been changed
-			if(InputChanged != null && dtpStartDateTime.Value != m_Project.StartTime)
+			if(InputChanged != null && m_Project != null && dtpStartDateTime.Value != m_Project.StartTime)
 				InputChanged(this, new EventArgs());
 		}
 
@@ -169,7 +169,7 @@ namespace PribeVo.eco.EcoProject
 		private void dtpEndDateTime_Leave(object sender, System.EventArgs e)
 		{
 			// Notify parent that a field has been changed
-			if(InputChanged != null && dtpEndDateTime.Value != m_Project.EndTime)
+			if(InputChanged != null && m_Project != null && dtpEndDateTime.Value != m_Project.EndTime)
 				InputChanged(this, new EventArgs());
 		}
 
