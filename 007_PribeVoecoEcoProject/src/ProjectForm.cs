@@ -1099,8 +1099,17 @@ namespace PribeVo.eco.EcoProject {
 			Form f = m_MyProject.GetTrainerForm();
 			if (f.ShowDialog(this) == DialogResult.OK && ((IEcoObjectForm)f).BaseObject != null) {
 				Trainer t = (Trainer)((IEcoObjectForm)f).BaseObject;
-				// Dictionary.Add throws ArgumentException if a trainer with this key already
-				// exists.
+				// A trainer whose key already exists is refused with a warning.
+				if (m_MyProject.Personal.Trainer.ContainsKey(t.Key)) {
+					EcoProject.Ressources.EcoProject.Culture = Thread.CurrentThread.CurrentUICulture;
+					MessageBox.Show(this,
+						string.Format(EcoProject.Ressources.EcoProject.NameExists, t.NameFirstLast),
+						EcoProject.Ressources.EcoProject.WarningCaption,
+						MessageBoxButtons.OK,
+						MessageBoxIcon.Warning
+					);
+					return;
+				}
 				m_MyProject.Personal.Trainer.Add(t.Key, t);
 				
 				m_MyProject.IsChanged = true;
@@ -1239,6 +1248,7 @@ namespace PribeVo.eco.EcoProject {
                                 t.IsDeleted = true;
                                 m_MyProject.Personal.Trainees.Remove(t.Key);
                                 node.Remove();
+                                m_MyProject.IsChanged = true;
                                 Refresh();
                             }
                         }
@@ -1438,7 +1448,7 @@ namespace PribeVo.eco.EcoProject {
                 if (tripIndex != 0) {
                     Trip old = m_MyProject.TripCollection.SetTripIndex(m_SelectedTrip, tripIndex);
                     TreeNode[] foundNodes = ((TreeView)tvProjectBrowser).Nodes.Find(m_SelectedTrip.Key, true);
-                    foundNodes[0].ImageKey = foundNodes[0].SelectedImageKey = "street_" + tripIndex.ToString();
+                    if (foundNodes.Length > 0) foundNodes[0].ImageKey = foundNodes[0].SelectedImageKey = "street_" + tripIndex.ToString();
                     m_MyProject.IsChanged = true;
                     if (old != null) {
                         foundNodes = ((TreeView)tvProjectBrowser).Nodes.Find(old.Key, true);

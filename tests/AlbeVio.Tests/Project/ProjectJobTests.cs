@@ -354,6 +354,26 @@ namespace AlbeVio.Tests.Projects
         }
 
         [Fact]
+        public void ProjectWindow_TrainerWithAnExistingName_IsRefusedWithAWarning()
+        {
+            var p = SavedProject();
+            ProjectForm pf = (ProjectForm)p.GetForm(main);
+            main.Show(); pf.Show(); Wait(300);
+            List<string> warnings = new List<string>();
+            Timer t = Answer(f =>
+            {
+                if (!(f is TrainerInputForm)) { warnings.Add(f.Text); return false; }
+                All(f).OfType<TextBox>().First(x => x.Name == "txtForename").Text = "Tina";
+                All(f).OfType<TextBox>().First(x => x.Name == "txtLastname").Text = "Trainer";
+                return ClickButton(f, "OK");
+            });
+            try { Field<ToolStripButton>(pf, "tsbAddTrainer").PerformClick(); }
+            finally { t.Stop(); p.IsChanged = false; pf.Dispose(); }
+            Assert.Single(p.Personal.Trainer);
+            Assert.Single(warnings);
+        }
+
+        [Fact]
         public void ProjectWindow_DeletedDriverGroups_StayDeletedAfterSaveAndLoad()
         {
             var p = SavedProject();
