@@ -1182,9 +1182,11 @@ namespace PribeVo.eco.EcoProject
             }
             else
             {
-                // Over empty space only a single file name is read. Data that is not a string,
-                // such as an array of files, makes this cast throw.
-                switch (Path.GetExtension((string)e.Data.GetData(DataFormats.FileDrop)))
+                // Over empty space only a single file name is read: the string itself, or the
+                // first entry of an array of files.
+                object dropped = e.Data.GetData(DataFormats.FileDrop);
+                string dropName = dropped is string[] ? (((string[])dropped).Length > 0 ? ((string[])dropped)[0] : null) : dropped as string;
+                switch (Path.GetExtension(dropName))
                 {
                     case ".tra":
                     case ".tri":
@@ -1324,11 +1326,14 @@ namespace PribeVo.eco.EcoProject
                                     mynode = root.Nodes[trip.Trainee.Key];
                                 }
                             }
-                            mynode.Name = trip.Trainee.Key;
-                            mynode.Tag = trip.Trainee;
-                            mynode.ImageKey = mynode.SelectedImageKey = "trainee";
-                            mynode.Text = instance.DriverDescriptor + " " + trip.Trainee.ToString();
-                            node = mynode;
+                            if (mynode != null)
+                            {
+                                mynode.Name = trip.Trainee.Key;
+                                mynode.Tag = trip.Trainee;
+                                mynode.ImageKey = mynode.SelectedImageKey = "trainee";
+                                mynode.Text = instance.DriverDescriptor + " " + trip.Trainee.ToString();
+                                node = mynode;
+                            }
                         }
                         else if (trip.Trip != null)
                         {
@@ -1523,10 +1528,13 @@ namespace PribeVo.eco.EcoProject
                                 mynode = root.Nodes[trainee.Key];
                             }
                         }
-                        mynode.Text = instance.DriverDescriptor + " " + trainee.ToString();
-                        mynode.Name = trainee.Key;
-                        mynode.Tag = trainee;
-                        mynode.ImageKey = mynode.SelectedImageKey = "trainee";
+                        if (mynode != null)
+                        {
+                            mynode.Text = instance.DriverDescriptor + " " + trainee.ToString();
+                            mynode.Name = trainee.Key;
+                            mynode.Tag = trainee;
+                            mynode.ImageKey = mynode.SelectedImageKey = "trainee";
+                        }
                     }
                 }
 
