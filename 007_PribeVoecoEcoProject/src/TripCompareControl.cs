@@ -317,7 +317,7 @@ namespace PribeVo.eco.EcoProject
                         // The average-consumption row always takes the shared figure.
                         if (true) col[i].Percent = tmpPercent.ToString(percentFormat);
                         else tmpPercent = (float)((CalculatePercent(m_FirstTrip.Trip.GetAbsoluteConsume(liter), m_SecondTrip.Trip.GetAbsoluteConsume(liter)) +
-                                CalculatePercent(m_FirstTrip.Trip.GetCO2Emission(kg, kmph, firstfactor, averageConsume), m_SecondTrip.Trip.GetCO2Emission(kg, kmph, secondfactor, averageConsume))) / 3);
+                                CalculatePercent(m_FirstTrip.Trip.GetCO2Emission(kg, kmph, firstfactor, averageConsume), m_SecondTrip.Trip.GetCO2Emission(kg, kmph, secondfactor, averageConsume))) / 2);
 
                         col[i + 1].Percent = tmpPercent.ToString(percentFormat);
                         col[i + 2].Percent = tmpPercent.ToString(percentFormat);
