@@ -369,10 +369,9 @@ namespace PribeVo.eco.EcoProject
 
 						sbData.Append(Data.AccDecceleration);
 
-                        // The alternate fuel columns depend on the type of each sample, but the
-                        // header depends on IsAlternateFuelType. Samples of the V3 type on a
-                        // vehicle without both flags get extra values that have no header.
-                        if (Data is EcoFileData_V3)
+                        // The alternate fuel columns are written only when the header has them,
+                        // that is when IsAlternateFuelType holds and the sample is of the V3 type.
+                        if (TripInfo.IsAlternateFuelType && Data is EcoFileData_V3)
                         {
                             sbData.Append(fSeparator);
                             sbData.Append(((EcoFileData_V3)Data).Accelerator).Append(fSeparator); // is in %
@@ -600,9 +599,8 @@ namespace PribeVo.eco.EcoProject
 			{
 				TripInformation TripInfo = (TripInformation)TripInfos[i];
 
-				// Trip.Header is read here before the null check below, so a trip without a Trip
-				// object throws at this line.
-				fText.Append(@"""" + TripInfo.Trip.Header.TripBegin.ToShortDateString() + @"""" + fSeparator);
+				// A trip without a Trip object gets an empty date here.
+				fText.Append(@"""" + (TripInfo.Trip != null ? TripInfo.Trip.Header.TripBegin.ToShortDateString() : "") + @"""" + fSeparator);
 
 				if (TripInfo.Trainee != null) 
 				{
@@ -631,7 +629,7 @@ namespace PribeVo.eco.EcoProject
 					fText.Append(@""""""  + fSeparator);
 				}
 
-				fText.Append(@"""" + TripInfo.Trip.Header.TripBegin.ToShortTimeString() + @"""" + fSeparator);
+				fText.Append(@"""" + (TripInfo.Trip != null ? TripInfo.Trip.Header.TripBegin.ToShortTimeString() : "") + @"""" + fSeparator);
 
 				if (TripInfo.Trip != null) 
 				{
@@ -964,6 +962,7 @@ namespace PribeVo.eco.EcoProject
 			catch(Exception err)
 			{
 				MessageBox.Show(err.Message + "\n" + fLine);
+				return false;
 			}
 			if (success_count!=0) 
 			{
