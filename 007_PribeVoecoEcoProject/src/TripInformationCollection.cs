@@ -139,9 +139,7 @@ namespace PribeVo.eco.EcoProject
       }
       else
       {
-        // The loop stops at the first trip that began later than element 0. That is not
-        // necessarily the latest trip, so the result depends on collection order. Calling Sort()
-        // beforehand makes it the second-oldest trip.
+        // Without a trip marked as current, the trip that began latest is taken.
         if (ActualTrip == null)
         {
           ActualTrip = TripsByTrainee[0];
@@ -150,26 +148,23 @@ namespace PribeVo.eco.EcoProject
             if (tripInfo.Trip.Header.TripBegin > ActualTrip.Trip.Header.TripBegin)
             {
               ActualTrip = tripInfo as TripInformation;
-              break;
             }
           }
         }
-        // Same early stop as above: the first trip is the first one found that began earlier than
-        // element 0, not necessarily the earliest.
+        // Without a trip marked as first, the earliest trip other than the current one is taken.
         if (FirstTrip == null)
         {
-          FirstTrip = TripsByTrainee[0];
+          FirstTrip = TripsByTrainee[0] != ActualTrip ? TripsByTrainee[0] : TripsByTrainee[1];
           foreach (TripInformation tripInfo in TripsByTrainee)
           {
-            if (tripInfo.Trip.Header.TripBegin < FirstTrip.Trip.Header.TripBegin)
+            if (tripInfo != ActualTrip && tripInfo.Trip.Header.TripBegin < FirstTrip.Trip.Header.TripBegin)
             {
               FirstTrip = tripInfo as TripInformation;
-              break;
             }
             
           }
         }
-        // If both searches pick the same trip, for example when no trip is later than element 0,
+        // If both pick the same trip, for example when the trip marked as first is also the latest,
         // that trip ends up with Index 2 and appears twice in the result.
         FirstTrip.Index = 1;
         ActualTrip.Index = 2;

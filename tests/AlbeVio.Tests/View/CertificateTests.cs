@@ -265,5 +265,22 @@ namespace AlbeVio.Tests.View
             Assert.Throws<ArgumentException>(() => cert.Trips = new[] { two[0], two[1], two[0] });
             cert.Trips = two;
         }
+
+        [Fact]
+        public void UnmarkedTrips_TheEarliestIsComparedWithTheLatest()
+        {
+            string dir = ReportSamples.TempDir();
+            Project project = new Project();
+            Trainee anna = new Trainee("Anna", "Alpha");
+            project.Personal.Trainees.Add(anna.Key, anna);
+            int[] hours = { 15, 12, 9 };
+            foreach (int hour in hours)
+                ReportSamples.AddTrip(project, anna, null, null, ReportSamples.WriteTrip(dir, hour + ".tra", 60, 50, 8f, new DateTime(2024, 5, 6, hour, 0, 0)), 0);
+
+            TripInformation[] pair = project.TripCollection.FindByTrainee(anna, true);
+
+            Assert.Equal(new[] { 9, 15 }, pair.Select(ti => ti.Trip.Header.TripBegin.Hour));
+            Assert.Equal(new[] { 1, 2 }, pair.Select(ti => ti.Index));
+        }
     }
 }
