@@ -1511,8 +1511,8 @@ namespace PribeVo.eco.EcoView
 
             // plugins
             Resources.Culture = Thread.CurrentThread.CurrentUICulture;
-            // Each output plug-in is subscribed to DataRequest on every call, so repeated
-            // SetValues calls add further handlers to the same plug-in.
+            // Each output plug-in is subscribed to DataRequest while it runs and unsubscribed
+            // after it.
             foreach (PlugInInformation pi in PlugInManager.PlugIns)
             {
                 if (pi.PlugIn is IPlugInOutput)
@@ -1549,6 +1549,7 @@ namespace PribeVo.eco.EcoView
                             }
                         }
                     }
+                    pi.PlugIn.DataRequest -= new DataRequestEventHandler(Certificate_DataRequest);
                 }
             }
         }

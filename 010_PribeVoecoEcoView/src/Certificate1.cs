@@ -134,6 +134,7 @@ namespace PribeVo.eco.EcoView
             {
                 AverageSpeedUnit = Resources.MilesPerHour;
                 DistanceUnit = Resources.Miles;
+                AverageConsumUnitGas = mdsecobase.WeightUnit + "/100" + Resources.Miles;
                 AverageConsumUnit = Resources.LitersPer100Miles;
                 if (!OutputLiter)
                 {
@@ -156,6 +157,7 @@ namespace PribeVo.eco.EcoView
             if (OutputAverageConsume == AlbeVioBase.OutputAverageConsumeTypes.DistancePerVolume)
             {
                 AverageConsumUnit = Resources.KilometerPerLiter;
+                AverageConsumUnitGas = (OutputKilometer ? Resources.Kilometers : Resources.Miles).Trim() + "/" + mdsecobase.WeightUnit;
                 if (!OutputLiter)
                 {
                     if (!OutputKilometer)
@@ -433,6 +435,7 @@ namespace PribeVo.eco.EcoView
                             }
                         }
                     }
+                    (pluginfo.PlugIn).DataRequest -= Certificate_DataRequest;
                 }
             }
         }
@@ -442,7 +445,7 @@ namespace PribeVo.eco.EcoView
             // type is ignored and the sender gets nothing.
             if (d.DataType == (new TripInformation[] { }).GetType())
             {
-                ((PlugInSystem.IPlugIn)sender).SetData(m_Trip);
+                ((PlugInSystem.IPlugIn)sender).SetData(new TripInformation[] { m_Trip });
             }
         }
         /// <summary>
