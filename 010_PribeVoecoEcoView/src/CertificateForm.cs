@@ -432,7 +432,7 @@ namespace PribeVo.eco.EcoView
             {
                 foreach (HtmlAgilityPack.HtmlNode node4 in list)
                 {
-                    document.GetElementbyId(node4.Id).Remove();
+                    node4.Remove();
                 }
             }
             // The writer is not disposed, because that would close the stream the caller still has
