@@ -97,7 +97,7 @@ namespace PribeVo.eco.EcoView
             {
                 foreach (HtmlNode result in htmlStyles)
                 {
-                    m_StyleTag = "<" + result.Name;
+                    m_StyleTag += "<" + result.Name;
                     foreach (HtmlAttribute att in result.Attributes)
                     {
                         m_StyleTag += " " + att.Name + "='" + att.Value + "'";
