@@ -25,7 +25,9 @@ namespace PribeVo.eco.EcoView
 
         public CertificateOptions(CertificateForm CertificateForm)
         {
+            InitializeComponent();
             m_CertificateForm = CertificateForm;
+            m_PrinterSettings = new PrinterSettings();
         }
 
         #endregion
@@ -239,6 +241,8 @@ namespace PribeVo.eco.EcoView
         {
             // One flag enables or disables the combo and both setup buttons together.
             btnCertificatePageSettings.Enabled = btnCertificatePrinterSettings.Enabled = cmbCertificatePrinter.Enabled = !chkCertifcateDefaultPrinter.Checked;            
+            // A new PrinterSettings starts on the system default printer.
+            PrinterSettings = chkCertifcateDefaultPrinter.Checked ? new PrinterSettings() : m_CertificateForm.Certificate.PrinterSettings;
         }
 
         private void cmbCertificatePrinter_SelectedIndexChanged(object sender, EventArgs e)
