@@ -11,6 +11,7 @@ namespace PribeVo.eco.EcoView
 		public partial class CertificateOptionsEx : System.Windows.Forms.Form
 		{
 			private Certificate m_Certificate;
+			private bool m_KeywordsListed = false;
 
 			public Certificate Certificate
 			{
@@ -58,51 +59,54 @@ namespace PribeVo.eco.EcoView
 				// only in the registry.
 				m_Certificate.TemplateFile = txtTemplateFile.Text;
 
-				m_Certificate.Keywords.Clear();
-                // Row 0 holds the header labels, so keyword rows start at 1. In each row, column 0
-                // is the keyword check box, column 1 is the text box (absent when the keyword has
-                // no default resource), and column 2 is the default button.
-                for (int iChar = 1; iChar < tlpStrings.RowCount; iChar++)
-                {
-                    CheckBox chkKeyword = (CheckBox)tlpStrings.GetControlFromPosition(0, iChar);
-                    if (chkKeyword.Checked)
+				if (m_KeywordsListed)
+				{
+					m_Certificate.Keywords.Clear();
+                    // Row 0 holds the header labels, so keyword rows start at 1. In each row, column 0
+                    // is the keyword check box, column 1 is the text box (absent when the keyword has
+                    // no default resource), and column 2 is the default button.
+                    for (int iChar = 1; iChar < tlpStrings.RowCount; iChar++)
                     {
-                        Button btnKeyword = (Button)tlpStrings.GetControlFromPosition(2, iChar);
-                        TextBox txtValue = (TextBox)tlpStrings.GetControlFromPosition(1, iChar);
-                        // A row's text box and default button are created together, so a non-null
-                        // text box means btnKeyword is non-null too. A value equal to the default,
-                        // or blank, is stored as null, which the reload treats as "use the
-                        // default".
-                        if (txtValue != null && txtValue.Text.Trim().Length > 0 && txtValue.Text != (string)btnKeyword.Tag)
+                        CheckBox chkKeyword = (CheckBox)tlpStrings.GetControlFromPosition(0, iChar);
+                        if (chkKeyword.Checked)
                         {
-                            // changed value
-                            m_Certificate.Keywords.Add(chkKeyword.Text, txtValue.Text);
+                            Button btnKeyword = (Button)tlpStrings.GetControlFromPosition(2, iChar);
+                            TextBox txtValue = (TextBox)tlpStrings.GetControlFromPosition(1, iChar);
+                            // A row's text box and default button are created together, so a non-null
+                            // text box means btnKeyword is non-null too. A value equal to the default,
+                            // or blank, is stored as null, which the reload treats as "use the
+                            // default".
+                            if (txtValue != null && txtValue.Text.Trim().Length > 0 && txtValue.Text != (string)btnKeyword.Tag)
+                            {
+                                // changed value
+                                m_Certificate.Keywords.Add(chkKeyword.Text, txtValue.Text);
+                            }
+                            else
+                            {
+                                // default value
+                                m_Certificate.Keywords.Add(chkKeyword.Text, null);
+                            }
                         }
                         else
                         {
-                            // default value
-                            m_Certificate.Keywords.Add(chkKeyword.Text, null);
+                            // unchecked strings dont have a default value
+                            TextBox txtValue = (TextBox)tlpStrings.GetControlFromPosition(1, iChar);
+                            // Disabled check boxes belong to SUFFIX, PREFIX and _HEADER keywords. The
+                            // user cannot toggle them, so their text is stored even though the box is
+                            // unchecked.
+                            if (!chkKeyword.Enabled && txtValue != null)
+                            {
+                                // mandatory, dont care about enabled
+                                m_Certificate.Keywords.Add(chkKeyword.Text, txtValue.Text);
+                            }
+                            else
+                            {
+                                // deleted
+                                m_Certificate.Keywords.Add(chkKeyword.Text, "");
+                            }
                         }
                     }
-                    else
-                    {
-                        // unchecked strings dont have a default value
-                        TextBox txtValue = (TextBox)tlpStrings.GetControlFromPosition(1, iChar);
-                        // Disabled check boxes belong to SUFFIX, PREFIX and _HEADER keywords. The
-                        // user cannot toggle them, so their text is stored even though the box is
-                        // unchecked.
-                        if (!chkKeyword.Enabled && txtValue != null)
-                        {
-                            // mandatory, dont care about enabled
-                            m_Certificate.Keywords.Add(chkKeyword.Text, txtValue.Text);
-                        }
-                        else
-                        {
-                            // deleted
-                            m_Certificate.Keywords.Add(chkKeyword.Text, "");
-                        }
-                    }
-                }
+				}
                 mdSecoBase.SetRegistryValue("Certificate", "Template", txtTemplateFile.Text, Microsoft.Win32.RegistryValueKind.String);
                 mdSecoBase.SetRegistryValue("Certificate", "SingleTemplate", txtTemplateFileSingle.Text, Microsoft.Win32.RegistryValueKind.String);
 			}
@@ -358,6 +362,7 @@ namespace PribeVo.eco.EcoView
                     }
 
 					tlpStrings.ResumeLayout();
+					m_KeywordsListed = true;
 				}
 			}
 
