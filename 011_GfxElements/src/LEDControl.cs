@@ -13,7 +13,7 @@ namespace GfxElements
         public Color LEDColor
         {
             get { return m_LEDColor; }
-            set { m_LEDColor = value; }
+            set { m_LEDColor = value; Refresh(); }
         }
         private Color m_BorderColor = Color.Silver;
         public Color BorderColor
