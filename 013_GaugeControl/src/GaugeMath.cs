@@ -31,8 +31,8 @@ namespace GaugeControl
 
             if (direction == -1)
             {
-                // Counter-direction runs back from endDegree and omits the +90 offset used above.
-                retVal = endDegree - (value - startValue) * degreeStep;
+                // Counter-direction runs back from endDegree with the same +90 offset used above.
+                retVal = endDegree - (value - startValue) * degreeStep + 90;
             }
 
             return retVal;
