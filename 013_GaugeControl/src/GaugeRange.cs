@@ -90,7 +90,7 @@ namespace GaugeControl
             int r = 0, g = 0, b = 0;
             float Width = 1f;
             float Radiant = 0f;
-            int StartValue = 0, EndValue = 0;
+            float StartValue = 0f, EndValue = 0f;
 
             int seqIndex = 0;
             bool success = true;
@@ -138,13 +138,12 @@ namespace GaugeControl
                         {
                             case 3:
                                 seqIndex++;
-                                // Start and end are parsed as whole numbers, so a fractional start
-                                // or end throws.
-                                StartValue = Convert.ToInt32(val);
+                                // Start and end are parsed as floats, so fractional values are kept.
+                                StartValue = float.Parse(val);
                                 break;
                             case 4:
                                 seqIndex++;
-                                EndValue = Convert.ToInt32(val);
+                                EndValue = float.Parse(val);
                                 break;
                             case 5:
                                 seqIndex++;
