@@ -216,7 +216,7 @@ namespace PribeVo.DravoTix
                     {
                         // Makes the BeforeSelect that follows in Ctrl mode cancel itself instead
                         // of adding the node back.
-                        m_CancelBeforeSelect = true;
+                        m_CancelBeforeSelect = m_CtrlMode;
                         m_SelectedNodes.Remove(clickedNode);
                         if (!m_CtrlMode)
                         {
@@ -439,8 +439,10 @@ namespace PribeVo.DravoTix
                     }
                     else
                     {
+                        if (m_MyFirstClickedNode == null)
+                            m_MyFirstClickedNode = SelectedNode;
                         // shift is pressed, check if nodes belongs to same parent
-                        if (e.Node.Parent == SelectedNode.Parent)
+                        if (SelectedNode != null && e.Node.Parent == SelectedNode.Parent)
                         {
                             // nodes have same parent, select all nodes in between
                             this.m_SelectedNodes.Clear();
@@ -526,7 +528,7 @@ namespace PribeVo.DravoTix
                 bCancelEvent = BeforeDragDrop(this, e);
             if (!bCancelEvent)
 			{
-                if (m_MyDraggedNode != dropNode)
+                if (m_MyDraggedNode != null && m_MyDraggedNode != dropNode)
                 {
                     // Any effect other than Move copies, and Clone copies the subtree as well.
                     if (e.Effect == DragDropEffects.Move)
