@@ -345,6 +345,7 @@ namespace PribeVo.eco.AlbeVio
                     {
                         CurrentProject.Currency = ((frmOptions)sender).Currency.Currency;
                         CurrentProject.CurrencyCulture = ((frmOptions)sender).Currency.Culture.Name;
+                        CurrentProject.IsChanged = true;
                     }
                 }
 
