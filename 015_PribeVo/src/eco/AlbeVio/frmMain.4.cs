@@ -381,9 +381,16 @@ namespace PribeVo.eco.AlbeVio
                         else if (form is CertificateForm)
                         {
                             num++;
-                            // A certificate entry stores the file names of its first two trips, so
-                            // reading them assumes the certificate holds at least two trips.
-                            values.Add(string.Concat(new object[] { "CertificateForm", num, "=", Path.GetFileName(((CertificateForm) form).Certificate.Trips[0].Trip.Filename), ";", Path.GetFileName(((CertificateForm) form).Certificate.Trips[1].Trip.Filename) }));
+                            // A certificate entry stores the file names of its first two trips, or
+                            // the file name of its single trip for a Certificate1.
+                            if (((CertificateForm) form).Certificate is Certificate1)
+                            {
+                                values.Add(string.Concat(new object[] { "CertificateForm", num, "=", Path.GetFileName(((Certificate1) ((CertificateForm) form).Certificate).Trip.Trip.Filename) }));
+                            }
+                            else
+                            {
+                                values.Add(string.Concat(new object[] { "CertificateForm", num, "=", Path.GetFileName(((CertificateForm) form).Certificate.Trips[0].Trip.Filename), ";", Path.GetFileName(((CertificateForm) form).Certificate.Trips[1].Trip.Filename) }));
+                            }
                         }
                         else if (form is GraphForm)
                         {
@@ -498,6 +505,10 @@ namespace PribeVo.eco.AlbeVio
                         base.Text = Application.ProductName + ": " + project.Name;
                         this.tsmiProjectSave.Enabled = this.tsmiProjectView.Enabled = true;
                     }
+                    else
+                    {
+                        project = null;
+                    }
                 }
             }
             // The close and dispose calls are wrapped in a try block, so a failure there does not
@@ -515,8 +526,11 @@ namespace PribeVo.eco.AlbeVio
             try
             {
                 // If every file in the list was skipped or failed to load, project is still null
-                // here and this dereference throws. The catch only covers a missing profile file.
-                section = Profiler.GetSection("Childs", (string) project.Filename);
+                // here and no windows are restored. The catch only covers a missing profile file.
+                if (project != null)
+                {
+                    section = Profiler.GetSection("Childs", (string) project.Filename);
+                }
             }
             catch (FileNotFoundException)
             {
@@ -526,6 +540,7 @@ namespace PribeVo.eco.AlbeVio
             // Each entry in the "Childs" section describes one child window that was open when the
             // project was last closed, and this loop reopens it. The section is empty when the
             // lookup above failed.
+            this.CurrentProject = project;
             foreach (string str3 in section)
             {
                 // The split is limited to two parts so that only the first '=' separates the key
@@ -545,9 +560,8 @@ namespace PribeVo.eco.AlbeVio
                         {
                             continue;
                         }
-                        // This lookup goes through CurrentProject, not the local project being
-                        // loaded. CurrentProject is only assigned by the caller after OpenProject
-                        // returns.
+                        // This lookup goes through CurrentProject, which was set to the local
+                        // project being loaded before this loop.
                         TripInformation information = this.CurrentProject.TripCollection.FindByTrip(trip);
                         EcoPlayerForm form3 = new EcoPlayerForm();
                         form3.Load += new EventHandler(this.Child_Load);
@@ -663,7 +677,10 @@ namespace PribeVo.eco.AlbeVio
 
         private void tsmiProjectOpen_Click(object sender, EventArgs e)
         {
-            this.CloseProject();
+            if (!this.CloseProject())
+            {
+                return;
+            }
             AlbeVioBase albeVioBase = AlbeVioBase.GetInstance();
             AlbeVio_Strings.Culture = Thread.CurrentThread.CurrentCulture;
             OpenFileDialog dialog = new OpenFileDialog();
@@ -734,7 +751,10 @@ namespace PribeVo.eco.AlbeVio
                 // The file name is taken before CloseProject runs, because CloseProject reorders
                 // m_RecentFiles.
                 string[] filenames = new string[] { this.m_RecentFiles[index] };
-                this.CloseProject();
+                if (!this.CloseProject())
+                {
+                    return;
+                }
                 this.CurrentProject = this.OpenProject(filenames);
                 // The index is clamped because closing and opening a project can shrink the list.
                 // If the open failed, the entry is removed so that a file that cannot be loaded
@@ -749,7 +769,7 @@ namespace PribeVo.eco.AlbeVio
                 }
                 if (this.m_RecentFiles.Count > 0)
                 {
-                    this.OrganizeRecentFiles(this.m_RecentFiles[index]);
+                    this.OrganizeRecentFiles(this.m_RecentFiles[Math.Min(index, this.m_RecentFiles.Count - 1)]);
                 }
                 else
                 {
@@ -786,7 +806,7 @@ namespace PribeVo.eco.AlbeVio
         private void m_ProjectExplorer_ProjectSelected(object sender, ProjectExplorer.ProjectExplorerEventArgs e)
         {
             // A project that refuses to close keeps the selection from opening a new one.
-            if ((this.CurrentProject == null) || this.CurrentProject.Close())
+            if (this.CloseProject())
             {
                 this.CurrentProject = null;
                 this.CurrentProject = this.OpenProject(new string[] { e.EcoObject.Filename });
