@@ -579,12 +579,12 @@ namespace PribeVo.eco.AlbeVio
                         {
 							string parentMenuName = ((IPlugInIntegration)pluginInfo.PlugIn).MenuItemParentName;
 
-							ToolStripItem[] foundMenus = mnuMain.Items.Find(parentMenuName, true);
+							ToolStripItem[] foundMenus = (parentMenuName == null || parentMenuName.Trim().Length == 0) ? new ToolStripItem[0] : mnuMain.Items.Find(parentMenuName, true);
 
 							// Items go under the named parent menu when that menu exists; with an
 							// empty name or no match they are added to the top level of the main
 							// menu.
-							if (((IPlugInIntegration)pluginInfo.PlugIn).MenuItemParentName.Trim().Length > 0 && foundMenus.Length > 0)
+							if (foundMenus.Length > 0)
 							{
 								((ToolStripMenuItem)foundMenus[0]).DropDownItems.AddRange(((IPlugInIntegration)pluginInfo.PlugIn).MenuItems);
 							}
