@@ -165,9 +165,17 @@ namespace PribeVo.eco.AlbeVio
                         Director.RenameDirectories(albeVioSimulator.DataPath, albeVioSimulator.DevicePath, this.txtPathDevice.Text);
                     }            
                 }
+                else
+                {
+                    this.txtPathTrips.Text = albeVioSimulator.TripPath;
+                    this.txtPathDriver.Text = albeVioSimulator.DriverPath;
+                    this.txtPathTrainer.Text = albeVioSimulator.TrainerPath;
+                    this.txtPathVehicles.Text = albeVioSimulator.VehiclePath;
+                    this.txtPathDevice.Text = albeVioSimulator.DevicePath;
+                }
             }
-            // This runs whether or not the move was confirmed. After Cancel, the new names are
-            // still stored, but no folders are moved.
+            // This runs whether or not the move was confirmed. After Cancel, the text boxes hold
+            // the stored names again, so no folder name is changed.
             if (this.txtPathTrips.Text != albeVioSimulator.TripPath)
             {
                 albeVioSimulator.TripPath = this.txtPathTrips.Text;
