@@ -471,12 +471,24 @@ namespace PribeVo.eco.AlbeVio
 		}
 
 		/// <summary>
-		/// The button's DialogResult closes the dialog after this handler, whatever the accept step
-		/// did.
+		/// The button's DialogResult closes the dialog after this handler, unless OnFormClosing
+		/// keeps it open.
 		/// </summary>
 		private void btnOK_Click(object sender, EventArgs e)
 		{
 			btnAccept_Click(sender, e);
+		}
+
+		/// <summary>
+		/// OK keeps the dialog open while no curve axes are chosen for graphics printing.
+		/// </summary>
+		protected override void OnFormClosing(FormClosingEventArgs e)
+		{
+			if (this.DialogResult == DialogResult.OK && chkPrintGraphics.Checked && rbCurves.Checked && (cmbPrintXAxis.SelectedItem == null || cmbPrintYAxis.SelectedItem == null))
+			{
+				e.Cancel = true;
+			}
+			base.OnFormClosing(e);
 		}
 
 		private void FillPrintingComboBoxes()
@@ -810,8 +822,8 @@ namespace PribeVo.eco.AlbeVio
 					else
 					{
 						// A return here leaves every later setting unsaved, including trip import,
-						// paths, output units, language and plug-in pages. btnOK still closes the
-						// dialog afterwards, because the button carries DialogResult.OK.
+						// paths, output units, language and plug-in pages. btnOK then keeps the
+						// dialog open.
 						MessageBox.Show(this, AlbeVio_Strings.ChooseXandY, AlbeVio_Strings.ErrorCaption);
 						return;
 					}
@@ -1120,10 +1132,16 @@ namespace PribeVo.eco.AlbeVio
 			// a zero-length file behind, which the length check further down skips.
 			string tempFilename = System.IO.Path.GetTempFileName();
 
-			Uri fileUri = new Uri(strServerPath + "/" + fileName);
 			try
 			{
+				Uri fileUri = new Uri(strServerPath + "/" + fileName);
 				webClient.DownloadFile(fileUri, tempFilename);
+			}
+			catch (UriFormatException uEx)
+			{
+				MessageBox.Show(uEx.Message, "Web Access Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+				// in any case delete senseless file
+				File.Delete(tempFilename);
 			}
 			catch (WebException wex)        // This exception will be raised if the server didn't return a 200 - OK code. For example, if the file was not found, the server may return 404 - Not Found.
 			{
