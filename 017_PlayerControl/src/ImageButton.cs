@@ -370,8 +370,10 @@ namespace PlayerControl {
                 // The shadow is drawn without iAttr, so hover and disabled change only the image
                 // and not the shadow. Both are scaled from the full source size into iWidth x
                 // iHeight.
-                pevent.Graphics.DrawImage(imgDrop, new Rectangle(drawX, drawY, iWidth, iHeight), 0, 0, image.Width, image.Height, GraphicsUnit.Pixel);
+                if (this.m_DropShadow)
+                    pevent.Graphics.DrawImage(imgDrop, new Rectangle(drawX, drawY, iWidth, iHeight), 0, 0, image.Width, image.Height, GraphicsUnit.Pixel);
                 pevent.Graphics.DrawImage(image, new Rectangle(x, y, iWidth, iHeight), 0, 0, image.Width, image.Height, GraphicsUnit.Pixel, iAttr);
+                imgDrop.Dispose();
             }
         }
 
@@ -404,7 +406,9 @@ namespace PlayerControl {
             return bmpNew;
         }
         private unsafe Image CreateDropImage(Image image) {
-            Bitmap bmpNew = new Bitmap(image.Clone() as Image, image.Width, image.Height);
+            Image imgClone = image.Clone() as Image;
+            Bitmap bmpNew = new Bitmap(imgClone, image.Width, image.Height);
+            imgClone.Dispose();
             System.Drawing.Imaging.BitmapData bits1 = bmpNew.LockBits(new Rectangle(0, 0, image.Width, image.Height), System.Drawing.Imaging.ImageLockMode.ReadWrite, System.Drawing.Imaging.PixelFormat.Format32bppArgb);
 
             Bitmap bmpOld = new Bitmap(image);
@@ -433,6 +437,7 @@ namespace PlayerControl {
 
             bmpNew.UnlockBits(bits1);
             bmpOld.UnlockBits(bits0);
+            bmpOld.Dispose();
 
             return bmpNew;
         }
