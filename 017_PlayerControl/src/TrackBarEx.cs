@@ -62,14 +62,14 @@ namespace PlayerControl
 
         private float Pixel2Value(int pixel)
         {
-            return (float)(pixel - mc_PixelOffset) * (float)(Maximum - Minimum) / mc_PixelRange;
+            return Minimum + (float)(pixel - mc_PixelOffset) * (float)(Maximum - Minimum) / mc_PixelRange;
         }
 
         private int Value2Pixel(float value)
         {
             // Maps a value to a pixel along the track. With mc_PixelRange 160, Minimum 0, Maximum
             // 100 and value 50, the result is mc_PixelOffset + 80.
-            return mc_PixelOffset + (int)((float)((float)mc_PixelRange / (float)(Maximum - Minimum)) * value);
+            return mc_PixelOffset + (int)((float)((float)mc_PixelRange / (float)(Maximum - Minimum)) * (value - Minimum));
         }
 
         private void Calculate()
