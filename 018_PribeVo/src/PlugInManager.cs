@@ -25,6 +25,7 @@ namespace PribeVo
         /// second time.
         /// </summary>
         private static Collection<PlugInSystem.PlugInInformation> m_PlugIns = new Collection<PlugInSystem.PlugInInformation>();
+        private static AppDomain m_PlugInDomain;
         public static Collection<PlugInSystem.PlugInInformation> PlugIns
         {
             get
@@ -45,7 +46,11 @@ namespace PribeVo
             if (m_PlugIns.Contains(plugIn))
             {
                 //Load non-singleton object
-                return AppDomain.CreateDomain(Guid.NewGuid().ToString()).CreateInstanceFromAndUnwrap(plugIn.PlugInPath, plugIn.InstantiableName);
+                if (m_PlugInDomain == null)
+                {
+                    m_PlugInDomain = AppDomain.CreateDomain(Guid.NewGuid().ToString());
+                }
+                return m_PlugInDomain.CreateInstanceFromAndUnwrap(plugIn.PlugInPath, plugIn.InstantiableName);
             } 
             
             return null;
