@@ -254,7 +254,7 @@ namespace RangeSelector
             int green = 0;
             int blue = 0;
             float width = 1;
-            float radiant = 0;
+            float radiant = 1;
             int fromValue = 0;
             int toValue = 0;
             bool isActive = true;
