@@ -128,7 +128,10 @@ namespace RangeSelector
 
                 if (value < pnlSelectorArray.Controls.Count)
                 {
-                    Remove(null);
+                    while (value < pnlSelectorArray.Controls.Count)
+                    {
+                        Remove(null);
+                    }
                     return;
                 }
             }
