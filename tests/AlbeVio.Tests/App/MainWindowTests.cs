@@ -17,7 +17,7 @@ using Xunit;
 namespace AlbeVio.Tests.App
 {
     /// <summary>
-    /// Issue 12: the main window and its jobs, run through frmMain's own menus. Dialogs the jobs
+    /// The main window and its jobs, run through frmMain's own menus. Dialogs the jobs
     /// open are answered by a timer, so a test never waits for a person.
     /// </summary>
     [Collection("AppSettings")]

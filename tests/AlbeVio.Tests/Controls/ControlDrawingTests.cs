@@ -11,7 +11,7 @@ using Xunit;
 namespace AlbeVio.Tests.Controls
 {
     /// <summary>
-    /// Issue 4, job 1: each control draws what its value says. Every test paints the control into a
+    /// Each control draws what its value says. Every test paints the control into a
     /// bitmap and reads a pixel whose colour the value decides.
     /// </summary>
     public class ControlDrawingTests

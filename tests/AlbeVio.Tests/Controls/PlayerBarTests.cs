@@ -10,7 +10,7 @@ namespace AlbeVio.Tests.Controls
     using Player = PlayerControl.Player;
 
     /// <summary>
-    /// Issue 4, job 3: the player bar reports the pressed button and keeps its slider in range.
+    /// The player bar reports the pressed button and keeps its slider in range.
     /// </summary>
     public class PlayerBarTests
     {

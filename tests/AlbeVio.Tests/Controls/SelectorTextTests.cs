@@ -12,7 +12,7 @@ using Xunit;
 namespace AlbeVio.Tests.Controls
 {
     /// <summary>
-    /// Issue 4, job 2: the option pages store each selector by its ToString text and rebuild it
+    /// The option pages store each selector by its ToString text and rebuild it
     /// with FromString; the player reads the stored ranges with GaugeRange.FromString.
     /// </summary>
     public class SelectorTextTests

@@ -32,7 +32,7 @@ namespace AlbeVio.Tests.Data
             return (T)root.Controls.Find(name, true).Single();
         }
 
-        #region job 1: new object through its input form
+        #region new object through its input form
 
         [Fact]
         public void TraineeForm_RefusesEmptyLastname_AndOkHoldsTypedNames()
@@ -76,7 +76,7 @@ namespace AlbeVio.Tests.Data
 
         #endregion
 
-        #region job 3: the vehicle editor offers the shipped catalogue
+        #region the vehicle editor offers the shipped catalogue
 
         [Fact]
         public void VehicleForm_OffersCatalogue_AndStoresChosenModelWithFuelType()
@@ -122,7 +122,7 @@ namespace AlbeVio.Tests.Data
 
         #endregion
 
-        #region job 2: files and project stream records
+        #region files and project stream records
 
         private static Trainee NewTrainee(string forename, string lastname)
         {

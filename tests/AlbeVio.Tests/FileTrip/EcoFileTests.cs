@@ -6,7 +6,7 @@ using Xunit;
 
 namespace AlbeVio.Tests.FileTrip
 {
-    /// <summary>Issue 3: binary trips V2/V3, text DAT, chip-card name file; files made with the project's own writers.</summary>
+    /// <summary>Binary trips V2/V3, text DAT, chip-card name file; files made with the project's own writers.</summary>
     public class EcoFileTests : IDisposable
     {
         readonly string dir = Path.Combine(Path.GetTempPath(), "filetrip_" + Guid.NewGuid().ToString("N"));

@@ -11,7 +11,7 @@ using Types = PribeVo.eco.AlbeVioBase.OutputAverageConsumeTypes;
 
 namespace AlbeVio.Tests.FileTrip
 {
-    /// <summary>Issue 6: a trip's figures, its page (TripControl) and save / merge, on .tra files made with EcoFile.</summary>
+    /// <summary>A trip's figures, its page (TripControl) and save / merge, on .tra files made with EcoFile.</summary>
     public class TripTests : IDisposable
     {
         readonly string dir = Path.Combine(Path.GetTempPath(), "filetrip_" + Guid.NewGuid().ToString("N"));

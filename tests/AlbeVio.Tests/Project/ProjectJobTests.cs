@@ -19,7 +19,7 @@ using Xunit;
 namespace AlbeVio.Tests.Projects
 {
     /// <summary>
-    /// Issue 7: projects (new, save, open, backup), importing trips and chip cards, the project
+    /// Projects (new, save, open, backup), importing trips and chip cards, the project
     /// window with editor and comparison, CSV/DAT export and the explorer. Each test works in a
     /// temp data folder; dialogs are answered by a timer.
     /// </summary>

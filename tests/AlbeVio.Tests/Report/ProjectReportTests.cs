@@ -7,7 +7,7 @@ using Xunit;
 
 namespace AlbeVio.Tests.Report
 {
-    /// <summary>The project report (issue 8): filled from the shipped template, shown, printed, and steered by its options.</summary>
+    /// <summary>The project report: filled from the shipped template, shown, printed, and steered by its options.</summary>
     [Collection("Settings")]
     public class ProjectReportTests
     {

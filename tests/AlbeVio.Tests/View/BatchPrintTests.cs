@@ -12,7 +12,7 @@ using Xunit;
 
 namespace AlbeVio.Tests.View
 {
-    /// <summary>Batch print (issue 11, job 4): trainees chosen in frmCertificateDrivers, each certificate drawn onto a page.</summary>
+    /// <summary>Batch print: trainees chosen in frmCertificateDrivers, each certificate drawn onto a page.</summary>
     [Collection("Settings")]
     public class BatchPrintTests
     {

@@ -19,7 +19,7 @@ using Xunit;
 
 namespace AlbeVio.Tests.View
 {
-    /// <summary>Certificates (issue 11): two-trip and single-trip, switch, refresh, CSV export, print, options.</summary>
+    /// <summary>Certificates: two-trip and single-trip, switch, refresh, CSV export, print, options.</summary>
     [Collection("Settings")]
     public class CertificateTests
     {
