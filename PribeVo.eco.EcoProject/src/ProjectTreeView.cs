@@ -1549,8 +1549,7 @@ namespace PribeVo.eco.EcoProject
                 }
                 else
                 {
-                    // The variable named trainee holds the "trainer" folder node.
-                    TreeNode trainee = null;
+                    TreeNode trainerFolder = null;
                     foreach (string key in m_MyProject.Personal.Trainer.Keys)
                     {
                         Trainer trainer = m_MyProject.Personal.Trainer[key];
@@ -1561,27 +1560,27 @@ namespace PribeVo.eco.EcoProject
 
                             if (!root.Nodes.ContainsKey("trainer"))
                             {
-                                trainee = new TreeNode();
-                                waitfortheend.Add(trainee);
-                                trainee.ImageKey = trainee.SelectedImageKey = "trainer";
-                                trainee.Name = "trainer";
-                                root.Nodes.Add(trainee);
+                                trainerFolder = new TreeNode();
+                                waitfortheend.Add(trainerFolder);
+                                trainerFolder.ImageKey = trainerFolder.SelectedImageKey = "trainer";
+                                trainerFolder.Name = "trainer";
+                                root.Nodes.Add(trainerFolder);
                             }
                             else
                             {
-                                trainee = root.Nodes["trainer"];
+                                trainerFolder = root.Nodes["trainer"];
                             }
-                            trainee.Text = instance.TrainerDescriptor;
+                            trainerFolder.Text = instance.TrainerDescriptor;
 
-                            if (!trainee.Nodes.ContainsKey(trainer.Key))
+                            if (!trainerFolder.Nodes.ContainsKey(trainer.Key))
                             {
                                 mynode = new TreeNode();
                                 waitfortheend.Add(mynode);
-                                trainee.Nodes.Add(mynode);
+                                trainerFolder.Nodes.Add(mynode);
                             }
                             else
                             {
-                                mynode = trainee.Nodes[trainer.Key];
+                                mynode = trainerFolder.Nodes[trainer.Key];
                             }
                             mynode.Text = instance.TrainerDescriptor + " " + trainer.ToString();
                             mynode.Name = trainer.Key;
