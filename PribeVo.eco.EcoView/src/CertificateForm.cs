@@ -293,7 +293,7 @@ namespace PribeVo.eco.EcoView
                 }
                 if (File.Exists(filename))
                 {
-                    string str4 = "<img src='" + filename + "' border='0'>\n";
+                    string logoHtml = "<img src='" + filename + "' border='0'>\n";
                     // When both logos would land in the same cell, the built-in logo moves to the
                     // mirror cell: left and right swap, and top center and bottom center swap. The
                     // new LogoLayout is stored on the certificate, so later fills keep the
@@ -355,7 +355,7 @@ namespace PribeVo.eco.EcoView
                     }
                     if (elementbyId != null)
                     {
-                        elementbyId.InnerHtml = str4;
+                        elementbyId.InnerHtml = logoHtml;
                     }
                 }
             }
@@ -363,12 +363,12 @@ namespace PribeVo.eco.EcoView
             // bottom cell in this list's order (center, then left, then right) gets the footer
             // once, and every other one gets a non-breaking space.
             string[] strArray = new string[] { "topImgLeft", "topImgRight", "topImgCenter", "bottomImgCenter", "bottomImgLeft", "bottomImgRight" };
-            foreach (string str5 in strArray)
+            foreach (string cellId in strArray)
             {
-                elementbyId = document.GetElementbyId(str5);
+                elementbyId = document.GetElementbyId(cellId);
                 if (((elementbyId != null) && elementbyId.InnerHtml.StartsWith("[")) && elementbyId.InnerHtml.EndsWith("]"))
                 {
-                    if (str5.StartsWith("bottom") && (footerStr.Length > 0))
+                    if (cellId.StartsWith("bottom") && (footerStr.Length > 0))
                     {
                         elementbyId.InnerHtml = footerStr;
                         footerStr = "";
@@ -379,9 +379,9 @@ namespace PribeVo.eco.EcoView
                     }
                 }
             }
-            foreach (string str6 in this.m_Values.Keys)
+            foreach (string keyword in this.m_Values.Keys)
             {
-                string htmlIdOfKeyword = this.m_Certificate.getHtmlIdOfKeyword(str6);
+                string htmlIdOfKeyword = this.m_Certificate.getHtmlIdOfKeyword(keyword);
                 if (htmlIdOfKeyword != null)
                 {
                     elementbyId = document.GetElementbyId(htmlIdOfKeyword);
@@ -391,11 +391,11 @@ namespace PribeVo.eco.EcoView
                         // only loses its placeholder and its element stays. Otherwise the value is
                         // filled in, and the element is removed when no value exists for the
                         // keyword.
-                        if (this.m_Certificate.Keywords.ContainsKey(str6) && (!(this.m_Certificate.Keywords[str6] == "NULL") && (this.m_Certificate.Keywords[str6].Trim().Length == 0)))
+                        if (this.m_Certificate.Keywords.ContainsKey(keyword) && (!(this.m_Certificate.Keywords[keyword] == "NULL") && (this.m_Certificate.Keywords[keyword].Trim().Length == 0)))
                         {
-                            elementbyId.InnerHtml = elementbyId.InnerHtml.Replace("[" + str6 + "]", "");
+                            elementbyId.InnerHtml = elementbyId.InnerHtml.Replace("[" + keyword + "]", "");
                         }
-                        else if (!this.setNodeContent(elementbyId, str6))
+                        else if (!this.setNodeContent(elementbyId, keyword))
                         {
                             elementbyId.Remove();
                         }
@@ -405,34 +405,34 @@ namespace PribeVo.eco.EcoView
             // Rows of the DataLines table whose td and th cells are all blank after substitution
             // are collected here. A row with no cells counts as blank. They are removed after the
             // scan so ChildNodes is not changed while it is being enumerated.
-            List<HtmlAgilityPack.HtmlNode> list = new List<HtmlAgilityPack.HtmlNode>();
+            List<HtmlAgilityPack.HtmlNode> blankRows = new List<HtmlAgilityPack.HtmlNode>();
             elementbyId = document.GetElementbyId("DataLines");
             if (elementbyId != null)
             {
-                foreach (HtmlAgilityPack.HtmlNode node2 in elementbyId.ChildNodes)
+                foreach (HtmlAgilityPack.HtmlNode row in elementbyId.ChildNodes)
                 {
-                    if (node2.OriginalName == "tr")
+                    if (row.OriginalName == "tr")
                     {
                         bool flag = true;
-                        foreach (HtmlAgilityPack.HtmlNode node3 in node2.ChildNodes)
+                        foreach (HtmlAgilityPack.HtmlNode cell in row.ChildNodes)
                         {
-                            if (((node3.OriginalName == "td") || (node3.OriginalName == "th")) && (node3.InnerHtml.Trim().Length != 0))
+                            if (((cell.OriginalName == "td") || (cell.OriginalName == "th")) && (cell.InnerHtml.Trim().Length != 0))
                             {
                                 flag = false;
                             }
                         }
                         if (flag)
                         {
-                            list.Add(node2);
+                            blankRows.Add(row);
                         }
                     }
                 }
             }
-            if (list.Count > 0)
+            if (blankRows.Count > 0)
             {
-                foreach (HtmlAgilityPack.HtmlNode node4 in list)
+                foreach (HtmlAgilityPack.HtmlNode blankRow in blankRows)
                 {
-                    node4.Remove();
+                    blankRow.Remove();
                 }
             }
             // The writer is not disposed, because that would close the stream the caller still has
@@ -451,28 +451,28 @@ namespace PribeVo.eco.EcoView
         {
             AlbeVioBase instance = AlbeVioBase.GetInstance();
             string sKey = @"Settings\Certificate\CSS\";
-            string str = instance.GetRegistryValue(sKey + keyword, "Tag", "").ToString();
-            tagName = ((str.Length > 0) && !str.Equals(tagName)) ? str : tagName;
-            string str2 = instance.GetRegistryValue(sKey + keyword, "Font-Family", "").ToString();
-            string str3 = instance.GetRegistryValue(sKey + keyword, "Font-Style", "").ToString();
-            string str4 = instance.GetRegistryValue(sKey + keyword, "Font-Weight", "").ToString();
-            string str5 = instance.GetRegistryValue(sKey + keyword, "Text-Size", "").ToString();
+            string tag = instance.GetRegistryValue(sKey + keyword, "Tag", "").ToString();
+            tagName = ((tag.Length > 0) && !tag.Equals(tagName)) ? tag : tagName;
+            string fontFamily = instance.GetRegistryValue(sKey + keyword, "Font-Family", "").ToString();
+            string fontStyle = instance.GetRegistryValue(sKey + keyword, "Font-Style", "").ToString();
+            string fontWeight = instance.GetRegistryValue(sKey + keyword, "Font-Weight", "").ToString();
+            string textSize = instance.GetRegistryValue(sKey + keyword, "Text-Size", "").ToString();
             // "1;2;3;4" becomes "1px 2px 3px 4px". The default "0;0;0;0" yields "0px 0px 0px 0px"
             // and is dropped below.
-            string str6 = instance.GetRegistryValue(sKey + keyword, "Margins", "0;0;0;0").ToString().Replace(";", "px ") + "px";
-            if (str6.Equals("0px 0px 0px 0px"))
+            string margins = instance.GetRegistryValue(sKey + keyword, "Margins", "0;0;0;0").ToString().Replace(";", "px ") + "px";
+            if (margins.Equals("0px 0px 0px 0px"))
             {
-                str6 = "";
+                margins = "";
             }
-            string str7 = instance.GetRegistryValue(sKey + keyword, "Text-Color", "").ToString();
-            string str8 = "";
-            str8 = str8 + ((str2.Length > 0) ? (" font-family: " + str2 + "; ") : "");
-            str8 = str8 + ((str3.Length > 0) ? (" font-style: " + str3 + "; ") : "");
-            str8 = str8 + ((str4.Length > 0) ? (" font-weight: " + str4 + "; ") : "");
-            str8 = str8 + ((str5.Length > 0) ? (" font-size: " + str5 + "; ") : "");
-            str8 = str8 + ((str6.Length > 0) ? (" margins: " + str6 + "; ") : "");
+            string textColor = instance.GetRegistryValue(sKey + keyword, "Text-Color", "").ToString();
+            string style = "";
+            style = style + ((fontFamily.Length > 0) ? (" font-family: " + fontFamily + "; ") : "");
+            style = style + ((fontStyle.Length > 0) ? (" font-style: " + fontStyle + "; ") : "");
+            style = style + ((fontWeight.Length > 0) ? (" font-weight: " + fontWeight + "; ") : "");
+            style = style + ((textSize.Length > 0) ? (" font-size: " + textSize + "; ") : "");
+            style = style + ((margins.Length > 0) ? (" margins: " + margins + "; ") : "");
             // Example result: "font-weight: bold;  color: red;" with the outer spaces trimmed.
-            return ((str8 + ((str7.Length > 0) ? (" color: " + str7 + "; ") : "")) ?? "").Trim();
+            return ((style + ((textColor.Length > 0) ? (" color: " + textColor + "; ") : "")) ?? "").Trim();
         }
 
         public void Print(PageSettings PageSettings)
@@ -491,27 +491,27 @@ namespace PribeVo.eco.EcoView
 
         public string ReadCertificateTemplateFile()
         {
-            AlbeVioBase obj2 = AlbeVioBase.GetInstance();
-            Thread.CurrentThread.CurrentUICulture = new CultureInfo(obj2.Language);
+            AlbeVioBase albeVioBase = AlbeVioBase.GetInstance();
+            Thread.CurrentThread.CurrentUICulture = new CultureInfo(albeVioBase.Language);
             string str = Resources.CertFOOTER;
             this.m_Certificate.SetValues(this);
-            string str2 = "";
+            string template = "";
             try
             {
-                str2 = File.ReadAllText(this.m_TemplateFile, Encoding.ASCII);
+                template = File.ReadAllText(this.m_TemplateFile, Encoding.ASCII);
             }
             catch (FileNotFoundException exception)
             {
                 MessageBox.Show(this, exception.Message, Resources.ErrorCaption, MessageBoxButtons.OK, MessageBoxIcon.Hand);
-                return string.Format(str2, exception.Message);
+                return string.Format(template, exception.Message);
             }
             catch (DirectoryNotFoundException exception2)
             {
                 MessageBox.Show(this, exception2.Message, Resources.ErrorCaption, MessageBoxButtons.OK, MessageBoxIcon.Hand);
-                return string.Format(str2, exception2.Message);
+                return string.Format(template, exception2.Message);
             }
-            new HtmlAgilityPack.HtmlDocument().LoadHtml(str2);
-            return str2;
+            new HtmlAgilityPack.HtmlDocument().LoadHtml(template);
+            return template;
         }
 
         private void pd_PrintPage(object sender, PrintPageEventArgs e)

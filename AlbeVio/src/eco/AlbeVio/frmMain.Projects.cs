@@ -46,7 +46,7 @@ namespace PribeVo.eco.AlbeVio
                 string name = "certificate_";
                 AlbeVio_Strings.Culture = Thread.CurrentThread.CurrentUICulture;
                 string text = AlbeVio_Strings.Certificate;
-                CertificateForm form3 = null;
+                CertificateForm certificateForm = null;
                 if ((this.CurrentProject != null) && (this.CurrentProject.CurrentDriver != null))
                 {
                     // The window name includes the driver key, so each driver has at most one
@@ -54,19 +54,19 @@ namespace PribeVo.eco.AlbeVio
                     name = name + this.CurrentProject.CurrentDriver.Key;
                     text = text + " " + this.CurrentProject.CurrentDriver.NameFirstLast;
                 }
-                foreach (Form form4 in base.MdiChildren)
+                foreach (Form child in base.MdiChildren)
                 {
-                    if (form4.Name == name)
+                    if (child.Name == name)
                     {
-                        form3 = (CertificateForm) form4;
-                        certificate = form3.Certificate;
-                        if (form4.WindowState == FormWindowState.Minimized)
+                        certificateForm = (CertificateForm) child;
+                        certificate = certificateForm.Certificate;
+                        if (child.WindowState == FormWindowState.Minimized)
                         {
-                            form4.WindowState = FormWindowState.Normal;
+                            child.WindowState = FormWindowState.Normal;
                         }
                     }
                 }
-                if (form3 == null)
+                if (certificateForm == null)
                 {
                     // A certificate comparing trips needs two different trips. With one trip, or
                     // when the first two entries are the same object, the single-trip Certificate1
@@ -79,40 +79,40 @@ namespace PribeVo.eco.AlbeVio
                     {
                         certificate = new Certificate();
                     }
-                    form3 = (CertificateForm) certificate.GetForm(this);
-                    form3.Name = name;
-                    form3.Text = text;
-                    form3.Load += new EventHandler(this.Child_Load);
-                    form3.FormClosed += new FormClosedEventHandler(this.Child_FormClosed);
+                    certificateForm = (CertificateForm) certificate.GetForm(this);
+                    certificateForm.Name = name;
+                    certificateForm.Text = text;
+                    certificateForm.Load += new EventHandler(this.Child_Load);
+                    certificateForm.FormClosed += new FormClosedEventHandler(this.Child_FormClosed);
                 }
-                ((Certificate) certificate).OutputKilometer = !this.CurrentProject.OutputMiles;
-                ((Certificate) certificate).OutputLiter = !this.CurrentProject.OutputGallons;
-                ((Certificate) certificate).OutputAbsolutCO2 = this.CurrentProject.OutputAbsoluteEmission;
-                ((Certificate) certificate).OutputAverageConsume = this.CurrentProject.OutputAverageConsume;
-                ((Certificate) certificate).OutputConsumeSaving = this.CurrentProject.OutputSaving;
+                certificate.OutputKilometer = !this.CurrentProject.OutputMiles;
+                certificate.OutputLiter = !this.CurrentProject.OutputGallons;
+                certificate.OutputAbsolutCO2 = this.CurrentProject.OutputAbsoluteEmission;
+                certificate.OutputAverageConsume = this.CurrentProject.OutputAverageConsume;
+                certificate.OutputConsumeSaving = this.CurrentProject.OutputSaving;
                 // The yearly distance, yearly hours, fuel prices and currency are needed only for
                 // the savings output and are copied only when that output is enabled.
                 if (this.CurrentProject.OutputSaving)
                 {
-                    ((Certificate) certificate).DistancePerYear = this.CurrentProject.DistancePerYear;
-                    ((Certificate) certificate).HourPerYear = this.CurrentProject.HourPerYear;
-                    ((Certificate) certificate).PricePerVolumeDiesel = (float) this.CurrentProject.DieselPrice;
-                    ((Certificate) certificate).PricePerVolumePetrol = (float) this.CurrentProject.PetrolPrice;
-                    ((Certificate) certificate).CurrencyCulture = CultureInfo.GetCultureInfo(this.CurrentProject.CurrencyCulture);
+                    certificate.DistancePerYear = this.CurrentProject.DistancePerYear;
+                    certificate.HourPerYear = this.CurrentProject.HourPerYear;
+                    certificate.PricePerVolumeDiesel = (float) this.CurrentProject.DieselPrice;
+                    certificate.PricePerVolumePetrol = (float) this.CurrentProject.PetrolPrice;
+                    certificate.CurrencyCulture = CultureInfo.GetCultureInfo(this.CurrentProject.CurrencyCulture);
                 }
-                ((Certificate) certificate).TimeFormat = this.CurrentProject.TimeFormat;
-                ((Certificate) certificate).Precision = this.CurrentProject.Precision;
-                ((Certificate) certificate).PercentFormat = this.CurrentProject.PercentFormat;
-                ((Certificate) certificate).Beautify = this.CurrentProject.Beautify;
+                certificate.TimeFormat = this.CurrentProject.TimeFormat;
+                certificate.Precision = this.CurrentProject.Precision;
+                certificate.PercentFormat = this.CurrentProject.PercentFormat;
+                certificate.Beautify = this.CurrentProject.Beautify;
                 // The first-trip beautify option only matters when Beautify is on, and is forced
                 // off otherwise.
-                if (((Certificate) certificate).Beautify)
+                if (certificate.Beautify)
                 {
-                    ((Certificate) certificate).BeautifyFirstTrip = this.CurrentProject.BeautifyFirstTrip;
+                    certificate.BeautifyFirstTrip = this.CurrentProject.BeautifyFirstTrip;
                 }
                 else
                 {
-                    ((Certificate) certificate).BeautifyFirstTrip = false;
+                    certificate.BeautifyFirstTrip = false;
                 }
                 // This must match the branch that chose the certificate type above. When the
                 // conditions agree, the cast in each branch matches the object that was created.
@@ -120,14 +120,14 @@ namespace PribeVo.eco.AlbeVio
                 {
                     try
                     {
-                        ((Certificate) certificate).Trips = informationArray;
+                        certificate.Trips = informationArray;
                     }
                     catch (Exception exception)
                     {
                         AlbeVio_Strings.Culture = Thread.CurrentThread.CurrentUICulture;
                         MessageBox.Show(this, exception.Message, AlbeVio_Strings.HintCaption, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                     }
-                    certificate.SetValues(form3);
+                    certificate.SetValues(certificateForm);
                     form.Refresh();
                 }
                 else
@@ -136,23 +136,23 @@ namespace PribeVo.eco.AlbeVio
                     {
                         ((Certificate1) certificate).Trip = informationArray[0];
                     }
-                    catch (Exception exception2)
+                    catch (Exception exception)
                     {
                         AlbeVio_Strings.Culture = Thread.CurrentThread.CurrentUICulture;
-                        MessageBox.Show(this, exception2.Message, AlbeVio_Strings.HintCaption, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                        MessageBox.Show(this, exception.Message, AlbeVio_Strings.HintCaption, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                     }
-                    certificate.SetValues(form3);
+                    certificate.SetValues(certificateForm);
                     form.Refresh();
                 }
-                if (form3 != null)
+                if (certificateForm != null)
                 {
-                    form3.Show();
-                    form3.BringToFront();
+                    certificateForm.Show();
+                    certificateForm.BringToFront();
                     // MdiParent and BaseObject are set after Show. CloseProject depends on
                     // BaseObject to recognize this window as belonging to the project.
-                    form3.MdiParent = this;
-                    form3.BaseObject = this.CurrentProject;
-                    form3.Visible = true;
+                    certificateForm.MdiParent = this;
+                    certificateForm.BaseObject = this.CurrentProject;
+                    certificateForm.Visible = true;
                 }
             }
             else
@@ -366,10 +366,10 @@ namespace PribeVo.eco.AlbeVio
                 }
                 // The "Childs" section is cleared before it is rewritten, so windows closed since
                 // the last save are not restored next time.
-                Profiler.WriteSection("Childs", "", (string) this.CurrentProject.Filename);
+                Profiler.WriteSection("Childs", "", this.CurrentProject.Filename);
                 Collection<string> values = new Collection<string>();
-                int num = 0;
-                int num2 = 0;
+                int certificateCount = 0;
+                int graphCount = 0;
                 foreach (Form form in base.MdiChildren)
                 {
                     if (((form is IEcoObjectForm) && !(form is ProjectForm)) && (((IEcoObjectForm) form).BaseObject == this.CurrentProject))
@@ -380,39 +380,39 @@ namespace PribeVo.eco.AlbeVio
                         }
                         else if (form is CertificateForm)
                         {
-                            num++;
+                            certificateCount++;
                             // A certificate entry stores the file names of its first two trips, or
                             // the file name of its single trip for a Certificate1.
                             if (((CertificateForm) form).Certificate is Certificate1)
                             {
-                                values.Add(string.Concat(new object[] { "CertificateForm", num, "=", Path.GetFileName(((Certificate1) ((CertificateForm) form).Certificate).Trip.Trip.Filename) }));
+                                values.Add(string.Concat(new object[] { "CertificateForm", certificateCount, "=", Path.GetFileName(((Certificate1) ((CertificateForm) form).Certificate).Trip.Trip.Filename) }));
                             }
                             else
                             {
-                                values.Add(string.Concat(new object[] { "CertificateForm", num, "=", Path.GetFileName(((CertificateForm) form).Certificate.Trips[0].Trip.Filename), ";", Path.GetFileName(((CertificateForm) form).Certificate.Trips[1].Trip.Filename) }));
+                                values.Add(string.Concat(new object[] { "CertificateForm", certificateCount, "=", Path.GetFileName(((CertificateForm) form).Certificate.Trips[0].Trip.Filename), ";", Path.GetFileName(((CertificateForm) form).Certificate.Trips[1].Trip.Filename) }));
                             }
                         }
                         else if (form is GraphForm)
                         {
-                            string str = "";
+                            string fileNames = "";
                             foreach (TripInformation information in ((GraphForm) form).TripInformations)
                             {
-                                str = str + Path.GetFileName(information.Filename) + ";";
+                                fileNames = fileNames + Path.GetFileName(information.Filename) + ";";
                             }
-                            num2++;
-                            values.Add("GraphForm" + num2 + "=" + str);
+                            graphCount++;
+                            values.Add("GraphForm" + graphCount + "=" + fileNames);
                         }
                         form.Close();
                     }
                 }
                 if (values.Count > 0)
                 {
-                    string[] strArray = new string[values.Count];
+                    string[] sectionLines = new string[values.Count];
                     for (int i = 0; i < values.Count; i++)
                     {
-                        strArray[i] = values[i];
+                        sectionLines[i] = values[i];
                     }
-                    Profiler.WriteSection("Childs", strArray, (string) this.CurrentProject.Filename);
+                    Profiler.WriteSection("Childs", sectionLines, this.CurrentProject.Filename);
                 }
                 base.Text = Application.ProductName + " " + Assembly.GetExecutingAssembly().GetName().Version.ToString();
                 this.tsmiProjectSave.Enabled = this.tsmiProjectView.Enabled = false;
@@ -449,9 +449,9 @@ namespace PribeVo.eco.AlbeVio
             this.frmProgress.Show(this);
             Cursor cursor = Cursor;
             Cursor = Cursors.WaitCursor;
-            foreach (string str in filenames)
+            foreach (string filename in filenames)
             {
-                this.frmProgress.MainText = "Loading " + Path.GetFileName(str);
+                this.frmProgress.MainText = "Loading " + Path.GetFileName(filename);
                 this.frmProgress.MainProgress = 0;
                 if (this.frmProgress.IsCanceled)
                 {
@@ -459,29 +459,29 @@ namespace PribeVo.eco.AlbeVio
                 }
                 // A missing file aborts the whole open and returns null. Callers treat null as a
                 // failed open.
-                if (!File.Exists(str))
+                if (!File.Exists(filename))
                 {
-                    MessageBox.Show(this, string.Format(AlbeVio_Strings.FileNotFound, Path.GetFileName(str), Path.GetDirectoryName(str)), AlbeVio_Strings.ErrorCaption, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                    MessageBox.Show(this, string.Format(AlbeVio_Strings.FileNotFound, Path.GetFileName(filename), Path.GetDirectoryName(filename)), AlbeVio_Strings.ErrorCaption, MessageBoxButtons.OK, MessageBoxIcon.Hand);
                     Cursor = cursor;
                     this.frmProgress.Close();
                     return null;
                 }
-                if (Path.GetExtension(str).ToLower() == ".tpr")
+                if (Path.GetExtension(filename).ToLower() == ".tpr")
                 {
-                    Project project2 = null;
+                    Project openedProject = null;
                     foreach (Form form in base.MdiChildren)
                     {
-                        if ((form is ProjectForm) && (((ProjectForm) form).Project.Filename == str))
+                        if ((form is ProjectForm) && (((ProjectForm) form).Project.Filename == filename))
                         {
                             form.WindowState = FormWindowState.Normal;
-                            project2 = ((ProjectForm) form).Project;
+                            openedProject = ((ProjectForm) form).Project;
                         }
                     }
                     // If the same project is already open, its active project window is closed
                     // before the file is loaded again.
-                    if (project2 != null)
+                    if (openedProject != null)
                     {
-                        if (((this.ActiveMdiChild != null) && (this.ActiveMdiChild is ProjectForm)) && (((ProjectForm) this.ActiveMdiChild).Project == project2))
+                        if (((this.ActiveMdiChild != null) && (this.ActiveMdiChild is ProjectForm)) && (((ProjectForm) this.ActiveMdiChild).Project == openedProject))
                         {
                             this.ActiveMdiChild.Close();
                         }
@@ -489,19 +489,19 @@ namespace PribeVo.eco.AlbeVio
                     }
                     project = new Project();
                     project.Progress += new EcoFile.ProgressEventHandler(this.newProject_Progress);
-                    project.Filename = str;
-                    if (project.Load(str))
+                    project.Filename = filename;
+                    if (project.Load(filename))
                     {
                         // Cancel is disabled once a project has loaded, so that the later files in
                         // the list are still opened.
                         this.frmProgress.CanCancel = false;
-                        Form form2 = project.GetForm(this);
-                        form2.FormClosing += new FormClosingEventHandler(this.ProjectForm_FormClosing);
-                        ((ProjectForm) form2).ShowGraph += new EventHandler(this.frmMain_ShowGraph);
-                        ((ProjectForm) form2).ShowReplay += new EventHandler(this.frmMain_ShowReplay);
-                        ((ProjectForm) form2).ShowResult += new EventHandler(this.frmMain_ShowResult);
-                        form2.Show();
-                        form2.Refresh();
+                        Form projectForm = project.GetForm(this);
+                        projectForm.FormClosing += new FormClosingEventHandler(this.ProjectForm_FormClosing);
+                        ((ProjectForm) projectForm).ShowGraph += new EventHandler(this.frmMain_ShowGraph);
+                        ((ProjectForm) projectForm).ShowReplay += new EventHandler(this.frmMain_ShowReplay);
+                        ((ProjectForm) projectForm).ShowResult += new EventHandler(this.frmMain_ShowResult);
+                        projectForm.Show();
+                        projectForm.Refresh();
                         base.Text = Application.ProductName + ": " + project.Name;
                         this.tsmiProjectSave.Enabled = this.tsmiProjectView.Enabled = true;
                     }
@@ -529,7 +529,7 @@ namespace PribeVo.eco.AlbeVio
                 // here and no windows are restored. The catch only covers a missing profile file.
                 if (project != null)
                 {
-                    section = Profiler.GetSection("Childs", (string) project.Filename);
+                    section = Profiler.GetSection("Childs", project.Filename);
                 }
             }
             catch (FileNotFoundException)
@@ -541,91 +541,88 @@ namespace PribeVo.eco.AlbeVio
             // project was last closed, and this loop reopens it. The section is empty when the
             // lookup above failed.
             this.CurrentProject = project;
-            foreach (string str3 in section)
+            foreach (string entry in section)
             {
                 // The split is limited to two parts so that only the first '=' separates the key
                 // from the file list.
-                string[] strArray4 = str3.Split(new char[] { '=' }, 2);
-                if (strArray4[0].Trim().Length > 0)
+                string[] keyAndFiles = entry.Split(new char[] { '=' }, 2);
+                if (keyAndFiles[0].Trim().Length > 0)
                 {
                     // Each saved key is a prefix plus a counter digit ("EcoPlayer", "GraphForm1",
                     // "CertificateForm2"); dropping the last character yields "EcoPlaye",
                     // "GraphForm" or "CertificateForm". This is only correct while every counter
                     // stays a single digit, so the tenth graph would not be recognized.
-                    string str6 = strArray4[0].Substring(0, strArray4[0].Length - 1);
-                    if (str6 == "EcoPlaye")
+                    string windowType = keyAndFiles[0].Substring(0, keyAndFiles[0].Length - 1);
+                    if (windowType == "EcoPlaye")
                     {
-                        Trip trip = (Trip) project.FindByFilename(typeof(Trip), strArray4[1]);
+                        Trip trip = (Trip) project.FindByFilename(typeof(Trip), keyAndFiles[1]);
                         if (trip == null)
                         {
                             continue;
                         }
                         // This lookup goes through CurrentProject, which was set to the local
                         // project being loaded before this loop.
-                        TripInformation information = this.CurrentProject.TripCollection.FindByTrip(trip);
-                        EcoPlayerForm form3 = new EcoPlayerForm();
-                        form3.Load += new EventHandler(this.Child_Load);
-                        form3.FormClosed += new FormClosedEventHandler(this.Child_FormClosed);
-                        form3.MdiParent = this;
-                        form3.BaseObject = this.CurrentProject;
-                        form3.Trip = trip;
-                        string str5 = "";
-                        if (information.Trainee != null)
+                        TripInformation tripInformation = this.CurrentProject.TripCollection.FindByTrip(trip);
+                        EcoPlayerForm playerForm = new EcoPlayerForm();
+                        playerForm.Load += new EventHandler(this.Child_Load);
+                        playerForm.FormClosed += new FormClosedEventHandler(this.Child_FormClosed);
+                        playerForm.MdiParent = this;
+                        playerForm.BaseObject = this.CurrentProject;
+                        playerForm.Trip = trip;
+                        string traineePrefix = "";
+                        if (tripInformation.Trainee != null)
                         {
-                            str5 = information.Trainee.NameLastFirst + ": ";
+                            traineePrefix = tripInformation.Trainee.NameLastFirst + ": ";
                         }
-                        string str7 = trip.Header.TripBegin.ToShortDateString();
-                        string str9 = " ";
-                        string str8 = trip.Header.TripBegin.ToShortTimeString();
-                        form3.Title = str5 + str7 + str9 + str8;
-                        form3.ShowGallons = this.CurrentProject.OutputGallons;
-                        form3.ShowMiles = this.CurrentProject.OutputMiles;
-                        form3.Show();
+                        playerForm.Title = traineePrefix + trip.Header.TripBegin.ToShortDateString() + " " + trip.Header.TripBegin.ToShortTimeString();
+                        playerForm.ShowGallons = this.CurrentProject.OutputGallons;
+                        playerForm.ShowMiles = this.CurrentProject.OutputMiles;
+                        playerForm.Show();
                     }
-                    else if (str6 == "GraphForm")
+                    else if (windowType == "GraphForm")
                     {
-                        TripInformationCollection informations = new TripInformationCollection();
-                        string[] strArray3 = strArray4[1].Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
-                        foreach (string str10 in strArray3)
+                        TripInformationCollection graphTrips = new TripInformationCollection();
+                        string[] fileNames = keyAndFiles[1].Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
+                        foreach (string fileName in fileNames)
                         {
-                            TripInformation information2 = (TripInformation) project.FindByFilename(typeof(TripInformation), str10);
-                            if (information2 != null)
+                            TripInformation tripInformation = (TripInformation) project.FindByFilename(typeof(TripInformation), fileName);
+                            if (tripInformation != null)
                             {
-                                informations.Add(information2);
+                                graphTrips.Add(tripInformation);
                             }
                         }
-                        if (informations.Count <= 0)
+                        if (graphTrips.Count <= 0)
                         {
                             continue;
                         }
-                        Form form4 = new Graph().GetForm(this);
-                        form4.Load += new EventHandler(this.Child_Load);
-                        form4.FormClosed += new FormClosedEventHandler(this.Child_FormClosed);
-                        ((GraphForm) form4).Project = project;
-                        foreach (TripInformation information3 in informations)
+                        Form graphForm = new Graph().GetForm(this);
+                        graphForm.Load += new EventHandler(this.Child_Load);
+                        graphForm.FormClosed += new FormClosedEventHandler(this.Child_FormClosed);
+                        ((GraphForm) graphForm).Project = project;
+                        foreach (TripInformation tripInformation in graphTrips)
                         {
-                            ((GraphForm) form4).TripInformations.Add(information3);
+                            ((GraphForm) graphForm).TripInformations.Add(tripInformation);
                         }
                         // Graph windows are numbered by how many of this type already exist, plus
                         // one. With two graphs open the new one is named "graph_003" and titled
                         // "Graph #3".
-                        int num2 = this.CountForm(form4.GetType()) + 1;
-                        form4.Name = "graph_" + num2.ToString("###000");
-                        form4.Text = "Graph #" + num2;
-                        form4.MdiParent = this;
-                        ((GraphForm) form4).BaseObject = this.CurrentProject;
-                        form4.Visible = true;
+                        int graphNumber = this.CountForm(graphForm.GetType()) + 1;
+                        graphForm.Name = "graph_" + graphNumber.ToString("###000");
+                        graphForm.Text = "Graph #" + graphNumber;
+                        graphForm.MdiParent = this;
+                        ((GraphForm) graphForm).BaseObject = this.CurrentProject;
+                        graphForm.Visible = true;
                     }
-                    else if (str6 == "CertificateForm")
+                    else if (windowType == "CertificateForm")
                     {
-                        string[] strArray3 = strArray4[1].Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
-                        foreach (string str11 in strArray3)
+                        string[] fileNames = keyAndFiles[1].Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
+                        foreach (string fileName in fileNames)
                         {
-                            Trip trip = (Trip) project.FindByFilename(typeof(Trip), str11);
+                            Trip trip = (Trip) project.FindByFilename(typeof(Trip), fileName);
                             if (trip != null)
                             {
-                                TripInformation information4 = this.CurrentProject.TripCollection.FindByTrip(trip);
-                                project.CurrentDriver = information4.Trainee;
+                                TripInformation tripInformation = this.CurrentProject.TripCollection.FindByTrip(trip);
+                                project.CurrentDriver = tripInformation.Trainee;
                             }
                         }
                         // The trips are used only to set the current driver. The certificate is
