@@ -65,20 +65,20 @@ namespace PribeVo
             // remove unknown characters from error messagetext beacause
             // a mailto link is extremly sentitiv
             string chars = "abcdefghijklmnopqrstuvwxyzABCDEFGHIJKLMNOPQRSTUVWXYZÜÖÄüöä0123456789 ß´!§$()=?`²{[]}+*~#',.-;:_\\/^°";
-            string str1 = rtcErrorMessage.Text;
+            string errorText = rtcErrorMessage.Text;
             string new_Text = "";
 
             // replace 'new line' with '%0A'
-            for (int i = 0; i < str1.Length; i++)
+            for (int i = 0; i < errorText.Length; i++)
             {
                 // Characters outside the list become "_" so that, for example, '&' or '%' in the
                 // report cannot start a new mailto header or a stray escape. Only '\n' is kept, as
                 // "%0A"; a '\r' also becomes "_".
-                if (chars.Contains(str1[i].ToString()))
+                if (chars.Contains(errorText[i].ToString()))
                 {
-                    new_Text += str1[i];
+                    new_Text += errorText[i];
                 }
-                else if (str1[i] == '\n')
+                else if (errorText[i] == '\n')
                 {
                     new_Text += "%0A";
                 }

@@ -631,11 +631,11 @@ namespace PribeVo.eco.EcoProject
             m_MyImageList.Images.Add(bitmap);
             Point p = this.PointToClient(Control.MousePosition);
             // Offsets of the drag image hotspot relative to the item bounds.
-            int num = p.X + m_MyDraggedNode.Bounds.Left;
-            int num2 = p.Y - m_MyDraggedNode.Bounds.Top;
+            int hotspotX = p.X + m_MyDraggedNode.Bounds.Left;
+            int hotspotY = p.Y - m_MyDraggedNode.Bounds.Top;
             // The drag only starts if ImageList_BeginDrag succeeds. DoDragDrop blocks until the
             // drop ends, so EndDrag runs afterwards.
-            if (DragHelper.ImageList_BeginDrag(m_MyImageList.Handle, 0, num, num2))
+            if (DragHelper.ImageList_BeginDrag(m_MyImageList.Handle, 0, hotspotX, hotspotY))
             {
                 DataObject myFileTransferObject = null;
                 if (BeforeDoDragDrop != null)

@@ -80,7 +80,7 @@ namespace PribeVo.eco.EcoView
                 {
                     string content = File.ReadAllText(this.m_TemplateFile);
                     string key = "";
-                    bool flag = false;
+                    bool inPlaceholder = false;
                     // Collects every "[name]" placeholder as a key with an empty value, so
                     // "<td>[Speed]</td>[Date]" yields the keys "Speed" and "Date". Duplicates are
                     // added once. The brackets themselves are never part of a key.
@@ -89,11 +89,11 @@ namespace PribeVo.eco.EcoView
                         switch (ch)
                         {
                             case '[':
-                                flag = true;
+                                inPlaceholder = true;
                                 continue;
 
                             case ']':
-                                flag = false;
+                                inPlaceholder = false;
                                 if (!this.m_Values.ContainsKey(key))
                                 {
                                     this.m_Values.Add(key, "");
@@ -101,7 +101,7 @@ namespace PribeVo.eco.EcoView
                                 key = "";
                                 break;
                         }
-                        if (flag)
+                        if (inPlaceholder)
                         {
                             key = key + ch;
                         }
@@ -362,8 +362,8 @@ namespace PribeVo.eco.EcoView
             // Any logo cell that still holds its "[...]" placeholder is cleared. The first such
             // bottom cell in this list's order (center, then left, then right) gets the footer
             // once, and every other one gets a non-breaking space.
-            string[] strArray = new string[] { "topImgLeft", "topImgRight", "topImgCenter", "bottomImgCenter", "bottomImgLeft", "bottomImgRight" };
-            foreach (string cellId in strArray)
+            string[] logoCellIds = new string[] { "topImgLeft", "topImgRight", "topImgCenter", "bottomImgCenter", "bottomImgLeft", "bottomImgRight" };
+            foreach (string cellId in logoCellIds)
             {
                 elementbyId = document.GetElementbyId(cellId);
                 if (((elementbyId != null) && elementbyId.InnerHtml.StartsWith("[")) && elementbyId.InnerHtml.EndsWith("]"))
@@ -413,15 +413,15 @@ namespace PribeVo.eco.EcoView
                 {
                     if (row.OriginalName == "tr")
                     {
-                        bool flag = true;
+                        bool rowIsBlank = true;
                         foreach (HtmlAgilityPack.HtmlNode cell in row.ChildNodes)
                         {
                             if (((cell.OriginalName == "td") || (cell.OriginalName == "th")) && (cell.InnerHtml.Trim().Length != 0))
                             {
-                                flag = false;
+                                rowIsBlank = false;
                             }
                         }
-                        if (flag)
+                        if (rowIsBlank)
                         {
                             blankRows.Add(row);
                         }
@@ -608,8 +608,8 @@ namespace PribeVo.eco.EcoView
         /// </summary>
         private bool setNodeContent(HtmlAgilityPack.HtmlNode subNode, string key)
         {
-            bool flag = true;
-            if ((subNode.InnerHtml.Equals("[" + key + "]") || subNode.InnerHtml.Contains("[" + key + "]")).Equals(true))
+            bool hasValue = true;
+            if (subNode.InnerHtml.Equals("[" + key + "]") || subNode.InnerHtml.Contains("[" + key + "]"))
             {
                 string name = subNode.Name;
                 string newValue = this.LoadStyleSettings4(key, ref name);
@@ -638,7 +638,7 @@ namespace PribeVo.eco.EcoView
                     }
                 }
             }
-            if ((this.m_Values.ContainsKey(key) && (this.m_Values[key] != null)).Equals(true))
+            if (this.m_Values.ContainsKey(key) && (this.m_Values[key] != null))
             {
                 // An exact match replaces the whole inner HTML. A placeholder inside other markup
                 // is replaced in place below.
@@ -653,16 +653,16 @@ namespace PribeVo.eco.EcoView
             }
             else
             {
-                flag = false;
+                hasValue = false;
             }
             if (subNode.HasChildNodes)
             {
                 foreach (HtmlAgilityPack.HtmlNode node in subNode.ChildNodes)
                 {
-                    flag = this.setNodeContent(node, key);
+                    hasValue = this.setNodeContent(node, key);
                 }
             }
-            return flag;
+            return hasValue;
         }
 
         private void tsmiExport_Click(object sender, EventArgs e)
@@ -688,19 +688,19 @@ namespace PribeVo.eco.EcoView
             dialog.Title = Resources.ExportCaption;
             if (dialog.ShowDialog(this) == DialogResult.OK)
             {
-                bool flag = false;
+                bool exported = false;
                 var trips = (this.m_Certificate is Certificate1) ? new[] { ((Certificate1)this.m_Certificate).Trip } : this.m_Certificate.Trips;
                 // The first filter entry exports with ';' and every other entry with ','.
                 // FilterIndex counts from 1.
                 if (dialog.FilterIndex == 1)
                 {
-                    flag = this.m_Certificate.Export(dialog.FileName, trips, ";");
+                    exported = this.m_Certificate.Export(dialog.FileName, trips, ";");
                 }
                 else
                 {
-                    flag = this.m_Certificate.Export(dialog.FileName, trips, ",");
+                    exported = this.m_Certificate.Export(dialog.FileName, trips, ",");
                 }
-                if (flag)
+                if (exported)
                 {
                     MessageBox.Show(this, Resources.ExportSuccess, Resources.HintCaption, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 }

@@ -183,15 +183,15 @@ namespace PribeVo.eco.AlbeVio
         /// </summary>
         private int CountForm(Type formType)
         {
-            int num = 0;
+            int count = 0;
             foreach (Form form in base.MdiChildren)
             {
                 if (form.GetType() == formType)
                 {
-                    num++;
+                    count++;
                 }
             }
-            return num;
+            return count;
         }
 
         /// <summary>
@@ -200,23 +200,23 @@ namespace PribeVo.eco.AlbeVio
         /// </summary>
         private string[] GetMdiChildNames(Type formType)
         {
-            string[] strArray = new string[base.MdiChildren.Length];
+            string[] names = new string[base.MdiChildren.Length];
             for (int i = 0; i < base.MdiChildren.Length; i++)
             {
                 if (formType != null)
                 {
                     if (base.MdiChildren[i].GetType() == formType)
                     {
-                        strArray[i] = base.MdiChildren[i].Text;
+                        names[i] = base.MdiChildren[i].Text;
                     }
                 }
                 else
                 {
-                    strArray[i] = base.MdiChildren[i].Text;
+                    names[i] = base.MdiChildren[i].Text;
                 }
             }
-            Array.Reverse(strArray);
-            return strArray;
+            Array.Reverse(names);
+            return names;
         }
 
         /// <summary>
@@ -719,14 +719,14 @@ namespace PribeVo.eco.AlbeVio
                 {
                     this.m_RecentFiles.RemoveAt(this.m_RecentFiles.Count - 1);
                 }
-                int num = 0;
-                foreach (string str in this.m_RecentFiles)
+                int index = 0;
+                foreach (string recentFile in this.m_RecentFiles)
                 {
                     // Long paths are shortened for the menu text, and the full path is shown in
                     // the tooltip. Tag keeps the index into m_RecentFiles.
-                    ToolStripItem item = this.tsmiRecentFiles.DropDownItems.Add(DravoTix.Director.EnvelopePath(str, 0x30));
-                    item.ToolTipText = str;
-                    item.Tag = num++;
+                    ToolStripItem item = this.tsmiRecentFiles.DropDownItems.Add(DravoTix.Director.EnvelopePath(recentFile, 0x30));
+                    item.ToolTipText = recentFile;
+                    item.Tag = index++;
                     item.Click += new EventHandler(this.tsiRecentFile_Click);
                 }
             }
