@@ -447,7 +447,7 @@ namespace PribeVo.eco.EcoView
         /// Settings\Certificate\CSS\&lt;keyword&gt;. Only settings with a value are included. A
         /// non-empty "Tag" value replaces tagName.
         /// </summary>
-        private string LoadStyleSettings4(string keyword, ref string tagName)
+        private string LoadStyleSettings(string keyword, ref string tagName)
         {
             AlbeVioBase instance = AlbeVioBase.GetInstance();
             string sKey = @"Settings\Certificate\CSS\";
@@ -612,7 +612,7 @@ namespace PribeVo.eco.EcoView
             if (subNode.InnerHtml.Equals("[" + key + "]") || subNode.InnerHtml.Contains("[" + key + "]"))
             {
                 string name = subNode.Name;
-                string newValue = this.LoadStyleSettings4(key, ref name);
+                string newValue = this.LoadStyleSettings(key, ref name);
                 if (!name.ToLower().Equals(subNode.Name.ToLower()))
                 {
                     subNode.Name = name;
