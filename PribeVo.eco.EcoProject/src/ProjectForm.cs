@@ -1061,6 +1061,19 @@ namespace PribeVo.eco.EcoProject {
 		}
 
 		/// <summary>
+		/// Warns that a person with this name, and so with this key, is already in the project.
+		/// </summary>
+		private void ShowNameExists(Person person) {
+			EcoProject.Ressources.EcoProject.Culture = Thread.CurrentThread.CurrentUICulture;
+			MessageBox.Show(this,
+				string.Format(EcoProject.Ressources.EcoProject.NameExists, person.NameFirstLast),
+				EcoProject.Ressources.EcoProject.WarningCaption,
+				MessageBoxButtons.OK,
+				MessageBoxIcon.Warning
+			);
+		}
+
+		/// <summary>
 		/// Shows the same trainee form again until the key is unused or the user cancels.
 		/// </summary>
 		private void tsbAddDriver_Click(object sender, EventArgs e) {
@@ -1075,14 +1088,7 @@ namespace PribeVo.eco.EcoProject {
 					// Trainees are keyed by Key, so a second trainee with an existing key is
 					// refused.
 					if (m_MyProject.Personal.Trainees.ContainsKey(t.Key)) {
-						EcoProject.Ressources.EcoProject.Culture = Thread.CurrentThread.CurrentUICulture;
-						MessageBox.Show(this,
-							string.Format(EcoProject.Ressources.EcoProject.NameExists, t.NameFirstLast),
-							EcoProject.Ressources.EcoProject.WarningCaption,
-							MessageBoxButtons.OK,
-							MessageBoxIcon.Warning
-						);
-
+						ShowNameExists(t);
 						keepTrying = true;
 					}
 					else {
@@ -1101,13 +1107,7 @@ namespace PribeVo.eco.EcoProject {
 				Trainer t = (Trainer)((IEcoObjectForm)f).BaseObject;
 				// A trainer whose key already exists is refused with a warning.
 				if (m_MyProject.Personal.Trainer.ContainsKey(t.Key)) {
-					EcoProject.Ressources.EcoProject.Culture = Thread.CurrentThread.CurrentUICulture;
-					MessageBox.Show(this,
-						string.Format(EcoProject.Ressources.EcoProject.NameExists, t.NameFirstLast),
-						EcoProject.Ressources.EcoProject.WarningCaption,
-						MessageBoxButtons.OK,
-						MessageBoxIcon.Warning
-					);
+					ShowNameExists(t);
 					return;
 				}
 				m_MyProject.Personal.Trainer.Add(t.Key, t);
