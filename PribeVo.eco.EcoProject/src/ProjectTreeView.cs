@@ -328,24 +328,9 @@ namespace PribeVo.eco.EcoProject
 
                 if (files != null)
                 {
-                    string filename = "";
+                    string filename = FirstFileName(files);
 
-                    if (files is string)
-                    {
-                        filename = (string)files;
-                    }
-                    else if (files is string[])
-                    {
-                        if (((string[])files).Length > 0)
-                        {
-                            filename = ((string[])files)[0];
-                        }
-                        else
-                        {
-                            return false;
-                        }
-                    }
-                    else
+                    if (filename == null)
                     {
                         return false;
                     }
@@ -961,6 +946,20 @@ namespace PribeVo.eco.EcoProject
         }
 
         /// <summary>
+        /// The dragged file name: the string itself, or the first entry of an array of files;
+        /// null for an empty array or other data.
+        /// </summary>
+        private static string FirstFileName(object files)
+        {
+            string[] names = files as string[];
+            if (names != null)
+            {
+                return names.Length > 0 ? names[0] : null;
+            }
+            return files as string;
+        }
+
+        /// <summary>
         /// ProjectTreeView_s the drag over.
         /// </summary>
         /// <param name="sender">The sender.</param>
@@ -1091,24 +1090,9 @@ namespace PribeVo.eco.EcoProject
 
                     if (files != null)
                     {
-                        string filename = "";
+                        string filename = FirstFileName(files);
 
-                        if (files is string)
-                        {
-                            filename = (string)files;
-                        }
-                        else if (files is string[])
-                        {
-                            if (((string[])files).Length > 0)
-                            {
-                                filename = ((string[])files)[0];
-                            }
-                            else
-                            {
-                                return;
-                            }
-                        }
-                        else
+                        if (filename == null)
                         {
                             return;
                         }
@@ -1182,11 +1166,8 @@ namespace PribeVo.eco.EcoProject
             }
             else
             {
-                // Over empty space only a single file name is read: the string itself, or the
-                // first entry of an array of files.
-                object dropped = e.Data.GetData(DataFormats.FileDrop);
-                string dropName = dropped is string[] ? (((string[])dropped).Length > 0 ? ((string[])dropped)[0] : null) : dropped as string;
-                switch (Path.GetExtension(dropName))
+                // Over empty space only a single file name is read.
+                switch (Path.GetExtension(FirstFileName(e.Data.GetData(DataFormats.FileDrop))))
                 {
                     case ".tra":
                     case ".tri":
