@@ -207,8 +207,8 @@ namespace PribeVo.eco.EcoDataLib
 		/// </param>
 		public virtual bool Load(TextReader textreader)
 		{
-			// Counts unrecognised lines, such as a Type line. The third one ends reading, and any
-			// unrecognised line makes the result false.
+			// Counts unrecognised lines; the leading "Type=DriverGroup" line is accepted. The third
+			// one ends reading, and any unrecognised line makes the result false.
 			int TraineesFound = 0;
 			do {
 				string Line = textreader.ReadLine();
@@ -226,8 +226,9 @@ namespace PribeVo.eco.EcoDataLib
 				} else if (KeySplit[0] == "Name") {
 					// Goes through the GroupName setter, so an empty name can throw or be ignored.
 					GroupName = KeySplit[1];
-				} else if (KeySplit[0].StartsWith("Trainee#")) {
-					// The trainees are written by Save(Stream) and linked by their own records.
+				} else if (KeySplit[0] == "Type" || KeySplit[0].StartsWith("Trainee#")) {
+					// The record's type is known already; the trainees are written by Save(Stream)
+					// and linked by their own records.
 				} else {
 					TraineesFound ++;
 				}

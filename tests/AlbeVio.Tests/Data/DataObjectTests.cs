@@ -235,6 +235,12 @@ namespace AlbeVio.Tests.Data
             Assert.Equal(trainer.NameLastFirst, ((Trainer)read[2]).NameLastFirst);
             Assert.True(((Trainer)read[2]).IsBoss);
             AssertSameVehicle(vehicle, (Vehicle)read[3]);
+
+            // a group record read from its first line, the Type line included, loads as well
+            MemoryStream single = new MemoryStream();
+            Assert.True(group.Save(single));
+            single.Position = 0;
+            Assert.True(new DriverGroup().Load(new StreamReader(single)));
         }
 
         #endregion
