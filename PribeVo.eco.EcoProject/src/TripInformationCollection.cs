@@ -116,7 +116,7 @@ namespace PribeVo.eco.EcoProject
     public TripInformation[] FindByTrainee(Trainee item, bool ComparableTrips)
     {
       TripInformation[] TripsByTrainee = FindByTrainee(item);
-      TripInformation[] Result = null;
+      TripInformation[] Result = TripsByTrainee;
 
       TripInformation FirstTrip = null;
       TripInformation ActualTrip = null;
@@ -129,7 +129,7 @@ namespace PribeVo.eco.EcoProject
       }
 
       // With a single trip, that trip is always made the first trip (Index 1), and no current trip
-      // is returned. With no trips at all, the else branch indexes TripsByTrainee[0] and throws.
+      // is returned. With no trips at all, the empty array is returned.
       if (TripsByTrainee.Length == 1)
       {
         FirstTrip = TripsByTrainee[0];
@@ -137,7 +137,7 @@ namespace PribeVo.eco.EcoProject
         ActualTrip = null;
         Result = new TripInformation[] { FirstTrip };
       }
-      else
+      else if (TripsByTrainee.Length > 1)
       {
         // Without a trip marked as current, the trip that began latest is taken.
         if (ActualTrip == null)

@@ -281,6 +281,9 @@ namespace AlbeVio.Tests.View
 
             Assert.Equal(new[] { 9, 15 }, pair.Select(ti => ti.Trip.Header.TripBegin.Hour));
             Assert.Equal(new[] { 1, 2 }, pair.Select(ti => ti.Index));
+
+            // a trainee without trips has none to compare
+            Assert.Empty(project.TripCollection.FindByTrainee(new Trainee("Bert", "Beta"), true));
         }
     }
 }
