@@ -1,6 +1,7 @@
 using System;
 using System.Data.SQLite;
 using System.IO;
+using System.Reflection;
 using Microsoft.Win32;
 using PribeVo.eco;
 using Xunit;
@@ -65,6 +66,32 @@ namespace AlbeVio.Tests.Base
             {
                 settings.DeleteRegistryKey(subPath, name);
                 settings.DeleteRegistryKey("Tests\\PageSettings", flag);
+            }
+        }
+
+        [Fact]
+        public void RegistryValueIsCopiedAtStartOnlyWhereTheDatabaseLacksIt()
+        {
+            AlbeVioBase settings = AlbeVioBase.GetInstance();
+            string name = "Value" + Guid.NewGuid().ToString("N");
+            MethodInfo start = typeof(AlbeVioBase).GetMethod("InitDatabase", BindingFlags.Instance | BindingFlags.NonPublic);
+            RegistryKey key = Registry.CurrentUser.CreateSubKey(settings.RegistryPath);
+            try
+            {
+                key.SetValue(name, "FromRegistry");
+                start.Invoke(settings, null);
+                Assert.Equal("FromRegistry", settings.GetRegistryValue(settings.RegistryPath, name, "none"));
+
+                // changed in the program, the value stays at the next start
+                settings.SetRegistryValue(settings.RegistryPath, name, "Changed");
+                start.Invoke(settings, null);
+                Assert.Equal("Changed", settings.GetRegistryValue(settings.RegistryPath, name, "none"));
+            }
+            finally
+            {
+                key.DeleteValue(name, false);
+                key.Close();
+                settings.DeleteRegistryKey(settings.RegistryPath, name);
             }
         }
 

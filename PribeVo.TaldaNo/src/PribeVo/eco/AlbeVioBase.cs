@@ -64,9 +64,9 @@ namespace PribeVo.eco
         }
 
         /// <summary>
-        /// Creates the settings table if needed, then copies every registry value under the base
-        /// path into it. This runs on every first GetInstance call, so registry values overwrite
-        /// database values of the same category and name each start.
+        /// Creates the settings table if needed, then copies the registry values under the base
+        /// path into it. This runs on every first GetInstance call; a value the database holds
+        /// already is kept.
         /// </summary>
         private void InitDatabase()
         {
@@ -86,7 +86,8 @@ namespace PribeVo.eco
         }
 
         /// <summary>
-        /// Recursively copies the values of a registry key and all its subkeys. Subkey paths are
+        /// Recursively copies the values of a registry key and all its subkeys that the database
+        /// lacks. Subkey paths are
         /// built with a trailing backslash so they match the prefix stripping in SetRegistryValue;
         /// a missing key is skipped silently.
         /// </summary>
@@ -99,8 +100,10 @@ namespace PribeVo.eco
                 {
                     Object value = registry.GetValue(valueName);
                     // The registry value kind is kept so DWord values can later be converted back
-                    // to integers.
-                    SetRegistryValue(path, valueName, value, registry.GetValueKind(valueName));
+                    // to integers. Only values the database lacks are copied, so a setting changed
+                    // since is not overwritten at the next start.
+                    if (GetRegistryValue(path, valueName, null) == null)
+                        SetRegistryValue(path, valueName, value, registry.GetValueKind(valueName));
                 }
 
                 foreach (String subkey in registry.GetSubKeyNames())
