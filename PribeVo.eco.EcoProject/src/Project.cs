@@ -959,9 +959,11 @@ namespace PribeVo.eco.EcoProject
                             if (MessageBox.Show(m_ProjectForm, String.Format(Ressources.EcoProject.FileOverwrite, Filepath), Ressources.EcoProject.QuestionCaption, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No) continue;
                             else
                             {
-                                // After deletion nothing is written in this pass, yet the trip is
-                                // still added below with the target path as its file name.
+                                // After deletion the pass is repeated, so the trip is read and
+                                // written again before it is added.
                                 Director.DeleteFile(Filepath);
+                                repeat = true;
+                                continue;
                             }
                         }
                         catch (Exception e)

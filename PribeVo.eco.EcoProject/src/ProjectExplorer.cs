@@ -111,11 +111,13 @@ namespace PribeVo.eco.EcoProject
             {
                 m_FileListener = new FileSystemWatcher(mdbase.DataPath);
                 // Subfolders are included. Any change or rename anywhere under DataPath triggers a
-                // full ScanDataPath.
-                m_FileListener.NotifyFilter = NotifyFilters.FileName | NotifyFilters.DirectoryName | NotifyFilters.LastWrite | NotifyFilters.LastAccess | NotifyFilters.CreationTime;
+                // full ScanDataPath. Reads are not watched, as the scan reads the project files.
+                m_FileListener.NotifyFilter = NotifyFilters.FileName | NotifyFilters.DirectoryName | NotifyFilters.LastWrite | NotifyFilters.CreationTime;
                 m_FileListener.Changed += new FileSystemEventHandler(FileListener_Changed);
                 m_FileListener.Renamed += new RenamedEventHandler(FileListener_Renamed);
                 m_FileListener.IncludeSubdirectories = true;
+                m_FileListener.SynchronizingObject = this;
+                m_FileListener.EnableRaisingEvents = true;
             }
 
             // Layout is suspended so the restored size and position are applied in one layout
@@ -180,10 +182,12 @@ namespace PribeVo.eco.EcoProject
                 if (m_FileListener == null)
                 {
                     m_FileListener = new FileSystemWatcher(mdbase.DataPath);
-                    m_FileListener.NotifyFilter = NotifyFilters.FileName | NotifyFilters.DirectoryName | NotifyFilters.LastWrite | NotifyFilters.LastAccess | NotifyFilters.CreationTime;
+                    m_FileListener.NotifyFilter = NotifyFilters.FileName | NotifyFilters.DirectoryName | NotifyFilters.LastWrite | NotifyFilters.CreationTime;
                     m_FileListener.Changed += new FileSystemEventHandler(FileListener_Changed);
                     m_FileListener.Renamed += new RenamedEventHandler(FileListener_Renamed);
                     m_FileListener.IncludeSubdirectories = true;
+                    m_FileListener.SynchronizingObject = this;
+                    m_FileListener.EnableRaisingEvents = true;
                 }
                 else if (m_FileListener.Path != mdbase.DataPath)
                 {
@@ -207,7 +211,7 @@ namespace PribeVo.eco.EcoProject
                         {
                             // Entries already listed are left alone, so a scan only adds items.
                             // Refresh clears the list first so removed projects drop out.
-                            if (lvProjectExplorer.Items.ContainsKey(project.Filename) == false)
+                            if (lvProjectExplorer.Items.ContainsKey(project.Key) == false)
                             {
                                 ListViewItem item = new ListViewItem(project.Name);
                                 if (m_OpendProjects.ContainsKey(project.Key))
@@ -518,13 +522,20 @@ namespace PribeVo.eco.EcoProject
             {
                 if (lvOverview.SelectedItems != null && lvOverview.SelectedItems.Count > 0)
                 {
-                    IEcoObject obj = (IEcoObject)lvOverview.SelectedItems[0].Tag;
+                    // The item's Tag holds the object's file name; the object is looked up by it in
+                    // the project that the list shows.
+                    IEcoObject obj = null;
+                    Project listed = projectItem != null ? OpenedOrLoaded(projectItem) : (Project)m_BaseProject;
+                    foreach (Type type in new Type[] { typeof(Trainee), typeof(Trainer), typeof(Vehicle), typeof(TripInformation) })
+                    {
+                        if (obj == null) { obj = listed.FindByFilename(type, Path.GetFileName((string)lvOverview.SelectedItems[0].Tag)); }
+                    }
                     if (MessageBox.Show(this, String.Format(Ressources.EcoProject.DeleteAnything, obj.ToString()), Ressources.EcoProject.QuestionCaption,
                         MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
                     {
                         if (projectItem != null)
                         {
-                            Project proj = OpenedOrLoaded(projectItem);
+                            Project proj = listed;
                             // Only a project open in another window is marked changed, so its icon
                             // or save prompt reflects the removal.
                             if (m_OpendProjects.ContainsKey(proj.Key))
@@ -704,6 +715,10 @@ namespace PribeVo.eco.EcoProject
             if (disposing && (components != null))
             {
                 components.Dispose();
+            }
+            if (disposing && (m_FileListener != null))
+            {
+                m_FileListener.Dispose();
             }
             base.Dispose(disposing);
         }

@@ -246,6 +246,15 @@ namespace AlbeVio.Tests.Projects
             var q = new PribeVo.eco.EcoProject.Project();
             Assert.True(q.Load(p.Filename));
             Assert.Equal(3, q.TripCollection.Count);
+
+            // the same file twice more: the second time, answering Yes overwrites the copy, which is then written anew
+            Assert.True(p.ReadDatTrips(new[] { dat }));
+            int asked = 0;
+            Timer t = Answer(f => { asked++; return ClickButton(f, "Yes"); });
+            Assert.True(p.ReadDatTrips(new[] { dat }));
+            t.Stop();
+            Assert.Equal(1, asked);
+            Assert.True(File.Exists(p.TripCollection.Cast<TripInformation>().Last().Trip.Filename.Replace('\\', '/')));
         }
 
         [Fact]
@@ -457,6 +466,49 @@ namespace AlbeVio.Tests.Projects
                 Assert.Equal(p.Key, opened.Key);
             }
             finally { pe.Dispose(); }
+        }
+
+        [Fact]
+        public void Explorer_ListsAProjectSavedWhileItIsOpen()
+        {
+            SavedProject();
+            ProjectExplorer pe = new ProjectExplorer();
+            pe.Show(); Wait(300);
+            try
+            {
+                ListView lv = Field<ListView>(pe, "lvProjectExplorer");
+                Assert.Single(lv.Items);
+                SavedProject();
+                Wait(1500);
+                Assert.Equal(2, lv.Items.Count);
+            }
+            finally { pe.Dispose(); }
+        }
+
+        [Fact]
+        public void ExplorerDelete_OverviewItem_RemovesItsFile()
+        {
+            var p = SavedProject();
+            Trainee bert = p.Personal.Trainees.Values.First(x => x.Forename == "Bert");
+            string file = bert.Filename.Replace('\\', '/');
+            Assert.True(File.Exists(file));
+            ProjectExplorer pe = new ProjectExplorer();
+            pe.Show(); Wait(300);
+            Timer t = Answer(f => ClickButton(f, "Yes"));
+            try
+            {
+                MethodInfo click = typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic);
+                ListView lv = Field<ListView>(pe, "lvProjectExplorer");
+                lv.Items[0].Selected = true;
+                click.Invoke(lv, new object[] { EventArgs.Empty });
+                ListView overview = Field<ListView>(pe, "lvOverview");
+                overview.Items[bert.Key].Selected = true;
+                click.Invoke(overview, new object[] { EventArgs.Empty });
+                Field<ToolStripButton>(pe, "tsbDelete").PerformClick();
+                Assert.False(File.Exists(file));
+                Assert.False(overview.Items.ContainsKey(bert.Key));
+            }
+            finally { t.Stop(); pe.Dispose(); }
         }
 
         [Fact]
