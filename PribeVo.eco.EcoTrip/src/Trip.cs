@@ -1363,7 +1363,7 @@ namespace PribeVo.eco.EcoTrip
                         case "Filename":
                             // The data file is resolved relative to the directory of the profile
                             // file.
-                            this.Filename = @".\" + Path.GetDirectoryName(Filepath) + @"\" + tmpLine[1];
+                            this.Filename = Path.Combine(Path.GetDirectoryName(Filepath), tmpLine[1]);
                             break;
                         case "Merged":
                             this.IsMerged = bool.Parse(tmpLine[1]);
@@ -1452,9 +1452,7 @@ namespace PribeVo.eco.EcoTrip
                         "\\" + Path.GetFileNameWithoutExtension(Filename) + ".tra";
                 }
 
-                // OpenOrCreate does not truncate, so a shorter write leaves old trailing bytes
-                // from an existing file in place.
-                l_File = new FileStream(Filename, FileMode.OpenOrCreate);
+                l_File = new FileStream(Filename, FileMode.Create);
                 m_EcoFile.Write(l_File);
             }
             catch (System.Exception e)
@@ -1519,7 +1517,8 @@ namespace PribeVo.eco.EcoTrip
                     if (m_IsMerged)
                         l_NewFilename = this.Filename;
 
-                    this.SaveAs(l_NewFilename);
+                    if (!this.SaveAs(l_NewFilename))
+                        return false;
                     // Only the start-time and modified flags are cleared. IsMerged stays set, so
                     // every later Save writes a merged trip again.
                     m_IsStartTimeChanged = false;

@@ -198,6 +198,38 @@ namespace AlbeVio.Tests.FileTrip
             Assert.Equal(8f, Trip.ConvertAverageConsume(true, true, Types.Standard, 50, 4), 3);   // 4 l over 50 km
         }
 
+        [Fact]
+        public void SaveAndLoad_WriteOverLongerFiles_ReportFailures_AndFindTheDataBesideTheProfile()
+        {
+            // a 7-sample trip saved over a merged 14-sample file leaves 7 samples
+            Trip t = LoadTrip(MakeTra(dir, "s.tra", false, Begin));
+            string longer = LoadTrip(MakeTra(dir, "s1.tra", false, Begin)).Merge(LoadTrip(MakeTra(dir, "s2.tra", false, Begin.AddHours(2)))).Filename;
+            Assert.True(t.SaveAs(longer));
+            Assert.Equal(7, LoadTrip(longer).Data.Count);
+
+            // a write that fails (a folder holds the new name) makes Save fail and keeps the trip as it was
+            t = LoadTrip(MakeTra(dir, "f.tra", false, Begin));
+            t.IsModified = true;
+            Directory.CreateDirectory(Path.Combine(dir, AlbeVioBase.GetInstance().TripDescriptor + " 2024-03-05_14#30.tra"));
+            bool saved;
+            using (Timer timer = new Timer { Interval = 200 })
+            {
+                timer.Tick += delegate { foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible).ToArray()) f.Close(); };
+                timer.Start();
+                saved = t.Save(dir);
+            }
+            Assert.False(saved);
+            Assert.True(t.IsModified);
+            Assert.Equal(Path.Combine(dir, "f.tra"), t.Filename);
+
+            // Load reads the profile's data file from the profile's folder
+            string profile = Path.Combine(dir, "f.tri");
+            Assert.True(PribeVo.DravoTix.Profiler.WriteSection("Trip", new[] { "Filename=\"f.tra\"", "Key=k", "Merged=False" }, profile));
+            Trip loaded = new Trip();
+            Assert.True(loaded.Load(profile));
+            Assert.Equal(7, loaded.Data.Count);
+        }
+
         static Control Find(Control c, string name) { return c.Controls.Find(name, true).Single(); }
         static string Text(Control c, string name) { return Find(c, name).Text; }
     }
