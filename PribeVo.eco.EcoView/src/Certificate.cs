@@ -1258,9 +1258,7 @@ namespace PribeVo.eco.EcoView
                         float factor = (tfavgconsume + tfabsconsume + tfco2) / 3;
                         if(m_OutputAverageConsume != AlbeVioBase.OutputAverageConsumeTypes.Standard)
                         {
-                            // In this branch the factor mixes the gas absolute percentage with the
-                            // fuel CO2 percentage co2Percent, not the gas one.
-                            factor = (tfabsconsume + co2Percent) / 3;
+                            factor = (tfabsconsume + tfco2) / 3;
                         }
                         cForm.SetValue("ALTABSCONSUME_PERCENT", factor.ToString(m_PercentFormat));
                         cForm.SetValue("ALTCO2_PERCENT", factor.ToString(m_PercentFormat));
@@ -1288,22 +1286,19 @@ namespace PribeVo.eco.EcoView
                             {
                                 f = trip2.GetAverageConsumeGas(m_OutputKilometer, mdSecoBase.WeightFactor, m_OutputAverageConsume) - Avg;
                                 cForm.SetValue("ALTAVGCONSUME_DIFF", f.ToString(FloatFormat) + " " + avgConsumeUnit);
-                                // avgConsumePercent, absConsumePercent and co2Percent are
-                                // overwritten here, so the fuel beautify block below starts from
-                                // the gas-derived percentages whenever both blocks run.
-                                avgConsumePercent = CalculatePercent(Avg, trip2.GetAverageConsumeGas(m_OutputKilometer, mdSecoBase.WeightFactor, m_OutputAverageConsume));
-                                cForm.SetValue("ALTAVGCONSUME_PERCENT", avgConsumePercent.ToString(m_PercentFormat));
+                                tfavgconsume = CalculatePercent(Avg, trip2.GetAverageConsumeGas(m_OutputKilometer, mdSecoBase.WeightFactor, m_OutputAverageConsume));
+                                cForm.SetValue("ALTAVGCONSUME_PERCENT", tfavgconsume.ToString(m_PercentFormat));
                             }
 
                             f = trip2.GetAbsoluteConsumeGas(mdSecoBase.WeightFactor) - Abs;
                             cForm.SetValue("ALTABSCONSUME_DIFF", f.ToString(FloatFormat) + " " + volumeUnit);
-                            absConsumePercent = CalculatePercent(Abs, trip2.GetAbsoluteConsumeGas(mdSecoBase.WeightFactor));
-                            cForm.SetValue("ALTABSCONSUME_PERCENT", absConsumePercent.ToString(m_PercentFormat));
+                            tfabsconsume = CalculatePercent(Abs, trip2.GetAbsoluteConsumeGas(mdSecoBase.WeightFactor));
+                            cForm.SetValue("ALTABSCONSUME_PERCENT", tfabsconsume.ToString(m_PercentFormat));
 
                             f = trip2.GetCO2EmissionGas(m_OutputAbsolutCO2, m_OutputKilometer, m_OutputAverageConsume, mdSecoBase.WeightFactor, v2Factor2) - CO2;
                             cForm.SetValue("ALTCO2_DIFF", f.ToString(FloatFormat) + " " + co2Unit);
-                            co2Percent = CalculatePercent(CO2, trip2.GetCO2EmissionGas(m_OutputAbsolutCO2, m_OutputKilometer, m_OutputAverageConsume, mdSecoBase.WeightFactor, v2Factor2));
-                            cForm.SetValue("ALTCO2_PERCENT", co2Percent.ToString(m_PercentFormat));                            
+                            tfco2 = CalculatePercent(CO2, trip2.GetCO2EmissionGas(m_OutputAbsolutCO2, m_OutputKilometer, m_OutputAverageConsume, mdSecoBase.WeightFactor, v2Factor2));
+                            cForm.SetValue("ALTCO2_PERCENT", tfco2.ToString(m_PercentFormat));                            
                         }
                     }
                 }

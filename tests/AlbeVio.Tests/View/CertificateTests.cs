@@ -9,11 +9,16 @@ using System.Reflection;
 using System.Runtime.InteropServices;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
+using AlbeVio.Tests.FileTrip;
 using AlbeVio.Tests.Report;
 using PribeVo.eco;
 using PribeVo.eco.EcoDataLib;
 using PribeVo.eco.EcoProject;
+using PribeVo.eco.EcoTrip;
+using PribeVo.eco.EcoVehicle;
 using PribeVo.eco.EcoView;
+using PribeVo.EcoFileLib;
+using PribeVo.TaldaNo;
 using TheArtOfDev.HtmlRenderer.WinForms;
 using Xunit;
 
@@ -83,6 +88,36 @@ namespace AlbeVio.Tests.View
                 Assert.Contains("bei 20000 km pro Jahr", html);
                 Assert.DoesNotMatch(@"\[[A-Z_0-9]+\]", html);
             }
+        }
+
+        [Fact]
+        public void Beautify_FuelAndGasFactorsComeFromTheirOwnPercentages()
+        {
+            ResetSettings();
+            Project project = ReportSamples.MakeProject(ReportSamples.TempDir());
+            Certificate cert = new Certificate();
+            cert.Trips = FirstTraineeTrips(project);   // one vehicle for both trips, so both share a gas type
+            cert.Beautify = true;
+            cert.BeautifyFirstTrip = true;
+            using (CertificateForm form = Open(cert))
+            {
+                string html = Shown(form);
+                // all fuel percentages are -1.5 / 9, so the first trip's 9.0 l/100km are computed back
+                Assert.Contains(">" + L(9f) + "<", html);
+                Assert.Contains(">" + L(-1.5f) + "<", html);
+            }
+
+            // a gas car in km/l: the gas factor is made of the gas percentages (-50 %), not of the fuel CO2 one (0 %)
+            string dir = ReportSamples.TempDir();
+            Vehicle gasCar = new Vehicle("Gas car") { FuelType = CarTypes.FuelTypes.Petrol | CarTypes.FuelTypes.Gas };
+            Trip first = TripTests.LoadTrip(TripTests.MakeTra(dir, "g1.tra", true, new DateTime(2024, 5, 6, 9, 0, 0)));
+            Trip second = TripTests.LoadTrip(TripTests.MakeTra(dir, "g2.tra", true, new DateTime(2024, 5, 6, 11, 0, 0)));
+            foreach (EcoFileData_V3 d in second.Data) d.ConsumptionGas /= 2;
+            Trainee anna = FirstTraineeTrips(project)[0].Trainee;
+            Certificate gas = new Certificate { Beautify = true, OutputAverageConsume = AlbeVioBase.OutputAverageConsumeTypes.DistancePerVolume };
+            gas.Trips = new[] { ReportSamples.AddTrip(project, anna, null, gasCar, first, 3), ReportSamples.AddTrip(project, anna, null, gasCar, second, 4) };
+            using (CertificateForm form = Open(gas))
+                Assert.Contains(">" + (-1.0 / 3).ToString("P2") + "<", Shown(form));
         }
 
         [Fact]
