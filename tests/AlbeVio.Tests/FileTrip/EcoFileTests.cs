@@ -83,6 +83,15 @@ namespace AlbeVio.Tests.FileTrip
         }
 
         [Fact]
+        public void MinMaxTime_IsTheRangeOfTheTimeAxis()
+        {
+            // Samples 1000 raw units (1024 ms) apart: the time axis runs from 0 to 2048 ms, in days.
+            float[] range = EcoFileHelper.GetMinMaxTime(MakeTrip(false, 3));
+            Assert.Equal(0f, range[0]);
+            Assert.Equal(2.048 / 86400, range[1], 9);
+        }
+
+        [Fact]
         public void TextDat_WrittenAndReadBack()
         {
             EcoFile f = MakeTrip(false, 2);

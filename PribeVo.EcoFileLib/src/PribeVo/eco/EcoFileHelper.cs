@@ -445,16 +445,17 @@ namespace PribeVo.eco
         /// <returns></returns>
         public static float[] GetMinMaxTime(IEcoFile ecoFile)
         {
-            // The range is taken from the Distance values of the samples.
+            // The range is taken from the GetTripTime values, so it is in the time axis' unit
+            // (days since the first sample).
             decimal min = decimal.MaxValue;
             decimal max = 0;
 
-            foreach (EcoFileData d in ecoFile.Data)
+            foreach (double t in GetTripTime(ecoFile))
             {
-                if (d.Distance < (float)min)
-                    min = (decimal)d.Distance;
-                if (d.Distance > (float)max)
-                    max = (decimal)d.Distance;
+                if (t < (double)min)
+                    min = (decimal)t;
+                if (t > (double)max)
+                    max = (decimal)t;
             }
             return new float[] { (float)min, (float)max };
         }
