@@ -721,14 +721,15 @@ namespace PribeVo.eco.EcoGraph
                             this.Y2AxisValues = YAxisValueTypes.None;
                         }
                         // All Y2 entries are re-enabled first so that only the entry matching the
-                        // new Y choice stays disabled.
+                        // new Y choice stays disabled. An entry whose Y entry is disabled (throttle
+                        // while a trip without throttle data is shown) stays disabled.
                         for (int j = 0; j <= this.m_Y2AxisControls.GetUpperBound(0); j++)
                         {
-                            if(!m_Y2AxisControls[j, 0].Enabled)
+                            if(!m_Y2AxisControls[j, 0].Enabled && m_YAxisControls[j, 0].Enabled)
                             {
                                 m_Y2AxisControls[j, 0].Enabled = true;
                             }
-                            if(!m_Y2AxisControls[j, 1].Enabled)
+                            if(!m_Y2AxisControls[j, 1].Enabled && m_YAxisControls[j, 1].Enabled)
                             {
                                 m_Y2AxisControls[j, 1].Enabled = true;
                             }

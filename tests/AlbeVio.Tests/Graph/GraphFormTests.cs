@@ -155,6 +155,19 @@ namespace AlbeVio.Tests.Graph
         }
 
         [Fact]
+        public void TripsWithoutThrottleData_KeepThrottleOffOnTheSecondAxis()
+        {
+            using (GraphForm form = OpenGraph())
+            {
+                // Both trips are V2 files; choosing a Y value does not offer throttle on Y2 again.
+                Call(form, "YAxis_Click", Field<ToolStripButton>(form, "tsbGears"));
+                Assert.False(Field<ToolStripButton>(form, "tsbThrottle2").Enabled);
+                Assert.False(Field<ToolStripMenuItem[]>(form, "m_ContextMenuItems")[2].DropDownItems["ThrottlePosition"].Enabled);
+                Assert.True(Field<ToolStripButton>(form, "tsbAbsSpeed2").Enabled);
+            }
+        }
+
+        [Fact]
         public void Preset_SavedSelectedAgainAndDeleted()
         {
             foreach (string name in m_Base.GetRegistryNames("Graph\\Presets")) m_Base.DeleteRegistryKey("Graph\\Presets", name);
