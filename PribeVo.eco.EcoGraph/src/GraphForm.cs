@@ -574,6 +574,13 @@ namespace PribeVo.eco.EcoGraph
                 // Unchecking above raises CheckedChanged, but those handlers act only on an item
                 // that becomes checked, so the value has to be cleared here.
                 this.Y2AxisValues = YAxisValueTypes.None;
+                tsbGearShiftTime.Checked = false;
+                tsbTimesBar.Checked = false;
+                tsbTimeCompare.Checked = false;
+                tsbDistanceBars.Checked = false;
+                tsCmbPresets.Enabled = true;
+                tsbSavePreset.Enabled = true;
+                tsbDeletePreset.Enabled = true;
                 CreateChart(zgControl);
             }
         }
@@ -683,6 +690,14 @@ namespace PribeVo.eco.EcoGraph
             // dropped before the redraw. SaveDisplayState sets it again after the next zoom or
             // scroll.
             m_UseMinMaxX = false;
+            // The chart replaces any bar or pie view.
+            tsbGearShiftTime.Checked = false;
+            tsbTimesBar.Checked = false;
+            tsbTimeCompare.Checked = false;
+            tsbDistanceBars.Checked = false;
+            tsCmbPresets.Enabled = true;
+            tsbSavePreset.Enabled = true;
+            tsbDeletePreset.Enabled = true;
             CreateChart(zgControl);
         }
 
@@ -706,6 +721,10 @@ namespace PribeVo.eco.EcoGraph
                 {
                     tsbTimeCompare.Checked = false;
                 }          
+                if (tsbDistanceBars.Checked)
+                {
+                    tsbDistanceBars.Checked = false;
+                }
                 for (int i = 0; i <= this.m_YAxisControls.GetUpperBound(0); i++)
                 {
                     if (m_YAxisControls[i, 0] == sender || m_YAxisControls[i, 1] == sender)
@@ -774,6 +793,14 @@ namespace PribeVo.eco.EcoGraph
                 {
                     tsbTimesBar.Checked = false;
                 }
+                if (tsbTimeCompare.Checked)
+                {
+                    tsbTimeCompare.Checked = false;
+                }
+                if (tsbDistanceBars.Checked)
+                {
+                    tsbDistanceBars.Checked = false;
+                }
                 
                 for (int i = 0; i <= this.m_Y2AxisControls.GetUpperBound(0); i++)
                 {
@@ -795,6 +822,9 @@ namespace PribeVo.eco.EcoGraph
                     }
                 }
             }
+            tsCmbPresets.Enabled = true;
+            tsbSavePreset.Enabled = true;
+            tsbDeletePreset.Enabled = true;
             CreateChart(zgControl);
         }
 
@@ -1442,7 +1472,7 @@ namespace PribeVo.eco.EcoGraph
 					// The selection is set before the redraw. CreateBar keeps a selected index
 					// that is still in range when it rebuilds the list.
 					this.tsCmbTrips.SelectedIndex = this.tsCmbTrips.Items.Count-1;
-					// If we are displaying the Gear shift Time as Pie, Bar or Bar over whole trip, we have to recreate the graph.
+					// The pie and the bar views are rebuilt as such; the line chart otherwise.
 					if (this.tsbTimesBar.Checked)
 					{
 						CreateBar(zgControl);
@@ -1450,6 +1480,14 @@ namespace PribeVo.eco.EcoGraph
 					else if (this.tsbGearShiftTime.Checked)
 					{
 						CreatePie(zgControl);
+					}
+					else if (this.tsbTimeCompare.Checked)
+					{
+						CreateTimeBar(zgControl);
+					}
+					else if (this.tsbDistanceBars.Checked)
+					{
+						CreateDistanceBar(zgControl);
 					}
 					else
 					{
@@ -2666,6 +2704,10 @@ namespace PribeVo.eco.EcoGraph
             else if (tsbTimeCompare.Checked)
             {
                 CreateTimeBar(zgControl);
+            }
+            else if (tsbDistanceBars.Checked)
+            {
+                CreateDistanceBar(zgControl);
             }
             else 
             {

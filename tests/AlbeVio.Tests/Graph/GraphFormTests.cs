@@ -167,6 +167,42 @@ namespace AlbeVio.Tests.Graph
             }
         }
 
+        private static void ChooseAxisInView(GraphForm form, string view, string handler, string button)
+        {
+            Call(form, view + "_Click", Field<ToolStripButton>(form, view));
+            Call(form, handler, Field<ToolStripButton>(form, button));
+            Assert.False(Field<ToolStripButton>(form, view).Checked);
+            Assert.True(Field<ToolStripComboBox>(form, "tsCmbPresets").Enabled);
+        }
+
+        [Fact]
+        public void ChoosingAnAxis_LeavesTheComparisonViews_AndRedrawsKeepTheShownView()
+        {
+            using (GraphForm form = OpenGraph())
+            {
+                ZedGraphControl zg = Field<ZedGraphControl>(form, "zgControl");
+                ChooseAxisInView(form, "tsbTimeCompare", "Y2Axis_Click", "tsbGears2");
+                ChooseAxisInView(form, "tsbDistanceBars", "YAxis_Click", "tsbAbsSpeed");
+                ChooseAxisInView(form, "tsbTimeCompare", "No2ndYAxis_Click", "tsbNo2ndYAxis");
+                ChooseAxisInView(form, "tsbDistanceBars", "XAxis_Click", "tsbXinDistance");
+                // Hiding trip 2 redraws the line chart: the speed of trip 1 alone.
+                Field<ToolStripComboBox>(form, "tsCmbTrips").SelectedIndex = 1;
+                Field<ToolStripButton>(form, "tsbHideTrip").Checked = true;
+                Call(form, "tsbHideTrip_Click", null);
+                Assert.Single(zg.GraphPane.CurveList);
+                Assert.IsType<LineItem>(zg.GraphPane.CurveList[0]);
+
+                // Dropping a trip and a language change redraw the distance comparison as such.
+                Call(form, "tsbDistanceBars_Click", Field<ToolStripButton>(form, "tsbDistanceBars"));
+                DataObject data = new DataObject(typeof(PribeVo.TaldaNo.IEcoObject).FullName, m_Trip2);
+                typeof(GraphForm).GetMethod("zgControl_DragDrop", BindingFlags.Instance | BindingFlags.NonPublic)
+                    .Invoke(form, new object[] { zg, new DragEventArgs(data, 0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy) });
+                Assert.Equal(3, zg.MasterPane.PaneList[0].CurveList.Count);
+                form.SetLanguage();
+                Assert.Equal(3, zg.MasterPane.PaneList[0].CurveList.Count);
+            }
+        }
+
         [Fact]
         public void Preset_SavedSelectedAgainAndDeleted()
         {
