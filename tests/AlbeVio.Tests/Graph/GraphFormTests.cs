@@ -155,6 +155,55 @@ namespace AlbeVio.Tests.Graph
         }
 
         [Fact]
+        public void TripsWithoutThrottleData_KeepThrottleOffOnTheSecondAxis()
+        {
+            using (GraphForm form = OpenGraph())
+            {
+                // Both trips are V2 files; choosing a Y value does not offer throttle on Y2 again.
+                Call(form, "YAxis_Click", Field<ToolStripButton>(form, "tsbGears"));
+                Assert.False(Field<ToolStripButton>(form, "tsbThrottle2").Enabled);
+                Assert.False(Field<ToolStripMenuItem[]>(form, "m_ContextMenuItems")[2].DropDownItems["ThrottlePosition"].Enabled);
+                Assert.True(Field<ToolStripButton>(form, "tsbAbsSpeed2").Enabled);
+            }
+        }
+
+        private static void ChooseAxisInView(GraphForm form, string view, string handler, string button)
+        {
+            Call(form, view + "_Click", Field<ToolStripButton>(form, view));
+            Call(form, handler, Field<ToolStripButton>(form, button));
+            Assert.False(Field<ToolStripButton>(form, view).Checked);
+            Assert.True(Field<ToolStripComboBox>(form, "tsCmbPresets").Enabled);
+        }
+
+        [Fact]
+        public void ChoosingAnAxis_LeavesTheComparisonViews_AndRedrawsKeepTheShownView()
+        {
+            using (GraphForm form = OpenGraph())
+            {
+                ZedGraphControl zg = Field<ZedGraphControl>(form, "zgControl");
+                ChooseAxisInView(form, "tsbTimeCompare", "Y2Axis_Click", "tsbGears2");
+                ChooseAxisInView(form, "tsbDistanceBars", "YAxis_Click", "tsbAbsSpeed");
+                ChooseAxisInView(form, "tsbTimeCompare", "No2ndYAxis_Click", "tsbNo2ndYAxis");
+                ChooseAxisInView(form, "tsbDistanceBars", "XAxis_Click", "tsbXinDistance");
+                // Hiding trip 2 redraws the line chart: the speed of trip 1 alone.
+                Field<ToolStripComboBox>(form, "tsCmbTrips").SelectedIndex = 1;
+                Field<ToolStripButton>(form, "tsbHideTrip").Checked = true;
+                Call(form, "tsbHideTrip_Click", null);
+                Assert.Single(zg.GraphPane.CurveList);
+                Assert.IsType<LineItem>(zg.GraphPane.CurveList[0]);
+
+                // Dropping a trip and a language change redraw the distance comparison as such.
+                Call(form, "tsbDistanceBars_Click", Field<ToolStripButton>(form, "tsbDistanceBars"));
+                DataObject data = new DataObject(typeof(PribeVo.TaldaNo.IEcoObject).FullName, m_Trip2);
+                typeof(GraphForm).GetMethod("zgControl_DragDrop", BindingFlags.Instance | BindingFlags.NonPublic)
+                    .Invoke(form, new object[] { zg, new DragEventArgs(data, 0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy) });
+                Assert.Equal(3, zg.MasterPane.PaneList[0].CurveList.Count);
+                form.SetLanguage();
+                Assert.Equal(3, zg.MasterPane.PaneList[0].CurveList.Count);
+            }
+        }
+
+        [Fact]
         public void Preset_SavedSelectedAgainAndDeleted()
         {
             foreach (string name in m_Base.GetRegistryNames("Graph\\Presets")) m_Base.DeleteRegistryKey("Graph\\Presets", name);
