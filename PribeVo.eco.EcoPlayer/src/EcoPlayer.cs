@@ -428,8 +428,8 @@ namespace PribeVo.eco.EcoPlayer {
 							}
 
 							if (m_lastElapsed > 0) {
-								// A trip whose next sample is already its last counts as finished.
-								if (playerData[index].nextIndex < m_Trips[index].Data.Count - 1) {
+								// A trip whose current sample is already its last counts as finished.
+								if (playerData[index].currentIndex < m_Trips[index].Data.Count - 1) {
 									// This steps forward over every sample the new position has
 									// passed, which may be several at high speed.
 									if (tstamp > playerData[index].nextTimestamp) {
@@ -452,16 +452,15 @@ namespace PribeVo.eco.EcoPlayer {
 											}
 										}
 										while ((tstamp > playerData[index].nextTimestamp) && (playerData[index].nextIndex < m_Trips[index].Data.Count));
-										// Past the last sample, both indices are pinned to it so
-										// that RefreshData shows the final values.
+										// Past the last sample (counted above), both indices are
+										// pinned to it so that RefreshData shows the final values.
 										if (playerData[index].nextIndex >= m_Trips[index].Data.Count) {
 											playerData[index].currentIndex = m_Trips[index].Data.Count - 1;
 											playerData[index].currentTimestamp = (int)m_Trips[index].GetTimestampMS(-1);
 											playerData[index].nextIndex = m_Trips[index].Data.Count - 1;
 											playerData[index].nextTimestamp = (int)m_Trips[index].GetTimestampMS(-1);
 											playerData[index].data = (IEcoFileData)m_Trips[index].Data[playerData[index].currentIndex].Clone();
-											EndCounter++;
-											break;
+											tstamp = playerData[index].currentTimestamp;
 										}
 										else {
 											m_lastElapsed = (int)tstamp - playerData[index].currentTimestamp;

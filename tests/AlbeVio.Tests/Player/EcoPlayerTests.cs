@@ -143,6 +143,22 @@ namespace AlbeVio.Tests.Player
         }
 
         [Fact]
+        public void Play_RunsToTheLastSample_AlsoOnATwoSampleTrip()
+        {
+            Trip shortTrip = TripSamples.ReadTrip(TripSamples.WriteEcoFile(m_Dir, "c.eco", 2, 50, new DateTime(2026, 5, 3, 9, 0, 0)));
+            using (EcoPlayerForm form = Open(shortTrip))
+            {
+                EcoPlayer engine = Engine(form);
+                Click(form, Buttons.Play);
+                Pump(() => engine.IsRunning, 1000);
+                Pump(() => !engine.IsRunning, 5000);
+                PlayerControl.Player bar = Field<PlayerControl.Player>(form.EcoPlayer, "playerControl");
+                Assert.Equal(bar.MaxValue, bar.Value);
+                Assert.Equal(51f, Field<GaugeControl.Gauge>(form.EcoPlayer, "gSpeed").Values[0], 1);
+            }
+        }
+
+        [Fact]
         public void Options_ConsumptionOutputAndRangesAreSavedAndDrawnOnRpmGauge()
         {
             AlbeVioBase settings = AlbeVioBase.GetInstance();
