@@ -165,6 +165,7 @@ namespace PribeVo.eco.EcoPlayer {
                 AlbeVioBase conf = AlbeVioBase.GetInstance();
                 m_ShowMiles = value;
                 SetConsumeLabel();
+                m_DistanceText = m_ShowMiles ? Resources.Miles : Resources.Kilometer;
                 // Shows only the unit until Refresh writes the distance.
                 this.lblDistance.Text = m_DistanceText;
                 // Without a trip, only the labels change.

@@ -159,6 +159,20 @@ namespace AlbeVio.Tests.Player
         }
 
         [Fact]
+        public void ShowMiles_LabelsTheDistanceInMiles()
+        {
+            using (EcoPlayerForm form = Open(m_Trip1))
+            {
+                form.EcoPlayer.ShowMiles = true;
+                Engine(form).Set(10240);
+                Assert.Equal((0.1 * 0.6213717).ToString("F3") + " mi", Field<Label>(form.EcoPlayer, "lblDistance").Text);
+                form.EcoPlayer.ShowMiles = false;
+                Engine(form).Set(10240);
+                Assert.Equal((0.1).ToString("F3") + " km", Field<Label>(form.EcoPlayer, "lblDistance").Text);
+            }
+        }
+
+        [Fact]
         public void Options_ConsumptionOutputAndRangesAreSavedAndDrawnOnRpmGauge()
         {
             AlbeVioBase settings = AlbeVioBase.GetInstance();
