@@ -491,12 +491,16 @@ namespace PribeVo.eco.EcoVehicle
 						this.chkBivalent.Checked = true;
 						this.cmbBivalentType.SelectedIndex = (int)m_MyVehicle.GasType;
 					}
+					else
+						this.chkBivalent.Checked = false;
 					// Checking hybrid here unchecks bivalent through its handler, so a record
 					// holding both flags shows only hybrid.
 					if ((m_MyVehicle.FuelType & CarTypes.FuelTypes.Electric) == CarTypes.FuelTypes.Electric)
 					{
 						this.chkHybridElektro.Checked = true;
 					}
+					else
+						this.chkHybridElektro.Checked = false;
 					this.m_MyCarTypes = this.m_MyVehicle.CarTypes;
 				}
 			}
@@ -624,8 +628,7 @@ namespace PribeVo.eco.EcoVehicle
 
 			if (this.chkHybridElektro.Checked)
 			{
-				// Leaving the gas type text empty makes cmbBivalentType_SelectedIndexChanged store
-				// None.
+				// The gas type text is left empty; Accept stores no gas type without bivalent.
 				this.cmbBivalentType.Text = "";
 				this.cmbBivalentType.Enabled = false;
 			}
@@ -633,17 +636,9 @@ namespace PribeVo.eco.EcoVehicle
 
 		private void cmbBivalentType_SelectedIndexChanged(object sender, System.EventArgs e)
 		{
-			// Writes the gas type into the vehicle at once, without going through Accept.
-			if (this.m_MyVehicle == null)
-				return;
-			if (this.cmbBivalentType.Text.Trim().Length > 0)
-			{
-				this.m_MyVehicle.GasType = (CarTypes.GasTypes)this.cmbBivalentType.SelectedIndex;
-			}
-			else
-			{
-				this.m_MyVehicle.GasType = CarTypes.GasTypes.Unknown;
-			}
+			// The gas type is input like the other fields: Accept writes it into the vehicle.
+			if (InputChanged != null)
+				InputChanged.Invoke(this, new System.EventArgs());
 		}
 	}
 }

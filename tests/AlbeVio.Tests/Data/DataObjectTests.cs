@@ -120,6 +120,52 @@ namespace AlbeVio.Tests.Data
             }
         }
 
+        [Fact]
+        public void VehicleForm_PickedVehiclesShowTheirOwnFuelAndGas_AndAGasChangeMarksTheVehicleChanged()
+        {
+            CarTypes catalogue = new CarTypes(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "cartypes.xml"));
+            Vehicle gasVan = NewVehicle();
+            gasVan.CarTypes = catalogue;
+            Vehicle car = new Vehicle("Pool car");
+            car.Manufacturer = "VW";
+            car.Model = "Golf";
+            car.FuelType = CarTypes.FuelTypes.Petrol;
+            // as the trip import asks for a vehicle, offering the project's vehicles
+            Vehicle blank = new Vehicle();
+            blank.CarTypes = catalogue;
+            using (VehicleInputForm form = (VehicleInputForm)blank.GetForm())
+            {
+                form.AvailableVehicles = new[] { gasVan, car };
+                form.Show();
+                ComboBox available = Find<ComboBox>(form, "cmbAvailableVehicles");
+                ComboBox gasType = Find<ComboBox>(form, "cmbBivalentType");
+
+                // the stored gas type is shown and kept
+                available.SelectedItem = gasVan;
+                Assert.Equal((int)CarTypes.GasTypes.NaturalGas, gasType.SelectedIndex);
+                Assert.Equal(CarTypes.GasTypes.NaturalGas, gasVan.GasType);
+
+                // a vehicle without gas or hybrid picked after it keeps its own fuel
+                available.SelectedItem = car;
+                Assert.False(Find<CheckBox>(form, "chkBivalent").Checked);
+                Find<Button>(form, "btnOK").PerformClick();
+                Assert.Equal(CarTypes.FuelTypes.Petrol, car.FuelType);
+            }
+
+            gasVan.IsChanged = false;
+            VehicleControl control = (VehicleControl)gasVan.GetControl();
+            using (Form host = new Form())
+            {
+                host.Controls.Add(control);
+                host.Show();
+                Find<ComboBox>(host, "cmbBivalentType").SelectedIndex = (int)CarTypes.GasTypes.LiquefiedGas;
+                Assert.Equal(CarTypes.GasTypes.NaturalGas, gasVan.GasType);
+                control.Accept();
+                Assert.True(gasVan.IsChanged);
+                Assert.Equal(CarTypes.GasTypes.LiquefiedGas, gasVan.GasType);
+            }
+        }
+
         #endregion
 
         #region files and project stream records
