@@ -553,6 +553,21 @@ namespace PribeVo.eco.EcoGraph
             this.ShowHide2ndYAxisButtons(m_Show2ndYAxisButtons);
         }
 
+        /// <summary>
+        /// The line chart replaces any bar or pie view: their buttons are unchecked, and the
+        /// presets, which the bar views disable, are enabled again.
+        /// </summary>
+        private void LeaveBarViews()
+        {
+            tsbGearShiftTime.Checked = false;
+            tsbTimesBar.Checked = false;
+            tsbTimeCompare.Checked = false;
+            tsbDistanceBars.Checked = false;
+            tsCmbPresets.Enabled = true;
+            tsbSavePreset.Enabled = true;
+            tsbDeletePreset.Enabled = true;
+        }
+
         private void No2ndYAxis_Click(object sender, System.EventArgs e)
         {
             if (sender is ToolStripButton || sender is ToolStripMenuItem)
@@ -574,13 +589,7 @@ namespace PribeVo.eco.EcoGraph
                 // Unchecking above raises CheckedChanged, but those handlers act only on an item
                 // that becomes checked, so the value has to be cleared here.
                 this.Y2AxisValues = YAxisValueTypes.None;
-                tsbGearShiftTime.Checked = false;
-                tsbTimesBar.Checked = false;
-                tsbTimeCompare.Checked = false;
-                tsbDistanceBars.Checked = false;
-                tsCmbPresets.Enabled = true;
-                tsbSavePreset.Enabled = true;
-                tsbDeletePreset.Enabled = true;
+                LeaveBarViews();
                 CreateChart(zgControl);
             }
         }
@@ -690,14 +699,7 @@ namespace PribeVo.eco.EcoGraph
             // dropped before the redraw. SaveDisplayState sets it again after the next zoom or
             // scroll.
             m_UseMinMaxX = false;
-            // The chart replaces any bar or pie view.
-            tsbGearShiftTime.Checked = false;
-            tsbTimesBar.Checked = false;
-            tsbTimeCompare.Checked = false;
-            tsbDistanceBars.Checked = false;
-            tsCmbPresets.Enabled = true;
-            tsbSavePreset.Enabled = true;
-            tsbDeletePreset.Enabled = true;
+            LeaveBarViews();
             CreateChart(zgControl);
         }
 
@@ -793,14 +795,6 @@ namespace PribeVo.eco.EcoGraph
                 {
                     tsbTimesBar.Checked = false;
                 }
-                if (tsbTimeCompare.Checked)
-                {
-                    tsbTimeCompare.Checked = false;
-                }
-                if (tsbDistanceBars.Checked)
-                {
-                    tsbDistanceBars.Checked = false;
-                }
                 
                 for (int i = 0; i <= this.m_Y2AxisControls.GetUpperBound(0); i++)
                 {
@@ -822,9 +816,7 @@ namespace PribeVo.eco.EcoGraph
                     }
                 }
             }
-            tsCmbPresets.Enabled = true;
-            tsbSavePreset.Enabled = true;
-            tsbDeletePreset.Enabled = true;
+            LeaveBarViews();
             CreateChart(zgControl);
         }
 
