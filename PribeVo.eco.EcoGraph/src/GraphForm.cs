@@ -1560,6 +1560,7 @@ namespace PribeVo.eco.EcoGraph
             zgControl.PrintDocument.QueryPageSettings -= new QueryPageSettingsEventHandler(this.PrintDocument_QueryPageSettings);
             zgControl.PrintDocument.QueryPageSettings += new QueryPageSettingsEventHandler(this.PrintDocument_QueryPageSettings);
             zgControl.PrintDocument.PrinterSettings = pageSettings.PrinterSettings;
+            zgControl.PrintDocument.DefaultPageSettings = pageSettings;
 			PrintPreview.Document = zgControl.PrintDocument;
 			
 			PrintPreview.ShowDialog(this);
@@ -1597,6 +1598,7 @@ namespace PribeVo.eco.EcoGraph
             zgControl.PrintDocument.QueryPageSettings -= new QueryPageSettingsEventHandler(this.PrintDocument_QueryPageSettings);
             zgControl.PrintDocument.QueryPageSettings += new QueryPageSettingsEventHandler(this.PrintDocument_QueryPageSettings);
             zgControl.PrintDocument.PrinterSettings = pageSettings.PrinterSettings;
+            zgControl.PrintDocument.DefaultPageSettings = pageSettings;
 						
 			zgControl.PrintDocument.Print();
 		}

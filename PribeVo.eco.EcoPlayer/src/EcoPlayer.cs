@@ -190,6 +190,12 @@ namespace PribeVo.eco.EcoPlayer {
 		}
 
 		public void Set(int Timestamp) {
+			// After Stop or Cancel, the worker may still be in a pass that writes the position and
+			// the per-trip data. The move waits until it has ended, pumping messages as the frames
+			// it hands to the window are drawn on the UI thread.
+			while (backworker.IsBusy && backworker.CancellationPending) {
+				Application.DoEvents();
+			}
 			if (m_playerData == null) {
 				Init();
 			}

@@ -591,21 +591,23 @@ namespace PribeVo.eco.EcoProject
 
                 double avgConsume1 = Trip1AvgConsume / driverCount;
                 double avgConsume2 = Trip2AvgConsume / innerCount;
+                double avgEmission1 = Trip1AvgEmission / driverCount;
+                double avgEmission2 = Trip2AvgEmission / innerCount;
 
                 double distPerYear = iDistancePerYear;
                 //km/year to mi/year
                 if (Project.OutputMiles)
                     distPerYear *= 0.6213716864585876;
                 double hourPerYear = iHourPerYear;
-                double fuelUsage = (Trip1AvgConsume - Trip2AvgConsume) / 100.0 * distPerYear;
+                double fuelUsage = (avgConsume1 - avgConsume2) / 100.0 * distPerYear;
                 if (Project.OutputAverageConsume == AlbeVioBase.OutputAverageConsumeTypes.VolumePerHour)
-                    fuelUsage = (Trip1AvgConsume - Trip2AvgConsume) * hourPerYear;
-                double co2usage = Trip1AvgEmission - Trip2AvgEmission;
+                    fuelUsage = (avgConsume1 - avgConsume2) * hourPerYear;
+                double co2usage = avgEmission1 - avgEmission2;
                 if (!Project.OutputAbsoluteEmission)
                 {
-                    co2usage = (Trip1AvgEmission - Trip2AvgEmission) / 1000.0 * distPerYear;
+                    co2usage = (avgEmission1 - avgEmission2) / 1000.0 * distPerYear;
                     if (Project.OutputAverageConsume == AlbeVioBase.OutputAverageConsumeTypes.VolumePerHour)
-                        co2usage = (Trip1AvgEmission - Trip2AvgEmission) * hourPerYear;
+                        co2usage = (avgEmission1 - avgEmission2) * hourPerYear;
                 }
 
                 double AvgSavedConsume = avgConsume1 - avgConsume2;

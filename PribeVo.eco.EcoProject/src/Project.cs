@@ -2487,9 +2487,9 @@ namespace PribeVo.eco.EcoProject
 			if (retVal && (m_Vehicle.Count > 0)) retVal = SaveVehicle(vehiclePath);
 			if (retVal && (m_TripCollection.Count > 0)) retVal = SaveTrips(tripPath);
 
-			// The Window and Settings results overwrite retVal, so a failure in the project
-			// section or data files is not reported once these succeed.
-			retVal = Profiler.WriteSection("Window", new string[] {
+			// The Window and Settings sections are written whatever came before; a failure
+			// anywhere is kept in retVal.
+			retVal &= Profiler.WriteSection("Window", new string[] {
 																 "Left=" + m_WindowInfo[0].ToString(),
 																 "Top=" + m_WindowInfo[1].ToString(),
 																 "Width=" + m_WindowInfo[2].ToString(),
@@ -2497,7 +2497,7 @@ namespace PribeVo.eco.EcoProject
 																 "Maximized=" + m_WindowInfo[4].ToString()
 															 }, subFile);
 
-			retVal = Profiler.WriteSection("Settings", new string[] {
+			retVal &= Profiler.WriteSection("Settings", new string[] {
 																	"HideVehicle=" + m_HideVehicleInBrowser.ToString(),
 																	"HideTrainer=" + m_HideTrainerInBrowser.ToString()
 																   }, subFile);

@@ -256,6 +256,11 @@ namespace PribeVo.eco.EcoProject
             ScanDataPath();
         }
 
+        private void tsbRefresh_Click(object sender, EventArgs e)
+        {
+            this.Refresh();
+        }
+
         private void ProjectExplorer_Load(object sender, EventArgs e)
         {
             AlbeVioBase mdbase = AlbeVioBase.GetInstance();
@@ -959,6 +964,7 @@ namespace PribeVo.eco.EcoProject
             this.tsbRefresh.DisplayStyle = ToolStripItemDisplayStyle.Image;
             this.tsbRefresh.Image = Properties.Resources.reload;
             this.tsbRefresh.Name = "tsbRefresh";
+            this.tsbRefresh.Click += new EventHandler(this.tsbRefresh_Click);
             // 
             // toolStripSeparator1
             // 

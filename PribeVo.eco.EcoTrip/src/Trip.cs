@@ -566,9 +566,7 @@ namespace PribeVo.eco.EcoTrip
             l_Consume = 0;
             if (Data[0] is EcoFileData_V3)
             {
-                // The per-hour mode here reads the current electric consumption of the last
-                // sample, not the accumulated ConsumptionElectro.
-                l_Consume = ((EcoFileData_V3)Data[Data.Count - 1]).CurrentElectroConsumption;
+                l_Consume = ((EcoFileData_V3)Data[Data.Count - 1]).ConsumptionElectro;
             }
             l_DistanceOrTime = (float)Data[Data.Count - 1].TripTime.TotalHours;
 
@@ -1416,7 +1414,8 @@ namespace PribeVo.eco.EcoTrip
                     switch (l_Parameter[0])
                     {
                         case "Path":
-                            this.Filename = l_Parameter[1];
+                            // Save(Stream) writes the path in quotes.
+                            this.Filename = l_Parameter[1].Trim('"');
                             break;
                         case "Merged":
                             this.IsMerged = bool.Parse(l_Parameter[1]);

@@ -825,9 +825,9 @@ namespace PribeVo.eco.EcoView
             }
             if (trip2 != null)
             {
-                // trip1 is dereferenced without a check whenever trip2 exists. Both dates are
-                // shown only when their short date strings differ.
-                if (trip1.Header.TripBegin.ToShortDateString() != trip2.Header.TripBegin.ToShortDateString())
+                // Both dates are shown when their short date strings differ, or when only the
+                // second trip is present.
+                if (trip1 == null || trip1.Header.TripBegin.ToShortDateString() != trip2.Header.TripBegin.ToShortDateString())
                 {
                     date = date + "/" + trip2.Header.TripBegin.ToShortDateString();
                 }
@@ -853,9 +853,8 @@ namespace PribeVo.eco.EcoView
                 vehicle = v1.Description != null && v1.Description.Trim().Length > 0 ? v1.Description : v1.Manufacturer + " " + v1.Model;
             }
             // The second vehicle is appended only when it is a different object and its
-            // manufacturer and model also differ. v1 is dereferenced here, so a present v2 with a
-            // null v1 throws.
-            if (v2 != null && v1 != v2 && v1.Manufacturer + " " + v1.Model != v2.Manufacturer + " " + v2.Model)
+            // manufacturer and model also differ, or when it is the only vehicle.
+            if (v2 != null && v1 != v2 && (v1 == null || v1.Manufacturer + " " + v1.Model != v2.Manufacturer + " " + v2.Model))
             {
                 vehicle = vehicle + "/" + (v2.Description != null && v2.Description.Trim().Length > 0 ? v2.Description : v2.Manufacturer + " " + v2.Model);
             }
@@ -896,7 +895,7 @@ namespace PribeVo.eco.EcoView
             cForm.SetValue("CONSUMESAVING_LABEL", (string)mdSecoBase.GetRegistryValue("Certificate\\Keywords", "CONSUMESAVING_LABEL", Resources.CertCONSUMESAVING_LABEL));
 
             //Retarder
-            if (trip1.IsRetarded || trip2.IsRetarded)
+            if ((trip1 != null && trip1.IsRetarded) || (trip2 != null && trip2.IsRetarded))
             {
                 cForm.SetValue("RETARDER_LABEL", (string)mdSecoBase.GetRegistryValue("Certificate\\Keywords", "RETARDER_LABEL", Resources.CertRETARDER_LABEL));
             }
@@ -906,8 +905,8 @@ namespace PribeVo.eco.EcoView
             }
 
             //PWFC
-            if((trip1.EcoFileBase is EcoFile_V3 && v1 != null && (v1.FuelType & CarTypes.FuelTypes.Gas) == CarTypes.FuelTypes.Gas) ||
-                (trip2.EcoFileBase is EcoFile_V3 && v2 != null && (v2.FuelType & CarTypes.FuelTypes.Gas) == CarTypes.FuelTypes.Gas))
+            if((trip1 != null && trip1.EcoFileBase is EcoFile_V3 && v1 != null && (v1.FuelType & CarTypes.FuelTypes.Gas) == CarTypes.FuelTypes.Gas) ||
+                (trip2 != null && trip2.EcoFileBase is EcoFile_V3 && v2 != null && (v2.FuelType & CarTypes.FuelTypes.Gas) == CarTypes.FuelTypes.Gas))
             {
                 cForm.SetValue("ALTAVGCONSUME_LABEL", (string)mdSecoBase.GetRegistryValue("Certificate\\Keywords", "ALTAVGCONSUME_LABEL", Resources.CertALTAVGCONSUME_LABEL));
                 cForm.SetValue("ALTABSCONSUME_LABEL", (string)mdSecoBase.GetRegistryValue("Certificate\\Keywords", "ALTABSCONSUME_LABEL", Resources.CertALTABSCONSUME_LABEL));
@@ -1019,7 +1018,7 @@ namespace PribeVo.eco.EcoView
                 if (trip1.IsRetarded)
                 {
                     cForm.SetValue("RETARDER_VALUE1", trip1.GetRetarderTime().TotalSeconds.ToString(FloatFormat) + " s");
-                } else if(trip2.IsRetarded)
+                } else if(trip2 != null && trip2.IsRetarded)
                 {
                     cForm.SetValue("RETARDER_VALUE1", 0.ToString(FloatFormat) + " s");
                 }

@@ -36,6 +36,20 @@ namespace AlbeVio.Tests.Base
                     cmd.Parameters.AddWithValue("@name", name);
                     Assert.Equal("Ä 1,5", cmd.ExecuteScalar());
                 }
+
+                // two threads at once share the one settings connection
+                int failures = 0;
+                System.Threading.ThreadStart work = delegate
+                {
+                    for (int i = 0; i < 100; i++)
+                        if (!settings.SetRegistryValue("Tests", name, "Ä 1,5") || !"Ä 1,5".Equals(settings.GetRegistryValue("Tests", name, "none")))
+                            System.Threading.Interlocked.Increment(ref failures);
+                };
+                System.Threading.Thread other = new System.Threading.Thread(work);
+                other.Start();
+                work();
+                other.Join();
+                Assert.Equal(0, failures);
             }
             finally
             {

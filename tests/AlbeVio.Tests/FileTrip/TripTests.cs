@@ -196,6 +196,12 @@ namespace AlbeVio.Tests.FileTrip
             // 8 l/100km: 100 miles are 160.9 km
             Assert.Equal(8f / 0.6213717f, t.GetAverageConsume(false, true, Types.Standard), 2);
             Assert.Equal(8f, Trip.ConvertAverageConsume(true, true, Types.Standard, 50, 4), 3);   // 4 l over 50 km
+
+            // electric per hour: the energy of the whole trip over its hours, not the last sample's current value
+            EcoFileData_V3 last = (EcoFileData_V3)t.Data[t.Data.Count - 1];
+            last.ConsumptionElectro = 3;
+            last.CurrentElectroConsumption = 9;
+            Assert.Equal(3f / (float)last.TripTime.TotalHours, t.GetAverageConsumeElectro(true, Types.VolumePerHour), 1);
         }
 
         [Fact]
@@ -228,6 +234,15 @@ namespace AlbeVio.Tests.FileTrip
             Trip loaded = new Trip();
             Assert.True(loaded.Load(profile));
             Assert.Equal(7, loaded.Data.Count);
+
+            // the stream record quotes the path, and reading it back gives the path alone
+            MemoryStream record = new MemoryStream();
+            loaded.Save(record);
+            StreamReader reader = new StreamReader(new MemoryStream(record.ToArray()));
+            reader.ReadLine();   // "Type=Trip", read by the caller
+            Trip back = new Trip();
+            Assert.True(back.Load(reader));
+            Assert.Equal(loaded.Filename, back.Filename);
         }
 
         static Control Find(Control c, string name) { return c.Controls.Find(name, true).Single(); }

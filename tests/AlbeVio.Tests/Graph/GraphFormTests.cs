@@ -283,6 +283,11 @@ namespace AlbeVio.Tests.Graph
                 foreach (Delegate d in printPage.GetInvocationList()) if (d.Target == form) own++;
                 Assert.Equal(1, own);
 
+                // the paper and margins of the given page settings are printed with
+                PageSettings chosen = new PageSettings { Landscape = true };
+                try { form.Print(chosen); } catch (InvalidPrinterException) { }
+                Assert.Same(chosen, zg.PrintDocument.DefaultPageSettings);
+
                 using (Bitmap page = new Bitmap(1100, 850))
                 {
                     using (Graphics g = Graphics.FromImage(page))

@@ -139,6 +139,18 @@ namespace AlbeVio.Tests.Player
                 Assert.False(engine.IsRunning);
                 Assert.Equal(0, Field<PlayerControl.Player>(form.EcoPlayer, "playerControl").Value);
                 Assert.Equal(20f, Field<GaugeControl.Gauge>(form.EcoPlayer, "gSpeed").Values[0], 1);
+
+                // Begin during the replay waits for the worker's last pass, so no pass moves the position after it.
+                System.ComponentModel.BackgroundWorker worker = Field<System.ComponentModel.BackgroundWorker>(engine, "backworker");
+                Pump(() => !worker.IsBusy, 2000);
+                Click(form, Buttons.Play);
+                Pump(() => engine.IsRunning, 1000);
+                Pump(() => false, 300);
+                Click(form, Buttons.BufferBegin);
+                Assert.False(worker.IsBusy);
+                Pump(() => false, 300);
+                Assert.Equal(0, engine.PlayerInternalData[0].Timestamp);
+                Assert.Equal(0, Field<PlayerControl.Player>(form.EcoPlayer, "playerControl").Value);
             }
         }
 

@@ -217,6 +217,14 @@ namespace AlbeVio.Tests.Projects
             Assert.Equal("Golf", q.Vehicles.Single().Model);
             Assert.Equal(AlbeVioBase.OutputAverageConsumeTypes.DistancePerVolume, q.OutputAverageConsume);
             Assert.True(q.OutputMiles);
+
+            // a save whose vehicle folder cannot be made fails and keeps the project changed
+            string vehicles = Path.GetDirectoryName(Directory.GetFiles(folder, "*.tvi", SearchOption.AllDirectories)[0]);
+            Directory.Delete(vehicles, true);
+            File.WriteAllText(vehicles, "");
+            p.IsChanged = true;
+            Assert.False(p.Save(settings.DataPath));
+            Assert.True(p.IsChanged);
         }
 
         [Fact]
@@ -464,6 +472,11 @@ namespace AlbeVio.Tests.Projects
                 typeof(ListView).GetMethod("OnItemActivate", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(lv, new object[] { EventArgs.Empty });
                 Assert.NotNull(opened);
                 Assert.Equal(p.Key, opened.Key);
+
+                // Refresh drops a project removed from the data folder
+                Directory.Delete(Path.GetDirectoryName(p.Filename), true);
+                Field<ToolStripButton>(pe, "tsbRefresh").PerformClick();
+                Assert.Empty(lv.Items);
             }
             finally { pe.Dispose(); }
         }

@@ -52,7 +52,7 @@ namespace AlbeVio.Tests.Report
             Assert.Contains("Beta Bernd", html);
             Assert.Contains("-1.50<sup>", html);    // 9.0 -> 7.5 l/100km
             Assert.Contains("-12.50%", html);       // 8.0 -> 7.0 l/100km
-            Assert.Contains("450,00 €", html);      // 1.25 l/100km * 15000 km * 1.20, euro sign kept
+            Assert.Contains("225,00 €", html);      // 1.25 l/100km per trainee * 15000 km * 1.20, euro sign kept
             Assert.Contains(">420.17 g/km<", html);  // 4 kg CO2 over 4 trips of 2.38 km
             Assert.DoesNotMatch(@"\[[A-Z_]+\]", html);
 

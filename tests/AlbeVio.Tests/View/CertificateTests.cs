@@ -297,8 +297,17 @@ namespace AlbeVio.Tests.View
             TripInformation[] two = FirstTraineeTrips(project);
             Certificate cert = new Certificate();
             Assert.Throws<ArgumentException>(() => cert.Trips = new[] { two[0] });
+            // the refused array stays, and the form is still filled from its one trip
+            using (CertificateForm form = Open(cert))
+                Assert.Contains("Alpha Anna", Shown(form));
             Assert.Throws<ArgumentException>(() => cert.Trips = new[] { two[0], two[1], two[0] });
             cert.Trips = two;
+
+            // a second trip alone fills the form too
+            cert = new Certificate();
+            cert.Trips = new[] { null, two[1] };
+            using (CertificateForm form = Open(cert))
+                Assert.Contains(two[1].Trip.Header.TripBegin.ToShortTimeString(), Shown(form));
         }
 
         [Fact]

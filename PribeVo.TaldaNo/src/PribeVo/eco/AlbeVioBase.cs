@@ -71,14 +71,21 @@ namespace PribeVo.eco
         private void InitDatabase()
         {
             
-            OpenSettingConnection();
-            SQLiteCommand cmd = new SQLiteCommand("CREATE TABLE IF NOT EXISTS settings " +
-                                                         "(category VARCHAR(64), name VARCHAR(64), value VARCHAR(512) DEFAULT NULL, type VARCHAR(32), " +
-                                                         "PRIMARY KEY (category, name) " +
-                                                         ")",
-                                                         m_dbConnection);
-            cmd.ExecuteNonQuery();
-            CloseSettingConnection();
+            try
+            {
+                OpenSettingConnection();
+                SQLiteCommand cmd = new SQLiteCommand("CREATE TABLE IF NOT EXISTS settings " +
+                                                             "(category VARCHAR(64), name VARCHAR(64), value VARCHAR(512) DEFAULT NULL, type VARCHAR(32), " +
+                                                             "PRIMARY KEY (category, name) " +
+                                                             ")",
+                                                             m_dbConnection);
+                cmd.ExecuteNonQuery();
+            }
+            finally
+            {
+                // Releases the settings lock also when the table cannot be made.
+                CloseSettingConnection();
+            }
 
             // Migration must run after the table exists because SetRegistryValue inserts into it.
             ConvertRegistry2Database(m_RegistryPath);               
@@ -117,10 +124,12 @@ namespace PribeVo.eco
 
         /// <summary>
         /// Throws FileNotFoundException when the database file is missing; the public accessors
-        /// catch this, log it and fall back.
+        /// catch this, log it and fall back. The connection field is shared, so the settings lock
+        /// is held from here until CloseSettingConnection and other threads wait for it.
         /// </summary>
         private void OpenSettingConnection()
         {
+            Monitor.Enter(m_dbLock);
             if (File.Exists(dbPath))
             {
                 m_dbConnection = new SQLiteConnection("Data Source=" + dbPath + ";Version=3;");
@@ -145,11 +154,14 @@ namespace PribeVo.eco
                 catch { }
             }
             m_dbConnection = null;
+            if (Monitor.IsEntered(m_dbLock))
+                Monitor.Exit(m_dbLock);
         }
      
         private String m_RegistryPath = "Software\\QuameRen Technology\\AlbeVio\\";
         private String dataPath, currentUser;
         private SQLiteConnection m_dbConnection;
+        private readonly object m_dbLock = new object();
         
         public String RegistryPath
         {
