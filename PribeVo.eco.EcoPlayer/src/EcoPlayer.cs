@@ -38,6 +38,10 @@ namespace PribeVo.eco.EcoPlayer {
 		int m_Timestamp = 0;
 		int m_lastWatch = 0;
 		int m_lastElapsed = 0;
+		/// <summary>
+		/// A position asked for while a stopped worker was still ending, or -1.
+		/// </summary>
+		int m_PendingSet = -1;
 
 		PribeVo.TaldaNo.CarTypes.FuelTypes m_FuelType;
 		bool bLoop = false;
@@ -172,8 +176,11 @@ namespace PribeVo.eco.EcoPlayer {
 				backworker.CancelAsync();
 			}
 			bLoop = false;
-			// Unlike Stop, Cancel also returns every trip to its start.
+			// Unlike Stop, Cancel also returns every trip to its start. Init does so on a new array
+			// that the worker does not use, so no move is kept for after the worker has ended, when
+			// the player's window may be gone.
 			Reset();
+			m_PendingSet = -1;
 			m_IsRunning = false;
 		}
 
@@ -191,10 +198,11 @@ namespace PribeVo.eco.EcoPlayer {
 
 		public void Set(int Timestamp) {
 			// After Stop or Cancel, the worker may still be in a pass that writes the position and
-			// the per-trip data. The move waits until it has ended, pumping messages as the frames
-			// it hands to the window are drawn on the UI thread.
-			while (backworker.IsBusy && backworker.CancellationPending) {
-				Application.DoEvents();
+			// the per-trip data. The move is then kept and made by RunWorkerCompleted, once the
+			// worker has ended.
+			if (backworker.IsBusy && backworker.CancellationPending) {
+				m_PendingSet = Timestamp;
+				return;
 			}
 			if (m_playerData == null) {
 				Init();
@@ -252,6 +260,11 @@ namespace PribeVo.eco.EcoPlayer {
 				EndEvent(sender, workerComplete);
 			}
 			m_IsRunning = false;
+			if (m_PendingSet >= 0) {
+				int pending = m_PendingSet;
+				m_PendingSet = -1;
+				Set(pending);
+			}
 		}
 
 		public Collection<Trip> Trips {

@@ -140,17 +140,18 @@ namespace AlbeVio.Tests.Player
                 Assert.Equal(0, Field<PlayerControl.Player>(form.EcoPlayer, "playerControl").Value);
                 Assert.Equal(20f, Field<GaugeControl.Gauge>(form.EcoPlayer, "gSpeed").Values[0], 1);
 
-                // Begin during the replay waits for the worker's last pass, so no pass moves the position after it.
+                // End clicked while a frame of the running replay is drawn: the player stops at the end.
                 System.ComponentModel.BackgroundWorker worker = Field<System.ComponentModel.BackgroundWorker>(engine, "backworker");
                 Pump(() => !worker.IsBusy, 2000);
                 Click(form, Buttons.Play);
                 Pump(() => engine.IsRunning, 1000);
                 Pump(() => false, 300);
-                Click(form, Buttons.BufferBegin);
-                Assert.False(worker.IsBusy);
+                System.Threading.Thread.Sleep(200);   // the next frame now waits for the window
+                form.BeginInvoke((MethodInvoker)delegate { Click(form, Buttons.BufferEnd); });
+                Pump(() => !worker.IsBusy, 2000);
                 Pump(() => false, 300);
-                Assert.Equal(0, engine.PlayerInternalData[0].Timestamp);
-                Assert.Equal(0, Field<PlayerControl.Player>(form.EcoPlayer, "playerControl").Value);
+                Assert.Equal(engine.Duration, engine.PlayerInternalData[0].Timestamp);
+                Assert.Equal(Field<PlayerControl.Player>(form.EcoPlayer, "playerControl").MaxValue, Field<PlayerControl.Player>(form.EcoPlayer, "playerControl").Value);
             }
         }
 
