@@ -568,6 +568,34 @@ namespace PribeVo.eco.EcoGraph
             tsbDeletePreset.Enabled = true;
         }
 
+        /// <summary>
+        /// Draws the view whose button is checked: the gear pie, the time bars, the time or
+        /// distance comparison, or else the line chart.
+        /// </summary>
+        private void CreateShownView()
+        {
+            if (tsbGearShiftTime.Checked)
+            {
+                CreatePie(zgControl);
+            }
+            else if (tsbTimesBar.Checked)
+            {
+                CreateBar(zgControl);
+            }
+            else if (tsbTimeCompare.Checked)
+            {
+                CreateTimeBar(zgControl);
+            }
+            else if (tsbDistanceBars.Checked)
+            {
+                CreateDistanceBar(zgControl);
+            }
+            else
+            {
+                CreateChart(zgControl);
+            }
+        }
+
         private void No2ndYAxis_Click(object sender, System.EventArgs e)
         {
             if (sender is ToolStripButton || sender is ToolStripMenuItem)
@@ -711,22 +739,7 @@ namespace PribeVo.eco.EcoGraph
         {
             if (sender is ToolStripButton || sender is ToolStripMenuItem)
             {
-                if (tsbGearShiftTime.Checked)
-                {
-                    tsbGearShiftTime.Checked = false;
-                }
-                if (tsbTimesBar.Checked)
-                {
-                    tsbTimesBar.Checked = false;
-                }     
-                if (tsbTimeCompare.Checked)
-                {
-                    tsbTimeCompare.Checked = false;
-                }          
-                if (tsbDistanceBars.Checked)
-                {
-                    tsbDistanceBars.Checked = false;
-                }
+                LeaveBarViews();
                 for (int i = 0; i <= this.m_YAxisControls.GetUpperBound(0); i++)
                 {
                     if (m_YAxisControls[i, 0] == sender || m_YAxisControls[i, 1] == sender)
@@ -772,10 +785,6 @@ namespace PribeVo.eco.EcoGraph
                     }
                 }
             }
-            // If something else than pie is to be displayed, enable presets too
-            tsCmbPresets.Enabled = true;
-            tsbSavePreset.Enabled = true;
-            tsbDeletePreset.Enabled = true;
             CreateChart(zgControl);
         } 
         
@@ -1302,28 +1311,7 @@ namespace PribeVo.eco.EcoGraph
                         this.tsCmbTrips.SelectedIndex = 0;
                     }
                 }
-                // The pie and the bar views are rebuilt as such; the line chart otherwise.
-                if (tsbGearShiftTime.Checked)
-                {
-                    CreatePie(zgControl);
-                    return;
-                }
-                if (tsbTimesBar.Checked)
-                {
-                    CreateBar(zgControl);
-                    return;
-                }
-                if (tsbTimeCompare.Checked)
-                {
-                    CreateTimeBar(zgControl);
-                    return;
-                }
-                if (tsbDistanceBars.Checked)
-                {
-                    CreateDistanceBar(zgControl);
-                    return;
-                }
-                CreateChart(zgControl);
+                CreateShownView();
             }
         }
 
@@ -1342,28 +1330,7 @@ namespace PribeVo.eco.EcoGraph
                     m_HiddenTripInformations.Remove((TripInformation)tsCmbTrips.SelectedItem);
                 }
                 // As we know the trips now:
-                if (tsbGearShiftTime.Checked)
-                {
-                    CreatePie(zgControl);
-                    return;
-                }
-                if (tsbTimesBar.Checked)
-                {
-                    CreateBar(zgControl);
-                    return;
-                }
-                if (tsbTimeCompare.Checked)
-                {
-                    CreateTimeBar(zgControl);
-                }
-                else if (tsbDistanceBars.Checked)
-                {
-                    CreateDistanceBar(zgControl);
-                }
-                else
-                {
-                    CreateChart(zgControl);
-                }
+                CreateShownView();
             }
         }
         #region Drag and Drop Handlers
@@ -1464,27 +1431,7 @@ namespace PribeVo.eco.EcoGraph
 					// The selection is set before the redraw. CreateBar keeps a selected index
 					// that is still in range when it rebuilds the list.
 					this.tsCmbTrips.SelectedIndex = this.tsCmbTrips.Items.Count-1;
-					// The pie and the bar views are rebuilt as such; the line chart otherwise.
-					if (this.tsbTimesBar.Checked)
-					{
-						CreateBar(zgControl);
-					}
-					else if (this.tsbGearShiftTime.Checked)
-					{
-						CreatePie(zgControl);
-					}
-					else if (this.tsbTimeCompare.Checked)
-					{
-						CreateTimeBar(zgControl);
-					}
-					else if (this.tsbDistanceBars.Checked)
-					{
-						CreateDistanceBar(zgControl);
-					}
-					else
-					{
-						this.CreateChart(zgControl);
-					}
+					CreateShownView();
                     this.BringToFront();
 				}
 			}
@@ -2687,26 +2634,7 @@ namespace PribeVo.eco.EcoGraph
             CultureInfo ci = new CultureInfo(AlbeVioBase.GetInstance().Language);
             Thread.CurrentThread.CurrentUICulture = ci;
 
-            if (tsbGearShiftTime.Checked)
-            {
-                CreatePie(zgControl);
-            }
-            else if (tsbTimesBar.Checked)
-            {
-                CreateBar(zgControl);
-            }            
-            else if (tsbTimeCompare.Checked)
-            {
-                CreateTimeBar(zgControl);
-            }
-            else if (tsbDistanceBars.Checked)
-            {
-                CreateDistanceBar(zgControl);
-            }
-            else 
-            {
-                CreateChart(zgControl);
-            }
+            CreateShownView();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(GraphForm));
             WindowManager.SetNewLanguage(this.Controls, resources, ci);
             return;
